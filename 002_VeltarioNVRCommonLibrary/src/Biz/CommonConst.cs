@@ -1,0 +1,7 @@
+namespace Veltario.NVR.CommonLibrary.Biz
+{
+    public class CommonConst
+    {
+        public const string KEYBOARD = "osk.exe";
+    }
+}

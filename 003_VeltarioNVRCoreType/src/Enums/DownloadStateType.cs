@@ -1,0 +1,13 @@
+/*
+ * Download states, from None (0) to DownloadFail (3).
+ */
+namespace Veltario.NVR.CoreType.Enums
+{
+    public enum DownloadStateType
+    {
+        None,
+        Downloading,
+        Downloaded,
+        DownloadFail
+    }
+}

@@ -1,0 +1,13 @@
+namespace Veltario.NVR.CoreType.Enums
+{
+    /// <summary>
+    /// Navigation positions First, Previous, Next and Last, numbered 0 to 3.
+    /// </summary>
+    public enum OrderType
+    {
+        First,
+        Previous,
+        Next,
+        Last
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * Replay kinds start at 2, so the default value 0 names no member.
+ */
+namespace Veltario.NVR.CoreType.Enums
+{
+    public enum ReplayType
+    {
+        TIME_SEARCH = 2,
+        VI_SEARCH = 3,
+        EVENT_SEARCH = 4,
+        NONE = 5,
+        Others = 6
+    }
+}

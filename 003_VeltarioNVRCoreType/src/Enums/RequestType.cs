@@ -1,0 +1,8 @@
+namespace Veltario.NVR.CoreType.Enums
+{
+    public enum RequestType
+    {
+        Set,
+        Get
+    }
+}

@@ -1,0 +1,9 @@
+namespace Veltario.NVR.Common.Event
+{
+    public class LoginReadEmapConfigInfoEventArgs
+    {
+        public LoginReadEmapConfigInfoEventArgs()
+        {
+        }
+    }
+}

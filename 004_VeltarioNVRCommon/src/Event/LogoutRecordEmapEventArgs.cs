@@ -1,0 +1,11 @@
+using Veltario.NVR.CoreType.Entity;
+
+namespace Veltario.NVR.Common.Event
+{
+    public class LogoutRecordEmapEventArgs
+    {
+        public LogoutRecordEmapEventArgs() 
+        {
+        }
+    }
+}
