@@ -104,7 +104,7 @@ namespace AutoFocusTool
             this.gpbNetInfo.Size = new System.Drawing.Size(808, 40);
             this.gpbNetInfo.TabIndex = 8;
             this.gpbNetInfo.TabStop = false;
-            this.gpbNetInfo.Visible = false;
+            this.gpbNetInfo.Visible = true;
             // 
             // btnShow
             // 
@@ -696,7 +696,7 @@ namespace AutoFocusTool
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Silver;
-            this.ClientSize = new System.Drawing.Size(794, 471);
+            this.ClientSize = new System.Drawing.Size(822, 823);
             this.Controls.Add(this.btnClear);
             this.Controls.Add(this.labPercent3);
             this.Controls.Add(this.labPercentValue3);

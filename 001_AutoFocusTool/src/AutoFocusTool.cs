@@ -443,6 +443,24 @@ namespace AutoFocusTool
             this.ptbCurrentPiont.Location = new Point(this.labTrackBar.Location.X + this.labTrackBar.Width - this.ptbCurrentPiont.Width / 2 - 2, this.ptbCurrentPiont.Location.Y);
                 }
 
+        private unsafe void tabControl1_Selected(object sender, TabControlEventArgs e)
+        {
+            // Entering a tab loads its panel from the library: the zoom and scan range on the
+            // Auto tab, the zoom, offset range, step, stored position and limit on the Manual tab.
+            float zoom = 0;
+            int from = 0, to = 0, range = 0, step = 0, eeprom = 0, max = 0;
+            if (e.TabPage == autoFouces && getautopara(&zoom, &from, &to) == 0)
+            {
+                curZoom = zoom; rangeFrom = from; rangeTo = to;
+                initAutoPanel();
+            }
+            else if (e.TabPage == tbpManualFouces && startmanualfocus(&zoom, &range, &step, &eeprom, &max) == 0)
+            {
+                curZoom = zoom; rangeNumber = range; stepNumber = step; Eeprom = eeprom; maxOffset = max;
+                initManualPanel();
+            }
+        }
+
         private void initMainPanel()
         {
             // Fills the auto panel before the manual one, since initManualPanel copies the zoom
