@@ -9,6 +9,7 @@ namespace Veltario.NVR.CoreType.Enums
         Down,
         Left,
         Right,
-        Unknow
+        Unknow,
+        None = 5
     }
 }

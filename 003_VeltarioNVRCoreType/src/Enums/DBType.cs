@@ -11,5 +11,6 @@ namespace Veltario.NVR.CoreType.Enums
         MySql,
         SqlServer,
         DB2,
+        NA = 6
     }
 }

@@ -9,6 +9,9 @@ namespace Veltario.NVR.CoreType.Enums
         CMS_HardWare_File,
         LogConfig,
         AlarmMonitorConfig,
-        DIOAreaConfig
+        DIOAreaConfig,
+        ServerLogFile = LogConfig,
+        AlarmMonitor = AlarmMonitorConfig,
+        DIO = DIOAreaConfig, DIOFile = DIOAreaConfig
     }
 }

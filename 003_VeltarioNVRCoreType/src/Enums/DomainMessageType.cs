@@ -126,6 +126,31 @@ namespace Veltario.NVR.CoreType.Enums
         /// <summary>
         /// Client->domain & Domain->Client(including another client)
         /// </summary>
-        DIO_AREA_UPDATE
+        DIO_AREA_UPDATE,
+        NVRIPChange = NVR_IP_UPDATE,
+        NVROnOffLine = NVR_ONLINE,
+        ChangeDomainIP = DOMAIN_IP_UPDATE,
+        Download_View = VIEW_UPDATE,
+        Download_TVWall_View = TVWALL_VIEW_UPDATE,
+        Download_VideoStation_File = VIDEO_STATION_CONFIG_UPDATE,
+        Download_Camera_Icon = ICON_UPDATE,
+        UpdateUser = USER_UPDAET,
+        DeleteUser = USER_DELETE,
+        UserLogInMachine = USER_LOGIN,
+        AddNoteLabel = LABEL_CREATE,
+        UpdateNoteLabel = LABEL_UPDAET,
+        DeleteNoteLabel = LABEL_DELETE,
+        UploadPlugImageSuccess = PLUGIN_IMAGE_UPDATE, Download_PlugIn_File = PLUGIN_IMAGE_UPDATE,
+        Download_Permission = PERMISSION_UPDATE,
+        Download_ServerLog_File = LOG_CONFIG_UPDATE,
+        Download_AlarmMonitor_File = ALARM_MONITOR_UPDATE,
+        Download_DIOArea = DIO_AREA_UPDATE,
+        AddUser = 25,
+        UpdateEventLinking = 26,
+        UpdateGroupMask = 27,
+        NVRChangeName = 28,
+        MutilLoginUser = 29,
+        Setup = 30,
+        SPOT = 31
     }
 }

@@ -8,6 +8,19 @@ namespace Veltario.NVR.CoreType.Enums
         None,
         Downloading,
         Downloaded,
-        DownloadFail
+        DownloadFail,
+        NONE = None,
+        DOWNLOADING = Downloading, InProgress = Downloading,
+        Complete = Downloaded, Success = Downloaded,
+        Falied = DownloadFail,
+        Cancel = 4,
+        Cached = 5,
+        DataReady = 6,
+        InComplete = 7,
+        NotExist = 8,
+        NotFind = 9,
+        NotDownload = 10, NoDownload = NotDownload,
+        Stop = 11,
+        WAITING_FOR_DOWNLOAD = 12
     }
 }

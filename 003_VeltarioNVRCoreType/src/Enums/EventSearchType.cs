@@ -22,5 +22,20 @@ namespace Veltario.NVR.CoreType.Enums
         COUNTING                = 4096,
         GOING_OUT               = 8192,
         TRACKING                = 16384, 
+        Motion = GENERAL_MOTION,
+        Tampering = TAMPERING_DETECTION,
+        Trespassing = INTRUSION_DETECTION,
+        MissingObject = MISSING_OBJECT,
+        ForeignObject = FOREIGN_OBJECT,
+        ForbidenArea = FORBIDEN_AREA,
+        CameraMotion = CAMERA_MOTION,
+        CameraTampering = CAMERA_TAMPERING,
+        VideoLoss = CAMERA_VIDEO_LOSS,
+        DIEvent = CAMERA_DI,
+        DOEvent = CAMERA_DO,
+        VirtualFence = VIRTUAL_FENCE,
+        Counting = COUNTING,
+        TailgatingDetection = GOING_OUT,
+        TailgatingCountingDetection = TRACKING
     }
 }

@@ -25,6 +25,8 @@ namespace Veltario.NVR.CoreType.Enums
         VI_VFENCE,
         VI_COUNTING,
         GOING_OUT,
-        TRACKING
+        TRACKING,
+        ET_SIZE_NONE = 16,
+        ET_SIZE_INTRUSION = 17
     }
 }

@@ -9,6 +9,13 @@ namespace Veltario.NVR.CoreType.Enums
         PAUSE,
         BACKPLAY,
         BACKPAUSE,
-        NONE
+        NONE,
+        RealTimePlayMode = PLAY, NormalMode = PLAY,
+        RealTimePauseMode = PAUSE, Pause = PAUSE,
+        BackPlayMode = BACKPLAY, PlaybackForward = BACKPLAY,
+        BackPausePlayMode = BACKPAUSE, PlaybackPause = BACKPAUSE,
+        Unknown = NONE,
+        Preload = 5,
+        FrameModelIn = 6
     }
 }

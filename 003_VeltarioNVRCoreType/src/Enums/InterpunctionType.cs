@@ -6,6 +6,8 @@ namespace Veltario.NVR.CoreType.Enums
     public enum InterpunctionType
     {
         COLON,
-        BRACKET
+        BRACKET,
+        Colon = COLON,
+        None = 2
     }
 }

@@ -16,6 +16,13 @@ namespace Veltario.NVR.CoreType.Enums
         POPUP_ALARM_AUTO_LIVEVIEW,
         GROUP_VIEW,
         CMS_LICENSE,
-        DIO_AREA_ON_SCREEN
+        DIO_AREA_ON_SCREEN,
+        AlarmMonitor = 11,
+        Dvr = 12,
+        PTZ = 13,
+        Sequence = 14,
+        SpeakerThreading = 15,
+        TVWall = 16,
+        ThirdPartWall = 17
     }
 }

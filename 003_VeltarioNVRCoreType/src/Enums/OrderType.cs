@@ -8,6 +8,9 @@ namespace Veltario.NVR.CoreType.Enums
         First,
         Previous,
         Next,
-        Last
+        Last,
+        Prev = Previous,
+        ASC = 4,
+        DESC = 5
     }
 }

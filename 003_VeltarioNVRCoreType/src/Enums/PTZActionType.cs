@@ -20,6 +20,8 @@ namespace Veltario.NVR.CoreType.Enums
         TurnUpLeft,
         TurnUpRight,
         TurnDownLeft,
-        TurnDownRight
+        TurnDownRight,
+        StartPatrol = PatrolRun,
+        StopPatrol = PatrolStop
     }
 }

@@ -8,6 +8,8 @@ namespace Veltario.NVR.CoreType.Enums
         None = -1,
         Stop,
         Start,
-        Invalidate
+        Invalidate,
+        Runing = Start,
+        Open = 3
     }
 }

@@ -293,6 +293,17 @@ namespace Veltario.NVR.CoreType.Enums
         /// As the last member, a new entry added after this one leaves every existing value
         /// unchanged.
         /// </summary>
-        DEVICE_CAMERA_PTZ_CONTROL
+        DEVICE_CAMERA_PTZ_CONTROL,
+        Self_Defence = LIVEVIEW_VIEW_MAUNAL_RECORDING,
+        Enhance = LIVEVIEW_VIEW_IMAGE_SETTINGS,
+        AddImagePlugin = LIVEVIEW_PLUG_IN_IMAGE,
+        AddHtmlPlugin = LIVEVIEW_PLUT_IN_HTML,
+        PlayBack = 239, Playback = PlayBack,
+        CaptureVideo = 240,
+        EXPORT_VIDEO = 241,
+        SNAPSHOT = 242,
+        PB_A = 243,
+        SERVER_LIVE_CONTROL = 244,
+        SERVER_PLAYBACK_CONTROL = 245
     }
 }

@@ -7,6 +7,16 @@ namespace Veltario.NVR.CoreType.Enums
     {
         LiveView,
         PlayBack, 
-        TVWALL
+        TVWALL,
+        Live = LiveView, LIVE = LiveView, Liveview = LiveView, LivePreview = LiveView, NVR = LiveView,
+        Realtime = LiveView, RealTime = LiveView, RT_R = LiveView,
+        Playback = PlayBack, REPLAY = PlayBack, VideoPlayback = PlayBack, Media = PlayBack, PB_M = PlayBack,
+        TVWall = TVWALL,
+        Normal = 3,
+        None = 4,
+        EventNotify = 5,
+        EventSearch = 6,
+        Download = 7,
+        Backup = 8
     }
 }

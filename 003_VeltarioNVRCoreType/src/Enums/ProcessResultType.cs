@@ -8,6 +8,7 @@ namespace Veltario.NVR.CoreType.Enums
         Success,
         Failure,
         TimeOut,
-        Cancel
+        Cancel,
+        OK = Success
     }
 }

@@ -7,6 +7,10 @@ namespace Veltario.NVR.CoreType.Enums
     {
         CMS,
         VMS,
-        Other
+        Other,
+        BARE_METAL = 3,
+        EmbeddedClient = 4,
+        NX = 5,
+        Trinity = 6
     }
 }

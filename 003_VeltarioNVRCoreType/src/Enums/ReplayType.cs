@@ -9,6 +9,12 @@ namespace Veltario.NVR.CoreType.Enums
         VI_SEARCH = 3,
         EVENT_SEARCH = 4,
         NONE = 5,
-        Others = 6
+        Others = 6,
+        None = NONE,
+        ARCHIVE = 7,
+        DownOneCamera = 8,
+        MEDIA_PLAYER = 9,
+        Playback = 10,
+        VideoClip = 11
     }
 }

@@ -14,6 +14,10 @@ namespace Veltario.NVR.CoreType.Enums
         PtzControl = 64,
         RelayOutput = 128,
         VideoAlarm = 256,
-        AlarmMonitor = 512
+        AlarmMonitor = 512,
+        Event = EventLog,
+        AlarmSound = WarningSound,
+        PTZ = PtzControl,
+        VAP = VideoAlarm
     }
 }

@@ -10,5 +10,10 @@ namespace Veltario.NVR.CoreType.Enums
         Stop,
         Rescan,
         Complete,
+        STOP = Stop,
+        COMPLETE = Complete,
+        SCANNING = Scan,
+        RESCANNING = Rescan,
+        ERROR = 5
     }
 }
