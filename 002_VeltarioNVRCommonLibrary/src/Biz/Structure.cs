@@ -14,12 +14,12 @@ namespace Veltario.NVR.CommonLibrary.Biz
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct Counter
     {
-        public int counter;
+        public IntPtr counter;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct Query
     {
-        public int query;
+        public IntPtr query;
     }
 }

@@ -820,10 +820,10 @@ namespace Veltario.NVR.CommonLibrary.Biz
 
         public void ReplaceXmlNode(XmlDocument doc, XmlElement xmlEl, XmlNodeInfor xmlNodeInfor)
         {
+            xmlEl.RemoveAll();
+
             if (xmlEl.InnerText != xmlNodeInfor.NodeValue)
                 xmlEl.InnerText = xmlNodeInfor.NodeValue;
-
-            xmlEl.RemoveAll();
 
             foreach (KeyValuePair<string, string> attribute in xmlNodeInfor.Properties)
             {

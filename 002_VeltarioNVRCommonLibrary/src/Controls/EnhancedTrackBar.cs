@@ -187,8 +187,8 @@ namespace Veltario.NVR.CommonLibrary.Controls
         /// </summary>
         private bool leftButtonDown = false;
         /// <summary>
-        /// Subtracted from the pointer in the horizontal drag formula. Nothing in this class
-        /// assigns it again, so at -1 it shifts the pointer one pixel to the right.
+        /// Subtracted from the pointer in the horizontal drag formula: where the press grabbed the
+        /// tracker, measured from its left edge, so a drag keeps that point under the pointer.
         /// </summary>
         private float mouseStartPos = -1;
 
@@ -1398,6 +1398,8 @@ namespace Veltario.NVR.CommonLibrary.Controls
             PointF pt = new PointF(
                 e.X,
                 e.Y);
+            if (_orientation == Orientation.Horizontal)
+                mouseStartPos = this._trackerRect.Contains(pt) ? pt.X - _trackerRect.X : _trackerSize.Width / 2f;
 
             // Any mouse button counts. A press on the tracker doesn't change the value; it only
             // lets later mouse moves drag.
@@ -1560,9 +1562,9 @@ namespace Veltario.NVR.CommonLibrary.Controls
                     switch (_orientation)
                     {
                         case Orientation.Horizontal:
-                            // With mouseStartPos at -1, width 200, indent 6, tracker 16 and range
-                            // 0..100, X = 100 gives (100 + 1 - 6) * 100 / 172 + 0.5 = 55.7, which
-                            // truncates to 55.
+                            // Width 200, indent 6, tracker 16, range 0..100, tracker grabbed at its
+                            // centre (mouseStartPos 8): X = 100 gives (100 - 8 - 6) * 100 / 172 +
+                            // 0.5 = 50.5, which truncates to 50, as a press there does.
                             if (pt.X + _trackerSize.Width - mouseStartPos >= Width - _indentWidth)
                                 pos = _maximum - _minimum;
                             else if (pt.X - mouseStartPos <= _indentWidth)
@@ -1590,6 +1592,8 @@ namespace Veltario.NVR.CommonLibrary.Controls
                 }
                 finally
                 {
+                    // Adds _minimum to turn the offset into an absolute value.
+                    pos += _minimum;
                     if (_cueInValue != -1 && _cueOutValue != -1 && _cueInValue != _cueOutValue)
                     {
                         if (_isLooped)
@@ -1624,8 +1628,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
                     else
                     {
                         oldValue = _value;
-                        // Adds _minimum to turn the offset into an absolute value.
-                        _value = _minimum + pos;
+                        _value = pos;
                         Invalidate();
                         if (oldValue != _value)
                         {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CommonLibrary.Enums;
-using Veltario.NVR.CommonLibrary.Enums.Language;
 
 
 

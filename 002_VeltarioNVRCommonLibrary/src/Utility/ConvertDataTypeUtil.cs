@@ -103,7 +103,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
 
         public unsafe static string PointToString(byte* pointer)
         {
-            string result = new string((char*)pointer);
+            string result = new string((sbyte*)pointer);
             return result;
         }
 

@@ -245,6 +245,8 @@ namespace Veltario.NVR.CommonLibrary.Utility
                     result += StringUtil.PadLeft(0);
                 else
                     result += StringUtil.PadLeft(sizes[i]);
+                if (i < sizes.Length - 1)
+                    result += ":";
             }
             return result;
         }

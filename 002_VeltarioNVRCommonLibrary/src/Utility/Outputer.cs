@@ -197,7 +197,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
             StreamWriter sw = null;
             try
             {
-                string driveLetter = _logPath.Substring(0, _logPath.IndexOf(":"));
+                string driveLetter = Path.GetPathRoot(_logPath);
 
                 DriveInfo Drive = new DriveInfo(driveLetter);
                 if (Drive.DriveType == DriveType.Fixed)
@@ -251,7 +251,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
             StreamWriter sw = null;
             try
             {
-                string driveLetter = _logPath.Substring(0, _logPath.IndexOf(":"));
+                string driveLetter = Path.GetPathRoot(_logPath);
 
                 DriveInfo Drive = new DriveInfo(driveLetter);
                 if (Drive.DriveType == DriveType.Fixed)

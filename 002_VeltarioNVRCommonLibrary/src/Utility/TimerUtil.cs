@@ -2,9 +2,6 @@ using System.Threading;
 using System.Timers;
 
 using Veltario.NVR.CommonLibrary.Utility;
-using Veltario.NVR.CommonLibrary.Enums.Language;
-using Veltario.NVR.CommonLibrary.Computer;
-using Veltario.NVR.CommonLibrary.Communication;
 
 
 namespace Veltario.NVR.CommonLibrary.Utility

@@ -18,7 +18,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
         {
             try
             {
-                ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                 ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipFile =
                     new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zipFileName));
 
@@ -131,7 +131,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
         /// <param name="dir"></param>
         /// <param name="s"></param>
         /// <param name="crc"></param>
-        private static void DirectFile(DirectoryInfo dir, ref ZipOutputStream s, ICSharpCode.SharpZipLib.Checksums.Crc32 crc)
+        private static void DirectFile(DirectoryInfo dir, ref ZipOutputStream s, ICSharpCode.SharpZipLib.Checksum.Crc32 crc)
         {
             DirectoryInfo[] direction = dir.GetDirectories("*");
 
@@ -151,7 +151,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
         /// <param name="s"></param>
         /// <param name="fileInfo"></param>
         /// <param name="crc"></param>
-        private static void WriteStream(ref ZipOutputStream s, FileInfo[] fileInfo, ICSharpCode.SharpZipLib.Checksums.Crc32 crc)
+        private static void WriteStream(ref ZipOutputStream s, FileInfo[] fileInfo, ICSharpCode.SharpZipLib.Checksum.Crc32 crc)
         {
             foreach (FileInfo file in fileInfo)
             {

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Veltario.NVR.CommonLibrary.Controls
+{
+    public class CustomComboBox : ComboBox
+    {
+    }
+}

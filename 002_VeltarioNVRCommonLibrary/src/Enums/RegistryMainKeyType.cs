@@ -1,0 +1,14 @@
+namespace Veltario.NVR.CommonLibrary.Enums
+{
+    /// <summary>
+    /// Registry hive that RegistryUtil opens
+    /// </summary>
+    public enum RegistryMainKeyType
+    {
+        CLASSES_ROOT,
+        CURRENT_CONFIG,
+        CURRENT_USER,
+        LOCAL_MACHINE,
+        USERS
+    }
+}
