@@ -118,11 +118,12 @@ namespace Veltario.NVR.CommonLibrary.Utility
         private static bool IsInsideFolder(string basePath, string path)
         {
             string baseFull = Path.GetFullPath(basePath);
-            if (!baseFull.EndsWith("\\"))
-                baseFull = baseFull + "\\";
+            string separator = Path.DirectorySeparatorChar.ToString();
+            if (!baseFull.EndsWith(separator))
+                baseFull = baseFull + separator;
             string full = Path.GetFullPath(path);
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(full + "\\", baseFull, StringComparison.OrdinalIgnoreCase);
+                || string.Equals(full + separator, baseFull, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -164,7 +165,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
 
                 DirectoryInfo directoryInfo = new DirectoryInfo(cutStr);
                 string fileName = file.FullName;
-                fileName = fileName.Replace(directoryInfo.Parent.FullName.ToString() + "\\", "");
+                fileName = fileName.Replace(directoryInfo.Parent.FullName.ToString() + Path.DirectorySeparatorChar, "");
 
                 ZipEntry zipEntry = new ZipEntry(fileName);
                 zipEntry.DateTime = DateTime.Now;
