@@ -18,7 +18,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
         {
             try
             {
-                ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                 ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipFile =
                     new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zipFileName));
 
@@ -118,11 +118,12 @@ namespace Veltario.NVR.CommonLibrary.Utility
         private static bool IsInsideFolder(string basePath, string path)
         {
             string baseFull = Path.GetFullPath(basePath);
-            if (!baseFull.EndsWith("\\"))
-                baseFull = baseFull + "\\";
+            string separator = Path.DirectorySeparatorChar.ToString();
+            if (!baseFull.EndsWith(separator))
+                baseFull = baseFull + separator;
             string full = Path.GetFullPath(path);
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(full + "\\", baseFull, StringComparison.OrdinalIgnoreCase);
+                || string.Equals(full + separator, baseFull, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -131,7 +132,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
         /// <param name="dir"></param>
         /// <param name="s"></param>
         /// <param name="crc"></param>
-        private static void DirectFile(DirectoryInfo dir, ref ZipOutputStream s, ICSharpCode.SharpZipLib.Checksums.Crc32 crc)
+        private static void DirectFile(DirectoryInfo dir, ref ZipOutputStream s, ICSharpCode.SharpZipLib.Checksum.Crc32 crc)
         {
             DirectoryInfo[] direction = dir.GetDirectories("*");
 
@@ -151,7 +152,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
         /// <param name="s"></param>
         /// <param name="fileInfo"></param>
         /// <param name="crc"></param>
-        private static void WriteStream(ref ZipOutputStream s, FileInfo[] fileInfo, ICSharpCode.SharpZipLib.Checksums.Crc32 crc)
+        private static void WriteStream(ref ZipOutputStream s, FileInfo[] fileInfo, ICSharpCode.SharpZipLib.Checksum.Crc32 crc)
         {
             foreach (FileInfo file in fileInfo)
             {
@@ -164,7 +165,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
 
                 DirectoryInfo directoryInfo = new DirectoryInfo(cutStr);
                 string fileName = file.FullName;
-                fileName = fileName.Replace(directoryInfo.Parent.FullName.ToString() + "\\", "");
+                fileName = fileName.Replace(directoryInfo.Parent.FullName.ToString() + Path.DirectorySeparatorChar, "");
 
                 ZipEntry zipEntry = new ZipEntry(fileName);
                 zipEntry.DateTime = DateTime.Now;
