@@ -191,8 +191,7 @@ namespace Veltario.NVR.CoreType.Entity
 
 		/// <summary>
 		/// Reads each public property of the given object and writes it to the same-named property
-		/// here. Every name must exist on this type with an assignable type, or the loop throws. A
-		/// null argument throws at the first line.
+		/// here; properties this type lacks are skipped. A null argument throws at the first line.
 		/// </summary>
 		public void Clone(DIOAreaInfor dioAreaInfor)
 		{
@@ -206,7 +205,7 @@ namespace Veltario.NVR.CoreType.Entity
 
 				Type currentType = this.GetType();
 				PropertyInfo currentPropertyInfo = currentType.GetProperty(name);
-				currentPropertyInfo.SetValue(this, value, null);
+				if (currentPropertyInfo != null) currentPropertyInfo.SetValue(this, value, null);
 			}
 		}
 	}

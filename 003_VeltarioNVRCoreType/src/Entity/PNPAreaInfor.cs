@@ -1,6 +1,6 @@
 /*
- * Extends MetaAreaInfor with a view control handle that starts at zero, and copies a
- * DIOAreaInfor's public properties onto itself by name.
+ * Extends MetaAreaInfor with a view control handle that starts at zero, and copies the public
+ * properties it shares with a DIOAreaInfor onto itself by name.
  */
 using System;
 using System.Reflection;
@@ -25,11 +25,10 @@ namespace Veltario.NVR.CoreType.Entity
                 string name = property.Name;
                 object value = property.GetValue(dioAreaInfor, null);
                 Type type = this.GetType();
-                // Every property name from the source's runtime type must also be a writable
-                // public property here. Otherwise the lookup returns null or SetValue throws,
-                // leaving the properties copied before it in place.
+                // Only the properties this type shares with the source are copied; the source's
+                // own ones (DoPort, Note, ...) have no counterpart here.
                 PropertyInfo propertyInfo = type.GetProperty(name);
-                propertyInfo.SetValue(this, value, null);            
+                if (propertyInfo != null) propertyInfo.SetValue(this, value, null);
             }   
         }
     }

@@ -1,5 +1,6 @@
 /*
- * Names two server access modes: DIRECTLY (0) and INTERNET (1).
+ * Names the server access modes: DIRECTLY (0) and INTERNET (1), which other spellings share
+ * (Direct, IP, Local; Internet, Domain, ...), then the other access kinds from NVR (2) on.
  */
 namespace Veltario.NVR.CoreType.Enums
 {

@@ -1,5 +1,6 @@
 /*
- * Download states, from None (0) to DownloadFail (3).
+ * Download states, from None (0) to DownloadFail (3), which other spellings share (NONE,
+ * InProgress, Complete, ...), then the further states from Cancel (4) to WAITING_FOR_DOWNLOAD (12).
  */
 namespace Veltario.NVR.CoreType.Enums
 {

@@ -1,6 +1,7 @@
 /*
  * Event kinds counted from None at 0: the CAM_ members take 1 to 5, the VI_ members 6 to 13, then
- * GOING_OUT is 14 and TRACKING 15.
+ * GOING_OUT is 14 and TRACKING 15. ET_SIZE_NONE (16) and ET_SIZE_INTRUSION (17) tell the geometry
+ * library how to size an analytics object.
  */
 using omnicomLib;
 

@@ -1,5 +1,5 @@
 /*
- * Punctuation styles: COLON (0, the default) and BRACKET (1).
+ * Punctuation styles: COLON (0, the default, also Colon), BRACKET (1) and None (2).
  */
 namespace Veltario.NVR.CoreType.Enums
 {

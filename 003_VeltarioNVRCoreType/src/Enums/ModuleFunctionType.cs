@@ -1,7 +1,7 @@
 namespace Veltario.NVR.CoreType.Enums
 {
     /// <summary>
-    /// Optional module features, such as fisheye, two-way audio and CMS licensing, numbered 0 to 10
+    /// Optional module features, such as fisheye, two-way audio and CMS licensing, numbered 0 to 17
     /// in declaration order.
     /// </summary>
     public enum ModuleFunctionType

@@ -1,7 +1,8 @@
 namespace Veltario.NVR.CoreType.Enums
 {
     /// <summary>
-    /// Navigation positions First, Previous, Next and Last, numbered 0 to 3.
+    /// Navigation positions First, Previous (also Prev), Next and Last, numbered 0 to 3, and the
+    /// sort orders ASC and DESC.
     /// </summary>
     public enum OrderType
     {

@@ -2,8 +2,9 @@
  * Enumerates permission items, one member per screen control or action, grouped by prefix: NVR and
  * camera device settings, live view, time search, event search, VI search and domain console.
  * Values are implicit and consecutive, from DEVICE_NVR_LOGIN_LOGOUT at 0 to
- * DEVICE_CAMERA_PTZ_CONTROL at 238. Inserting a member anywhere but the end renumbers every member
- * after it.
+ * DEVICE_CAMERA_PTZ_CONTROL at 238, then the items from PlayBack at 239 to SERVER_PLAYBACK_CONTROL at
+ * 245; Self_Defence, Enhance and the two plug-in names are other names of live-view items.
+ * Inserting a member anywhere but the end renumbers every member after it.
  */
 namespace Veltario.NVR.CoreType.Enums
 {

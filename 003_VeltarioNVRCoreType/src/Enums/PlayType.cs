@@ -1,5 +1,6 @@
 /*
- * Play modes: LiveView (0), PlayBack (1) and TVWALL (2).
+ * Play modes: LiveView (0), PlayBack (1) and TVWALL (2), which other spellings share (Live,
+ * Realtime, NVR, ...; Playback, REPLAY, Media, ...; TVWall), then Normal (3) to Backup (8).
  */
 namespace Veltario.NVR.CoreType.Enums
 {

@@ -1,5 +1,5 @@
 /*
- * Product model kinds: CMS (0), VMS (1) or Other (2).
+ * Product model kinds: CMS (0), VMS (1) or Other (2), then BARE_METAL (3) to Trinity (6).
  */
 namespace Veltario.NVR.CoreType.Enums
 {

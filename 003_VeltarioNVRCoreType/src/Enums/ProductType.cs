@@ -1,5 +1,6 @@
 /*
- * Program kinds in the suite, from Client (0) through Others (5).
+ * Program kinds in the suite, from Client (0) through Others (5), then the products from
+ * UnKnown (6) to Surveillance_B_2G (28).
  */
 using System;
 
