@@ -1,6 +1,7 @@
 /*
  * Camera connection and video status codes, covering login and password errors, server and camera
- * limits, buffering and decoding. Values run from NONE at 0 to DECODING at 19.
+ * limits, buffering and decoding. Values run from NONE at 0 to DECODING at 19; the other spellings
+ * of those share their values, and the further states run from Play at 20 to DIFFUSING at 44.
  */
 namespace Veltario.NVR.CoreType.Enums
 {
@@ -25,6 +26,50 @@ namespace Veltario.NVR.CoreType.Enums
         DOWNLOAD_BUFFERING,
         PLAY_OR_SELECTTIME,
         SYNC_NO_CAMERA,
-        DECODING
+        DECODING,
+        ConnectFali = CONNECT_FAIL, CONNECTION_FAIL = CONNECT_FAIL, CONNECT_FAILED = CONNECT_FAIL,
+        Connected = CONNECT_SUCCESS, CONNECTED = CONNECT_SUCCESS,
+        Connecting = CONNECTING,
+        NoCamera = NO_CAMERA,
+        NotLogin = NOT_LOGIN,
+        NoVideo = NO_VIDEO,
+        DisConnect = DISCONNECT, Disconnect = DISCONNECT,
+        VideoLoss = VIDEO_LOSS,
+        PasswordError = PASSWORD_ERROR, CAMERA_CONNECT_PW_ERR = PASSWORD_ERROR,
+        RtspConnectError = RTSP_ERROR, CAMERA_CONNECT_RTSP_ERR = RTSP_ERROR,
+        LimitedNvr = NVR_LIMITED, NVR_USER_LIMIT = NVR_LIMITED,
+        LimitedCamera = CAMERA_LIMITED, CAMERA_CONNECT_LIMIT = CAMERA_LIMITED,
+        CameraIdError = CAMERA_ID_ERROR, CAMERA_CONNECT_ID_ERR = CAMERA_ID_ERROR,
+        CameraOtherError = CAMERA_OTHER_ERROR, CAMERA_CONNECT_OTHER_ERR = CAMERA_OTHER_ERROR,
+        VideoLostNotPlayback = CAMERA_LOST,
+        Buffering = DOWNLOAD_BUFFERING, BUFFERING = DOWNLOAD_BUFFERING,
+        PlayOrSelectTime = PLAY_OR_SELECTTIME,
+        SyncNoCamera = SYNC_NO_CAMERA,
+        Decoding = DECODING,
+        Play = 20,
+        Close = 21,
+        End = 22,
+        Failure = 23, Failed = Failure,
+        Interrupted = 24,
+        TimeOut = 25,
+        NoSignal = 26,
+        Nodecode = 27,
+        UnsupportCodec = 28,
+        NoConneted = 29,
+        NoExit = 30,
+        NoServerIp = 31,
+        NoSetCamera = 32,
+        CameraNotAssign = 33,
+        Disabled = 34,
+        DomainServerOffline = 35,
+        EventFilesPlaybackError = 36,
+        NVRServerNoVideoDataToPlayback = 37,
+        OutOfEvent = 38,
+        Reconnecting = 39, RECONNECT = Reconnecting,
+        ServerDisconnect = 40,
+        SyncCameraNotRecording = 41,
+        downloadingVideoData = 42,
+        NO_VIEW = 43,
+        DIFFUSING = 44
     }
 }

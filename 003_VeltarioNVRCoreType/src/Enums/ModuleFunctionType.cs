@@ -1,7 +1,7 @@
 namespace Veltario.NVR.CoreType.Enums
 {
     /// <summary>
-    /// Optional module features, such as fisheye, two-way audio and CMS licensing, numbered 0 to 10
+    /// Optional module features, such as fisheye, two-way audio and CMS licensing, numbered 0 to 17
     /// in declaration order.
     /// </summary>
     public enum ModuleFunctionType
@@ -16,6 +16,13 @@ namespace Veltario.NVR.CoreType.Enums
         POPUP_ALARM_AUTO_LIVEVIEW,
         GROUP_VIEW,
         CMS_LICENSE,
-        DIO_AREA_ON_SCREEN
+        DIO_AREA_ON_SCREEN,
+        AlarmMonitor = 11,
+        Dvr = 12,
+        PTZ = 13,
+        Sequence = 14,
+        SpeakerThreading = 15,
+        TVWall = 16,
+        ThirdPartWall = 17
     }
 }

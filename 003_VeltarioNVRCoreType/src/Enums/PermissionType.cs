@@ -2,8 +2,9 @@
  * Enumerates permission items, one member per screen control or action, grouped by prefix: NVR and
  * camera device settings, live view, time search, event search, VI search and domain console.
  * Values are implicit and consecutive, from DEVICE_NVR_LOGIN_LOGOUT at 0 to
- * DEVICE_CAMERA_PTZ_CONTROL at 238. Inserting a member anywhere but the end renumbers every member
- * after it.
+ * DEVICE_CAMERA_PTZ_CONTROL at 238, then the items from PlayBack at 239 to SERVER_PLAYBACK_CONTROL at
+ * 245; Self_Defence, Enhance and the two plug-in names are other names of live-view items.
+ * Inserting a member anywhere but the end renumbers every member after it.
  */
 namespace Veltario.NVR.CoreType.Enums
 {
@@ -293,6 +294,17 @@ namespace Veltario.NVR.CoreType.Enums
         /// As the last member, a new entry added after this one leaves every existing value
         /// unchanged.
         /// </summary>
-        DEVICE_CAMERA_PTZ_CONTROL
+        DEVICE_CAMERA_PTZ_CONTROL,
+        Self_Defence = LIVEVIEW_VIEW_MAUNAL_RECORDING,
+        Enhance = LIVEVIEW_VIEW_IMAGE_SETTINGS,
+        AddImagePlugin = LIVEVIEW_PLUG_IN_IMAGE,
+        AddHtmlPlugin = LIVEVIEW_PLUT_IN_HTML,
+        PlayBack = 239, Playback = PlayBack,
+        CaptureVideo = 240,
+        EXPORT_VIDEO = 241,
+        SNAPSHOT = 242,
+        PB_A = 243,
+        SERVER_LIVE_CONTROL = 244,
+        SERVER_PLAYBACK_CONTROL = 245
     }
 }

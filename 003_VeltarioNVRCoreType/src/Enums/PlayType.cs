@@ -1,5 +1,6 @@
 /*
- * Play modes: LiveView (0), PlayBack (1) and TVWALL (2).
+ * Play modes: LiveView (0), PlayBack (1) and TVWALL (2), which other spellings share (Live,
+ * Realtime, NVR, ...; Playback, REPLAY, Media, ...; TVWall), then Normal (3) to Backup (8).
  */
 namespace Veltario.NVR.CoreType.Enums
 {
@@ -7,6 +8,16 @@ namespace Veltario.NVR.CoreType.Enums
     {
         LiveView,
         PlayBack, 
-        TVWALL
+        TVWALL,
+        Live = LiveView, LIVE = LiveView, Liveview = LiveView, LivePreview = LiveView, NVR = LiveView,
+        Realtime = LiveView, RealTime = LiveView, RT_R = LiveView,
+        Playback = PlayBack, REPLAY = PlayBack, VideoPlayback = PlayBack, Media = PlayBack, PB_M = PlayBack,
+        TVWall = TVWALL,
+        Normal = 3,
+        None = 4,
+        EventNotify = 5,
+        EventSearch = 6,
+        Download = 7,
+        Backup = 8
     }
 }
