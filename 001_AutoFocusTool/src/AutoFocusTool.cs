@@ -654,10 +654,10 @@ namespace AutoFocusTool
                 uint ip = (uint)ipaddr;
                 string userName = tbUserName.Text.Trim();
                 string password = tbPassword.Text.Trim();
-                // Credentials go to the library as ASCII bytes. fixed pins both arrays only for
-                // the OpenCamera call; the pointers are not valid after the block.
-                byte[] userNameByte = System.Text.Encoding.ASCII.GetBytes(userName);
-                byte[] passwordByte = System.Text.Encoding.ASCII.GetBytes(password);
+                // Credentials go to the library as NUL-terminated ASCII bytes. fixed pins both
+                // arrays only for the OpenCamera call; the pointers are not valid after the block.
+                byte[] userNameByte = System.Text.Encoding.ASCII.GetBytes(userName + "\0");
+                byte[] passwordByte = System.Text.Encoding.ASCII.GetBytes(password + "\0");
 
                 fixed (byte* user = userNameByte)
                 {
