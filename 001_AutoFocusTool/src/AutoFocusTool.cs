@@ -52,9 +52,9 @@ namespace AutoFocusTool
         /// <summary>
         /// Bounds of the focus range in motor positions. The zoom table or the Set button writes
         /// them, and every track-bar pixel calculation and the step limit (max minus min) depend on
-        /// them.
+        /// them. They start at the 1X range that the Designer's scan-range boxes show.
         /// </summary>
-        float rangeMaxNum = 0, rangeMinNum = 0;
+        float rangeMaxNum = 370, rangeMinNum = 330;
         /// <summary>
         /// Steps moved with Move since the last Set or Restart; the save formula adds it to
         /// rangeMinNum.

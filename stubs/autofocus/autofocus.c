@@ -119,8 +119,8 @@ static void render(struct cam *c, int p, int z)
     }
     c->p = p;
     int r = abs(p - best_pos[z]);
-    if (r > 15)
-        r = 15;
+    if (r > 40)
+        r = 40;
     box(c->chart, c->tmp, H, W, W, 1, r);
     box(c->tmp, c->blur, W, 1, H, W, r);
     long sum = 0;

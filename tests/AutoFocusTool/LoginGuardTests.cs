@@ -24,5 +24,20 @@ namespace Tests.AutoFocusTool
                 Assert.Equal("192.168.1.10", ip.Text);
             }
         }
+
+        [Fact]
+        public void PortUserAndPasswordBoxesDropCharactersTheyRefuse()
+        {
+            using (var t = new FocusToolDriver())
+            {
+                t.Type("tbCameraPort", "60a");
+                t.Type("tbUserName", "ad:");
+                t.Type("tbPassword", "pw*");
+                Assert.Equal("60", t.Text("tbCameraPort"));
+                Assert.Equal("ad", t.Text("tbUserName"));
+                Assert.Equal("pw", t.Text("tbPassword"));
+                Assert.Equal(new[] { "Forbidden character", "Forbidden character" }, t.Messages);
+            }
+        }
     }
 }
