@@ -8,7 +8,6 @@
  * stored reference ("EEPROM"). The login is checked against AUTOFOCUS_USER and AUTOFOCUS_PASSWORD
  * (both "admin" when unset). Nothing goes to the network.
  */
-#include <errno.h>
 #include <math.h>
 #include <pthread.h>
 #include <stdint.h>
