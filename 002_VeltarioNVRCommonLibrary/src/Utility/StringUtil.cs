@@ -1,9 +1,9 @@
 using System;
 namespace Veltario.NVR.CommonLibrary.Utility
 {
-    public class StringUtil
+    public static class StringUtil
     {
-        public static String PadLeft(object source)
+        public static String PadLeft(this object source)
         {
             if (source != null)
                 return source.ToString().PadLeft(2, '0');
@@ -11,7 +11,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
                 return string.Empty.PadLeft(2, '0');
         }
 
-        public static String PadLeft(object source,int totalWidth, char paddingChar)
+        public static String PadLeft(this object source,int totalWidth, char paddingChar)
         {
             if (source != null)
                 return source.ToString().PadLeft(totalWidth, paddingChar);

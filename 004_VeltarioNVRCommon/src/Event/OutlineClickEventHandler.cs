@@ -1,0 +1,4 @@
+namespace Veltario.NVR.Common.Event
+{
+    public delegate void OutlineClickEventHandler(object sender, OutlineClickEventArgs e);
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Veltario.NVR.Common.Event
+{
+    public class SpeedChangeEventArgs : EventArgs
+    {
+    }
+}
