@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AxDownloaderLib;
-using Microsoft.ApplicationBlocks.ExceptionManagement;
 using SyncPlayer;
 using Veltario.NVR.Common.Event;
-using Veltario.NVR.Common.Tools;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary.Utility;
@@ -15,7 +13,6 @@ using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.Common.Forms;
 using Veltario.NVR.OptimusPrime.Base;
-using Veltario.NVR.OptimusPrime.Warp;
 
 using Veltario.NVR.Common.Controls;
 #pragma warning disable

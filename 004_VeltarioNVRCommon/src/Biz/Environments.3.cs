@@ -5,8 +5,6 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 
-using Veltario.NVR.CommonLibrary.OmniCom;
-using Veltario.NVR.CommonLibrary.Platform;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CommonLibrary.Biz;
@@ -16,12 +14,9 @@ using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.CoreType.Entity;
 
-using Veltario.NVR.Common.Entity;
 using Veltario.NVR.Common.Forms;
 using Veltario.NVR.Common.Utility;
-using Veltario.NVR.Common.Enums;
 
-using Veltario.NVR.FrameWork.Entity;
 
 using Veltario.NVR.OptimusPrime.Base;
 

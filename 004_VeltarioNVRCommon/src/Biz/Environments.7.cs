@@ -4,18 +4,11 @@ using System.ComponentModel;
 using System.IO;
 using System.Threading;
 
-using Veltario.NVR.Common.Commands;
-using Veltario.NVR.Common.ComunicationCommand;
 using Veltario.NVR.Common.Event;
 using Veltario.NVR.CommonLibrary.Biz;
-using Veltario.NVR.CommonLibrary.CommonUtility;
-using Veltario.NVR.CommonLibrary.Extension;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
-using Veltario.NVR.CommonLibrary.DAO;
-using Veltario.NVR.CoreType.DAO;
-using Veltario.NVR.Locale;
 using Veltario.NVR.CoreType.Exceptions;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.CoreType;

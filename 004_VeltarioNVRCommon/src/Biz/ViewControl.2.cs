@@ -12,14 +12,12 @@ using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.I18N;
 using Veltario.NVR.Common.Utility;
-using Veltario.NVR.CoreType.Core.Attributes;
 using Timer = System.Threading.Timer;
 using System.Threading;
 using System.Data;
 using System.IO;
 using System.Xml;
 using System.Linq;
-using Veltario.NVR.CommonLibrary.DsBase;
 
 #endregion
 

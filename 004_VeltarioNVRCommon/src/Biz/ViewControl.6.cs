@@ -2,7 +2,6 @@ namespace Veltario.NVR.Common.Biz
 {
     using Veltario.NVR.Common.Controls;
     using Veltario.NVR.Common.Event;
-    using Veltario.NVR.Common.Layout;
     using Veltario.NVR.Common.Utility;
     using Veltario.NVR.CommonLibrary.Event;
     using Veltario.NVR.CommonLibrary.Utility;

@@ -1,17 +1,13 @@
 using System;
 using System.Windows.Forms;
 using AxViewControlLib;
-using Veltario.NVR.CommonLibrary.Message;
 using Veltario.NVR.CoreType.Entity;
-using ViewControlLib;
 using Veltario.NVR.Common.Event;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.Common.Utility;
-using Veltario.NVR.CoreType.CoreService;
 using Veltario.NVR.Common.Controls;
 using Veltario.NVR.I18N;
 using Veltario.NVR.Common.Forms;
-using Veltario.NVR.Common.Types;
 using Veltario.NVR.CommonLibrary.Enums;
 using Veltario.NVR.CommonLibrary.Utility;
 using ServerInfoType = Veltario.NVR.CoreType.Entity.ServerInfoType;

@@ -10,16 +10,9 @@ using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CommonLibrary.Controls;
 using Veltario.NVR.Common.Properties;
-using Veltario.NVR.Common.DomainMode.CommandModel.VideoModel;
-using Veltario.NVR.Common.DomainMode.CommandModel;
-using Veltario.NVR.CommonLibrary.DomainModel;
-using Veltario.NVR.CommonLibrary.DomainModel.Responses;
-using Veltario.NVR.CommonLibrary.Interfaces;
 using Veltario.NVR.Common.Event;
 using Veltario.NVR.OptimusPrime;
 using Veltario.NVR.OptimusPrime.Base;
-using Veltario.NVR.MetaDraw;
-using Veltario.NVR.Sidewipe;
 
 namespace Veltario.NVR.Common.Controls
 {

@@ -1,8 +1,6 @@
 namespace Veltario.NVR.Common.Controls
 {
     using Veltario.NVR.Common.Biz;
-    using Veltario.NVR.Common.DirectX;
-    using Veltario.NVR.Common.Display;
     using Veltario.NVR.Common.Event;
     using Veltario.NVR.Common.Properties;
     using Veltario.NVR.Common.Utility;
