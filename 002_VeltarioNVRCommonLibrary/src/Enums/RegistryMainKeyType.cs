@@ -8,7 +8,7 @@ namespace Veltario.NVR.CommonLibrary.Enums
         CLASSES_ROOT,
         CURRENT_CONFIG,
         CURRENT_USER,
-        LOCAL_MACHINE,
+        LOCAL_MACHINE, LocalMachine = LOCAL_MACHINE, Local_Machine = LOCAL_MACHINE, HKEY_LOCAL_MACHINE = LOCAL_MACHINE,
         USERS
     }
 }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AxDownloaderLib;
-using Microsoft.ApplicationBlocks.ExceptionManagement;
 using SyncPlayer;
 using Veltario.NVR.Common.Event;
-using Veltario.NVR.Common.Tools;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary.Utility;
@@ -15,7 +13,6 @@ using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.Common.Forms;
 using Veltario.NVR.OptimusPrime.Base;
-using Veltario.NVR.OptimusPrime.Warp;
 
 using Veltario.NVR.Common.Controls;
 #pragma warning disable
@@ -73,34 +70,26 @@ namespace Veltario.NVR.Common.Biz
         #region Properties
 
         #region Flags
-        private static bool _enableJoyStick = false;
         public static bool EnableJoyStick { get { return _enableJoyStick; } set { _enableJoyStick = value; } }
 
-        private readonly static bool _isSMR5000 = ((SMRSeriesType)(System.Reflection.Assembly.GetEntryAssembly().GetCustomAttributes(typeof(SMRSeriesType), true)[0])) == SMRSeriesType.SMR5000;
 
         public static bool IsSMR5000 { get { return _isSMR5000; } }
 
-        private readonly static  bool _isSMR6000 = ((SMRSeriesType)(System.Reflection.Assembly.GetEntryAssembly().GetCustomAttributes(typeof(SMRSeriesType), true)[0])) == SMRSeriesType.SMR6000;
 
         public static bool IsSMR6000 { get { return _isSMR6000; } }
 
-        private readonly static  bool _isSMR8000 = ((SMRSeriesType)(System.Reflection.Assembly.GetEntryAssembly().GetCustomAttributes(typeof(SMRSeriesType), true)[0])) == SMRSeriesType.SMR8000;
 
         public static bool IsSMR8000 { get { return _isSMR8000; } }
 
-        private readonly static  bool _isSMR8000U = ((SMRSeriesType)(System.Reflection.Assembly.GetEntryAssembly().GetCustomAttributes(typeof(SMRSeriesType), true)[0])) == SMRSeriesType.SMR8000U;
 
         public static bool IsSMR8000U { get { return _isSMR8000U; } }
 
-        private readonly static  bool _isNVR2000 = ((SMRSeriesType)(System.Reflection.Assembly.GetEntryAssembly().GetCustomAttributes(typeof(SMRSeriesType), true)[0])) == SMRSeriesType.NVR2000;
 
         public static bool IsNVR2000 { get { return _isNVR2000; } }
 
-        private readonly static bool _isNVR2100 = ((SMRSeriesType)(System.Reflection.Assembly.GetEntryAssembly().GetCustomAttributes(typeof(SMRSeriesType), true)[0])) == SMRSeriesType.NVR2100;
 
         public static bool IsNVR2100 { get { return _isNVR2100; } }
 
-        private static string _clientType;
         public static string ClientType
         {
             get { return _clientType; }
@@ -108,7 +97,6 @@ namespace Veltario.NVR.Common.Biz
         }
 #pragma warning restore
 
-        private static bool _isFinshApp = false;
         public static bool IsFinshApp
         {
             get { return _isFinshApp; }
@@ -116,7 +104,6 @@ namespace Veltario.NVR.Common.Biz
         }
         #endregion
         #region Connection
-        private static string _stationID;
         public static string StationID
         {
             get
@@ -125,7 +112,6 @@ namespace Veltario.NVR.Common.Biz
             }
         }
 
-        private static string _domainID;
         public static string DomainID
         {
             get { return _domainID; }
@@ -133,7 +119,6 @@ namespace Veltario.NVR.Common.Biz
         }
         #endregion
         #region Joystick
-        private static List<object> _joysticks = new List<object>();
         public static List<object> Joysticks { get { return _joysticks; } set { _joysticks = value; } }
         private static List<object> _rumblingJoysticks = new List<object>();
         #endregion
@@ -149,45 +134,34 @@ namespace Veltario.NVR.Common.Biz
                 _isVideoLossByServer = value;
             }
         }
-        private static List<int> _floatWindowProcossIdForHight = new List<int>();
         public static List<int> FloatWindowProcossIdForHight
         {
             get { return _floatWindowProcossIdForHight; }
             set { _floatWindowProcossIdForHight = value; }
         }
-        private static bool _enable4High = false;
         public static bool Enable4High
         {
             get { return _enable4High; }
             set { _enable4High = value; }
         }
 
-        private static bool _startQuickInsatll = false;
         public static bool StartQuickInsatll { get { return _startQuickInsatll; } set { _startQuickInsatll = value; } }
 
-        private static bool _startOnSSD = false;
         public static bool StartOnSSD { get { return _startOnSSD; } set { _startOnSSD = value; } }
 
-        private static int _playBackTime = 4;
         public static int PlayBackTime { get { return _playBackTime; } set { _playBackTime = value; } }
 
-        private static StateType _systemState;
         public static StateType systemStateType { get { return _systemState; } set { _systemState = value; } }
 
-        private static StateType _videoState;
         public static StateType videoStateType { get { return _videoState; } set { _videoState = value; } }
 
-        private static bool _enablePlayBack = false;
         public static bool EnablePlayBack { get { return _enablePlayBack; } set { _enablePlayBack = value; } }
 
-        private static DivisionControl _divisionControl;
         public static DivisionControl DVControl { get { return _divisionControl; } set { _divisionControl = value; } }
 
         #region Path
-        private static string _startupPath;
         public static string AppPath { get { return _startupPath; } }
 
-        private static string _configPath = _startupPath + @"Config\";
         public static string ConfigPath { get { return _configPath; } }
 
         public static bool IsVMS { get { if (_productModle == ProductModleType.VMS) { return true; } else { return false; } } }
@@ -195,7 +169,6 @@ namespace Veltario.NVR.Common.Biz
         #endregion
 
         #region Mode
-        private static bool _connect2VMS;
         public static bool Connect2VMS
         {
             get { return _connect2VMS; }
@@ -203,27 +176,22 @@ namespace Veltario.NVR.Common.Biz
         }
         #endregion
         #region Pool
-        private static ViewControlPool _vctPool;
         public static ViewControlPool VctPool
         {
             get { return _vctPool; }
         }
         #endregion
         #region Sync
-        private static SyncPlayer.SyncPlayer _sync;
         public static SyncPlayer.SyncPlayer Sync { get { return _sync; } set { _sync = value; } }
         #endregion
         #region Audio
-        private static string _defaultAudioServerId;
         public static string DefaultAudioServerId { get { return _defaultAudioServerId; } set { _defaultAudioServerId = value; } }
 
         public static bool DefaultAudioEnabled { get { return _defaultAudioServerId != String.Empty; } }
 
-        private static int _defaultAudioCameraId;
         public static int DefaultAudioCameraId { get { return _defaultAudioCameraId; } }
         #endregion
         #region MEM
-        private static bool _noMem;
         public static bool NoMem
         {
             get { return _noMem; }
@@ -236,48 +204,34 @@ namespace Veltario.NVR.Common.Biz
         #endregion
         #region UserInfor
 
-        private static AccountInfor _loginAccount;
         public static AccountInfor LoginAccount { get { return _loginAccount; } set { _loginAccount = value; } }
 
-        private static DomainInfor _loginDomain;
         public static DomainInfor LoginDomain { get { return _loginDomain; } set { _loginDomain = value; } }
 
-        private static List<ServerInfor> _loginServers = new List<ServerInfor>();
         public static List<ServerInfor> LoginServers { get { return _loginServers; } }
 
-        private static List<ServerInfor> _allServers = new List<ServerInfor>();
         public static List<ServerInfor> AllServers { get { return _allServers; } }
 
         #endregion
         #region Product
-        private static ProductType _productType;
         public static ProductType ProductType { get { return _productType; } }
 
-        private static ProductModleType _productModle;
         public static ProductModleType ProductModle { get { return _productModle; } }
 
-        private static string _productSeries;
         public static string SeriesName { get { return _productSeries; } set { _productSeries = value; } }
 
-        private static string _productVersion;
         public static string VersionNum { get { return _productVersion; } }
 
-        private static string _productBuildDate;
         public static string ProductBuildDate { get { return _productBuildDate; } }
 
-        private static string _nvrGroupIp;
         public static string NvrGroupIp { get { return _nvrGroupIp; } }
 
-        private static int _internetCommunicationPort;
         public static int InternetCommunicationPort { get { return _internetCommunicationPort; } set { _internetCommunicationPort = value; } }
 
-        private static int _internetDownloadLogMessagePort;
         public static int InternetDownloadLogMessagePort { get { return _internetDownloadLogMessagePort; } set { _internetDownloadLogMessagePort = value; } }
 
-        private static int _internetDownloadLogDataPort;
         public static int InternetDownloadLogDataPort { get { return _internetDownloadLogDataPort; } set { _internetDownloadLogDataPort = value; } }
 
-        private static int _internetDataPort;
         public static int InternetDataPort { get { return _internetDataPort; } set { _internetDataPort = value; } }
 
         public static int CommunicationPort
@@ -387,19 +341,14 @@ namespace Veltario.NVR.Common.Biz
 
         #endregion
 
-        private static IntPtr _mainHandle;
         public static IntPtr MainHandle { get { return _mainHandle; } set { _mainHandle = value; } }
 
-        private static BizFormBase _mainForm;
         public static BizFormBase MainForm { get { return _mainForm; } set { _mainForm = value; } }
 
-        private static BizFormBase _sendModule;
         public static BizFormBase SendModule { get { return _sendModule; } set { _sendModule = value; } }
 
-        private static int _videoStationPort;
         public static int VideoStationPort { get { return _videoStationPort; } set { _videoStationPort = value; } }
 
-        private static string _bufferPath;
         public static string DownloadPath { get { return _bufferPath; } set { _bufferPath = value; } }
 
         public static ViewControl CasualViewControl
@@ -415,7 +364,6 @@ namespace Veltario.NVR.Common.Biz
         /// <summary>
         /// 保留全局下的Label以便於本地顯示
         /// </summary>
-        private static BindingList<NoteLabelInfor> _labels = new BindingList<NoteLabelInfor>();
         public static BindingList<NoteLabelInfor> NoteLabelList { get { return _labels; } }
 
         public static string DBPath { get { CheckDataBaseFile(_dbPath); return _dbPath; } }
@@ -423,61 +371,46 @@ namespace Veltario.NVR.Common.Biz
         public static string PermissionDBPath { get { CheckDataBaseFile(_permissionDBPath); return _permissionDBPath; } }
         public static DBType DBType { get { return _dbType; } }
 
-        private static int _playBackFileMaximumSize;
         public static int PlayBackFileMaximumSize
         {
             get { return _playBackFileMaximumSize; }
             set { _playBackFileMaximumSize = value; }
         }
 
-        private static List<ViewInfor> _views;
         public static List<ViewInfor> ViewList { get { return _views; } set { _views = value; } }
 
-        private static List<ViewSequenceInfor> _sequences;
         public static List<ViewSequenceInfor> SequenceList { get { return _sequences; } set { _sequences = value; } }
 
-        private static List<ViewInfor> _tvWallViews;
         public static List<ViewInfor> TVWallViewList { get { return _tvWallViews; } set { _tvWallViews = value; } }
 
-        private static List<ViewSequenceInfor> _tvWallSequences;
         public static List<ViewSequenceInfor> TVWallSequenceList { get { return _tvWallSequences; } set { _tvWallSequences = value; } }
 
-        private static List<ViewStyleInfor> _divisionStyleList;
         public static List<ViewStyleInfor> DivisionStyleList { get { return _divisionStyleList; } }
 
-        private static List<ViewStyleInfor> _muliMonitorInOneStyleList;
         public static List<ViewStyleInfor> MuliMonitorInOneStyleList { get { return _muliMonitorInOneStyleList; } }
 
 
-        private static List<ViewStyleInfor> _fishEyeStyleList;
         public static List<ViewStyleInfor> FishEyeStyleList { get { return _fishEyeStyleList; } }
 
-        private static List<ViewStyleInfor> _pnpStyleList = new List<ViewStyleInfor>();
         public static List<ViewStyleInfor> PnpStyleList { get { return _pnpStyleList; } }
 
-        private static List<LogoInfor> _logoList;
         public static List<LogoInfor> LogoPathList { get { return _logoList; } }
 
         public static int MaximumFloatWindowNum { get { return _maximumFloatWindowNum; } }
 #pragma warning restore
 
-        private static short _liveStreamPort;
         public static short LiveStreamPort { get { return _liveStreamPort; } }
 
-        private static int _dualAudioPort;
         public static int DualAudioPort { get { return _dualAudioPort; } }
 
-        private static bool _isLocked;
         public static bool IsLocked { get { return _isLocked; } set { _isLocked = value; } }
 
-        private static string _loginDDNS;
         public static string LoginDDNS
         {
             get { return _loginDDNS; }
             set { _loginDDNS = value; }
         }
 
-        private static bool _isSyncPlay;
         public static bool IsSyncPlay
         {
             get { return _isSyncPlay; }
@@ -538,10 +471,8 @@ namespace Veltario.NVR.Common.Biz
 
             }
         }
-        private static bool _enablePlayInBackground;
         public static bool EnablePlayInBackground { get { return _enablePlayInBackground; } }
 
-        private static bool _enableMega;
         public static bool EnableMega { get { return _enableMega; } }
         #endregion
     }

@@ -5,8 +5,6 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 
-using Veltario.NVR.CommonLibrary.OmniCom;
-using Veltario.NVR.CommonLibrary.Platform;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CommonLibrary.Biz;
@@ -16,12 +14,9 @@ using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.CoreType.Entity;
 
-using Veltario.NVR.Common.Entity;
 using Veltario.NVR.Common.Forms;
 using Veltario.NVR.Common.Utility;
-using Veltario.NVR.Common.Enums;
 
-using Veltario.NVR.FrameWork.Entity;
 
 using Veltario.NVR.OptimusPrime.Base;
 
@@ -72,6 +67,7 @@ namespace Veltario.NVR.Common.Biz
         public static List<int> EventLogsUnlickList { get { return _eventLogsUnlickList; } set { _eventLogsUnlickList = value; } }
         public static Dictionary<int, CameraInfor> AddCameraToViewList { get { return _addCameraToViewList; } set { _addCameraToViewList = value; } }
         public static List<string> VideoLocalPath { get { return _videoLocalPath; } set { _videoLocalPath = value; } }
+        public static int OmnicomPort { get { return _omnicomPort; } }
         public static bool GetReplayCameraFromLiveview { get { return _getReplayCameraFromLiveview; } set { _getReplayCameraFromLiveview = value; } }
         #endregion
 
@@ -128,8 +124,8 @@ namespace Veltario.NVR.Common.Biz
 
         public static void OnSetPlaybackStatus()
         {
-            if (isPlayedback != null)
-                isPlayedback(null, new EventArgs());
+            if (SetPlaybackStatus != null)
+                SetPlaybackStatus(null, new EventArgs());
         }
 
         /// <summary>
@@ -483,6 +479,70 @@ namespace Veltario.NVR.Common.Biz
                     return message;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Keeps one message of each kind until the work it announces is done (RemoveDomainMessage).
+        /// </summary>
+        public static void AddDomainMessage(DomainMessageInfor message)
+        {
+            if (GetDomainMessage(message.Event) == null)
+                _domainMessageQueue.Add(message);
+        }
+
+        public static void RemoveDomainMessage(DomainMessageType messageType)
+        {
+            _domainMessageQueue.RemoveAll(delegate(DomainMessageInfor m) { return m.Event == messageType; });
+        }
+
+        public static bool JudgeDomainMessageType(DomainMessageType messageType)
+        {
+            return GetDomainMessage(messageType) != null;
+        }
+
+        public static void AddNoteLabel(NoteLabelInfor label)
+        {
+            _labels.Add(label);
+            OnLabelListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemAdded, _labels.Count - 1));
+        }
+
+        public static void UpdateNoteLabel(NoteLabelInfor label)
+        {
+            for (int i = 0; i < _labels.Count; i++)
+            {
+                if (_labels[i].LabelId == label.LabelId)
+                {
+                    _labels[i] = label;
+                    OnLabelListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemChanged, i));
+                    return;
+                }
+            }
+        }
+
+        public static void DeleteNoteLabel(uint labelId)
+        {
+            for (int i = 0; i < _labels.Count; i++)
+            {
+                if (_labels[i].LabelId == labelId)
+                {
+                    _labels.RemoveAt(i);
+                    OnLabelListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemDeleted, i));
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when no float window process started for the high-definition layout still runs.
+        /// </summary>
+        public static bool CheckFloatWindow4Hight()
+        {
+            _floatWindowProcossIdForHight.RemoveAll(delegate(int id)
+            {
+                try { return System.Diagnostics.Process.GetProcessById(id).HasExited; }
+                catch (ArgumentException) { return true; }
+            });
+            return _floatWindowProcossIdForHight.Count == 0;
         }
 
         public static List<string> GetAccountViews(string userName)

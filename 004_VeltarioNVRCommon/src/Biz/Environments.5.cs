@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Serialization;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary.Utility;
@@ -758,5 +759,102 @@ namespace Veltario.NVR.Common.Biz
 
 		#endregion
 
+		#region View Styles
+
+		public static ViewStyleInfor GetViewStyle(string style, List<ViewStyleInfor> styleList)
+		{
+			return styleList.Find(delegate(ViewStyleInfor s) { return s.Style == style; });
+		}
+
+		public static int GetViewStyleDivisionNum(string style)
+		{
+			ViewStyleInfor viewStyle = GetViewStyle(style, _divisionStyleList);
+			return viewStyle == null ? 0 : viewStyle.DisisionNum;
+		}
+
+		/// <summary>
+		/// Keeps the order InitializeViewConfigForAssignList sorts the views in: normal, third-party wall,
+		/// video wall, sequence, map, then the others.
+		/// </summary>
+		private static void AddViewToList(List<ViewInfor> viewList, ViewInfor view)
+		{
+			List<ViewType> order = new List<ViewType>(new ViewType[] { ViewType.Normal, ViewType.ThirdPartWall, ViewType.VideoWall, ViewType.Sequence, ViewType.Map });
+			int rank = order.Contains(view.ViewType) ? order.IndexOf(view.ViewType) : order.Count;
+			int index = viewList.FindIndex(delegate(ViewInfor v) { return (order.Contains(v.ViewType) ? order.IndexOf(v.ViewType) : order.Count) > rank; });
+			if (index < 0)
+				viewList.Add(view);
+			else
+				viewList.Insert(index, view);
+		}
+
+		#endregion
+
+		#region Files From Domain
+
+		public static void InitializeCameraIcons(string zipFilePath)
+		{
+			if (ZipUtil.UnZipFile(zipFilePath, FileManager.UserConfigPath + @"Images"))
+				OnCameraIconChanged(new EventArgs());
+			else
+				CameraIconDownloadFailure();
+		}
+
+		public static void CameraIconDownloadFailure()
+		{
+			OnDownloadCameraIconFailure(new EventArgs());
+		}
+
+		public static void InitializeEmapFiles(string zipFilePath, int result)
+		{
+			if (result == (int)DownloadFileResult.Success)
+			{
+				EmapUtil.unzipFile();
+				OnDownloadEmapSuccess(FileManager.GetUserConfigFileName("XmlEmap.xml"));
+			}
+			else
+				OnDownloadEmapFailure(result);
+		}
+
+		public static void InitializePlugInFiles(string zipFilePath, int result)
+		{
+			if (result == (int)DownloadFileResult.Success)
+			{
+				PlugImageUtil.unzipFile();
+				OnDownloadPlugimageSuccess(PlugImageUtil.GetPlugImageDir());
+			}
+			else
+				OnDownloadPlugimageFailure(result);
+		}
+
+		/// <summary>
+		/// Gives each camera of the logged-in servers the DIO areas of DIOAreaConfig.xml that name it.
+		/// </summary>
+		public static void InitDIOAreaInCameraInfor()
+		{
+			string fileName = FileManager.GetUserConfigFileName("DIOAreaConfig.xml");
+			List<DIOAreaInfor> areas = new List<DIOAreaInfor>();
+			try
+			{
+				if (File.Exists(fileName))
+				{
+					using (FileStream stream = File.OpenRead(fileName))
+						areas = (List<DIOAreaInfor>)new XmlSerializer(typeof(List<DIOAreaInfor>)).Deserialize(stream);
+				}
+			}
+			catch (Exception ex)
+			{
+				Outputer.WriteLog("[Environments@InitDIOAreaInCameraInfor]", ex);
+			}
+			foreach (ServerInfor server in _loginServers)
+			{
+				foreach (CameraInfor camera in server.Cameras)
+				{
+					camera.DioAreaList = areas.FindAll(delegate(DIOAreaInfor a) { return a.ServerId == server.ServerId && a.CameraId == camera.CameraId; });
+				}
+			}
+			OnUpdateDIOArea(new EventArgs());
+		}
+
+		#endregion
 	}
 }

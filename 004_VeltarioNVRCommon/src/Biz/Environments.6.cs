@@ -209,6 +209,96 @@ namespace Veltario.NVR.Common.Biz
             ProductManager.InitializeProductManager(_productType, _productModle);
         }
 
+        /// <summary>
+        /// Reads the settings of the user's SystemConfig.xml that the start needs: series, station, database
+        /// kind, default audio channel and the feature switches.
+        /// </summary>
+        private static void LoadUserConfig()
+        {
+            string configFilePath = FileManager.GetUserConfigFileName("SystemConfig.xml");
+            if (!File.Exists(configFilePath))
+                return;
+
+            foreach (XmlNodeInfor node in XmlUtil.GetAllNodes(configFilePath))
+            {
+                string value = node.NodeValue;
+                switch (node.NodeName)
+                {
+                    case "Series": _productSeries = value; break;
+                    case "SMRSeries": _smrSeries = value; break;
+                    case "StationID": _stationID = value; break;
+                    case "NvrGroupIp": _nvrGroupIp = value; break;
+                    case "DBType": _dbType = (DBType)Enum.Parse(typeof(DBType), value); break;
+                    case "Default-Channel":
+                        _defaultAudioServerId = node.GetProperty("serverId", string.Empty);
+                        _defaultAudioCameraId = Convert.ToInt32(node.GetProperty("cameraId", "-1"));
+                        break;
+                    case "PlayBackTime": _playBackTime = Convert.ToInt32(value); break;
+                    case "PlayBackFileMaximumSize": _playBackFileMaximumSize = Convert.ToInt32(value); break;
+                    case "MaximumFloatWindowNum": _maximumFloatWindowNum = Convert.ToInt32(value); break;
+                    case "EnableMega": _enableMega = Convert.ToBoolean(value); break;
+                    case "EnablePlayInBackground": _enablePlayInBackground = Convert.ToBoolean(value); break;
+                    case "EnableSendTo": _enableSendTo = Convert.ToBoolean(value); break;
+                    case "EnableFour": _enableFour = Convert.ToBoolean(value); break;
+                    case "EnableStorageEdit": _enableStorageEdit = Convert.ToBoolean(value); break;
+                    case "EnableShutdown": _enableShutdown = Convert.ToBoolean(value); break;
+                    case "EnableSoftupdate": _enableSoftupdate = Convert.ToBoolean(value); break;
+                    case "EnableEditNVR": _enableEditNVR = Convert.ToBoolean(value); break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads PortConfig.xml: each port node gives the port used on this machine (local), through the
+        /// domain (remote) and over the internet.
+        /// </summary>
+        private static void LoadUserPortConfig()
+        {
+            string configFilePath = FileManager.GetUserConfigFileName("PortConfig.xml");
+            if (!File.Exists(configFilePath))
+                return;
+
+            foreach (XmlNodeInfor node in XmlUtil.GetAllNodes(configFilePath))
+            {
+                int local = Convert.ToInt32(node.GetProperty("local", "0"));
+                int remote = Convert.ToInt32(node.GetProperty("remote", "0"));
+                int internet = Convert.ToInt32(node.GetProperty("internet", "0"));
+                switch (node.NodeName)
+                {
+                    case "Communication": _localCommunicationPort = local; _remoteCommunicationPort = remote; _internetCommunicationPort = internet; break;
+                    case "Data": _localDataPort = local; _remoteDataPort = remote; _internetDataPort = internet; break;
+                    case "DownloadLogMessage": _localDownloadLogMessagePort = local; _remoteDownloadLogMessagePort = remote; _internetDownloadLogMessagePort = internet; break;
+                    case "DownloadLogData": _localDownloadLogDataPort = local; _remoteDownloadLogDataPort = remote; _internetDownloadLogDataPort = internet; break;
+                    case "LiveStream": _liveStreamPort = Convert.ToInt16(node.NodeValue); break;
+                    case "DualAudio": _dualAudioPort = Convert.ToInt32(node.NodeValue); break;
+                    case "VideoStation": _videoStationPort = Convert.ToInt32(node.NodeValue); break;
+                    case "Omnicom": _omnicomPort = Convert.ToInt32(node.NodeValue); break;
+                }
+            }
+        }
+
+        private static void LoadSMR5000Config()
+        {
+            _isSMR5000 = _smrSeries == SMRSeriesType.SMR5000.ToString();
+        }
+
+        private static void LoadSMR6000Config()
+        {
+            _isSMR6000 = _smrSeries == SMRSeriesType.SMR6000.ToString();
+        }
+
+        private static void LoadSMR8000Config()
+        {
+            _isSMR8000 = _smrSeries == SMRSeriesType.SMR8000.ToString();
+            _isSMR8000U = _smrSeries == SMRSeriesType.SMR8000U.ToString();
+        }
+
+        private static void LoadNVR2000Config()
+        {
+            _isNVR2000 = _smrSeries == SMRSeriesType.NVR2000.ToString();
+            _isNVR2100 = _smrSeries == SMRSeriesType.NVR2100.ToString();
+        }
+
         private static void LoadRegistryConfig()
         {
             string mainKey = ProductManager.GetRegistryKey();

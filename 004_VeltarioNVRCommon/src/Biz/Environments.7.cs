@@ -4,18 +4,11 @@ using System.ComponentModel;
 using System.IO;
 using System.Threading;
 
-using Veltario.NVR.Common.Commands;
-using Veltario.NVR.Common.ComunicationCommand;
 using Veltario.NVR.Common.Event;
 using Veltario.NVR.CommonLibrary.Biz;
-using Veltario.NVR.CommonLibrary.CommonUtility;
-using Veltario.NVR.CommonLibrary.Extension;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
-using Veltario.NVR.CommonLibrary.DAO;
-using Veltario.NVR.CoreType.DAO;
-using Veltario.NVR.Locale;
 using Veltario.NVR.CoreType.Exceptions;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.CoreType;
@@ -57,6 +50,8 @@ namespace Veltario.NVR.Common.Biz
         private static int _internetDownloadLogMessagePort = 15507;
         private static int _internetDownloadLogDataPort = 9080;
         private static int _internetDataPort = 0;
+        private static int _omnicomPort = 0;
+        private static string _smrSeries = "";
 
         #endregion
 
@@ -268,212 +263,212 @@ namespace Veltario.NVR.Common.Biz
 
         private static void OnLabelListChanged(ListChangedEventArgs e)
         {
-            if (eq != null) eq(_labels, e);
+            if (LabelListChangedEvent != null) LabelListChangedEvent(_labels, e);
         }
 
         private static void OnLoginServerRemoved(ServerInfor e)
         {
-            if (eu != null) eu(_loginServers, e);
+            if (LoginServerRemovedEvent != null) LoginServerRemovedEvent(_loginServers, e);
         }
 
         private static void OnLiveView(bool e)
         {
-            if (gm != null) gm(null, e);
+            if (isLiveViewEvent != null) isLiveViewEvent(null, e);
         }
 
         public static void OnbackPlayClick(bool e)
         {
-            if (gj != null) gj(null, e);
+            if (backPlayClickEvent != null) backPlayClickEvent(null, e);
         }
 
         private static void OnServerAdded(ServerInfor e)
         {
-            if (et != null) et(_allServers, e);
+            if (ServerAddedEvent != null) ServerAddedEvent(_allServers, e);
         }
 
         private static void OnServerRemoved(ServerInfor e)
         {
-            if (ev != null) ev(_allServers, e);
+            if (ServerRemovedEvent != null) ServerRemovedEvent(_allServers, e);
         }
 
         private static void OnCameraAdded(CameraInfor e)
         {
-            if (fb != null) fb(null, e);
+            if (CameraAddedEvent != null) CameraAddedEvent(null, e);
         }
 
         public static void OnTimeSearchCameraClick(CameraInfor e)
         {
-            if (fc != null) fc(null, e);
+            if (TimeSearchCameraClickEvent != null) TimeSearchCameraClickEvent(null, e);
         }
 
         private static void OnCameraUpdated(CameraInfor e)
         {
-            if (fa != null) fa(null, e);
+            if (CameraUpdatedEvent != null) CameraUpdatedEvent(null, e);
         }
 
         private static void OnCameraDeleted(CameraInfor e)
         {
-            if (fd != null) fd(null, e);
+            if (CameraDeletedEvent != null) CameraDeletedEvent(null, e);
         }
 
         private static void OnCameraIconChanged(EventArgs e)
         {
-            if (fj != null) fj(null, e);
+            if (CameraIconChangedEvent != null) CameraIconChangedEvent(null, e);
         }
 
         public static void OnClearView(string e)
         {
-            if (fi != null) fi(null, e);
+            if (ClearViewEvent != null) ClearViewEvent(null, e);
         }
 
         public static void OnRemoveNVRChangeneedLoadOnServerForTimeSearch(bool e)
         {
-            if (ew != null) ew(null, e);
+            if (RemoveNVRChangeneedLoadOnServerForTimeSearchEvent != null) RemoveNVRChangeneedLoadOnServerForTimeSearchEvent(null, e);
         }
 
         public static void OnJoyStickButtonClick(int e)
         {
-            if (hs != null)
+            if (JoyStickButtonEvent != null)
             {
-                hs(null, e);
+                JoyStickButtonEvent(null, e);
             }
         }
 
         private static void OnCameraBatchAdded(object e)
         {
-            if (fe != null) fe(null, e);
+            if (CameraBatchAddedEvent != null) CameraBatchAddedEvent(null, e);
         }
 
         private static void OnLoadViewConfigFailure(EventArgs e)
         {
-            if (fq != null) fq(null, e);
+            if (LoadViewConfigFailureEvent != null) LoadViewConfigFailureEvent(null, e);
         }
 
         private static void OnViewAdded(ViewInfor e)
         {
-            if (fv != null) fv(null, e);
+            if (ViewAddedEvent != null) ViewAddedEvent(null, e);
         }
 
         public static void OnViewUpdated(ViewUpdateEventArgs e)
         {
-            if (fw != null) fw(null, e);
+            if (ViewUpdatedEvent != null) ViewUpdatedEvent(null, e);
         }
 
         private static void OnViewUpdatedFail()
         {
-            if (fx != null) fx(null, new EventArgs());
+            if (ViewUpdatedFailEvent != null) ViewUpdatedFailEvent(null, new EventArgs());
         }
 
         private static void OnViewDeleted(ViewInfor e)
         {
-            if (fy != null) fy(null, e);
+            if (ViewDeletedEvent != null) ViewDeletedEvent(null, e);
         }
 
         private static void OnSequenceAdded(ViewSequenceInfor e)
         {
-            if (fz != null) fz(null, e);
+            if (SequenceAddedEvent != null) SequenceAddedEvent(null, e);
         }
 
         private static void OnSequenceUpdated(ViewSequenceInfor e)
         {
-            if (ga != null) ga(null, e);
+            if (SequenceUpdatedEvent != null) SequenceUpdatedEvent(null, e);
         }
 
         private static void OnSequenceDeleted(ViewSequenceInfor e)
         {
-            if (gc != null) gc(null, e);
+            if (SequenceDeletedEvent != null) SequenceDeletedEvent(null, e);
         }
 
         private static void OnSequenceListUpdate(List<ViewSequenceInfor> e)
         {
-            if (gb != null) gb(null, e);
+            if (SequenceListUpdatedEvent != null) SequenceListUpdatedEvent(null, e);
         }
 
         private static void OnDownloadEmapSuccess(string e)
         {
-            if (fr != null) fr(null, e);
+            if (DownloadEmapSuccessEvent != null) DownloadEmapSuccessEvent(null, e);
         }
 
         private static void OnDownloadEmapFailure(int e)
         {
-            if (fs != null) fs(null, e);
+            if (DownloadEmapFailureEvent != null) DownloadEmapFailureEvent(null, e);
         }
 
         private static void OnDownloadPlugimageSuccess(string e)
         {
-            if (ft != null) ft(null, e);
+            if (DownloadPlugImageSuccessEvent != null) DownloadPlugImageSuccessEvent(null, e);
         }
 
         private static void OnDownloadPlugimageFailure(int e)
         {
-            if (fu != null) fu(null, e);
+            if (DownloadPlugImageFailureEvent != null) DownloadPlugImageFailureEvent(null, e);
         }
 
         private static void OnAccountLogin(string e)
         {
-            if (gd != null) gd(null, e);
+            if (AccountLoginEvent != null) AccountLoginEvent(null, e);
         }
 
         private static void OnAccountLogout(string e)
         {
-            if (ge != null) ge(null, e);
+            if (AccountLogoutEvent != null) AccountLogoutEvent(null, e);
         }
 
         private static void OnLogoutNVRServer(ServerInfor e)
         {
-            if (gf != null) gf(null, e);
+            if (LogoutNVRServerEvent != null) LogoutNVRServerEvent(null, e);
         }
 
         private static void OnLogoutDomainServer(EventArgs e)
         {
-            if (gg != null) gg(null, e);
+            if (LogoutDomainServerEvent != null) LogoutDomainServerEvent(null, e);
             CameraAlarmList.Clear();
             OnLogoutDomain();
         }
 
         public static void OnLogoutDomainServerSaveTimeSearchPlayTime(EventArgs e)
         {
-            if (gh != null) gh(null, e);
+            if (LogoutDomainServerSaveTimeSearchPlayTimeEvent != null) LogoutDomainServerSaveTimeSearchPlayTimeEvent(null, e);
         }
 
         private static void OnLogoutDomainServerForClose(EventArgs e)
         {
-            if (gg != null) gg(null, e);
+            if (LogoutDomainServerEvent != null) LogoutDomainServerEvent(null, e);
         }
 
         private static void OnDownloadCameraIconFailure(EventArgs e)
         {
-            if (fk != null) fk(null, e);
+            if (DownloadCameraIconFailureEvent != null) DownloadCameraIconFailureEvent(null, e);
         }
 
         private static void OnServerUpdated(ServerInfor e)
         {
-            if (ex != null) ex(null, e);
+            if (ServerUpdatedEvent != null) ServerUpdatedEvent(null, e);
         }
 
         private static void OnServerOnlineStatusChanged(ServerInfor e)
         {
-            if (ez != null) ez(null, e);
+            if (ServerOnlineStatusChangedEvent != null) ServerOnlineStatusChangedEvent(null, e);
         }
 
         private static void OnDefaultAudioUpdated(EventArgs e)
         {
-            if (gu != null) gu(null, e);
+            if (DefaultAudioUpdated != null) DefaultAudioUpdated(null, e);
         }
 
         public static void OnPresetFormFocus(ViewControl vct)
         {
-            if (ia != null)
+            if (PresetFormFocus != null)
             {
-                ia(null, vct);
+                PresetFormFocus(null, vct);
             }
         }
 
         public static void OnPTZActionEvent(object sender, int actionType)
         {
-            if (ib != null)
+            if (PTZActionEvent != null)
             {
-                ib(sender, actionType);
+                PTZActionEvent(sender, actionType);
             }
         }
 
@@ -486,29 +481,162 @@ namespace Veltario.NVR.Common.Biz
             }
             else
             {
-                if (ie != null)
+                if (DownloadDomainFileComplete != null)
                 {
-                    ie(null, e);
+                    DownloadDomainFileComplete(null, e);
                 }
             }
         }
 
         public static void OnUpdateDIOArea(EventArgs e)
         {
-            if (ih != null)
+            if (UpdateDIOArea != null)
             {
-                ih(null, e);
+                UpdateDIOArea(null, e);
             }
         }
 
         public static void OnChangeFrameModel(EventArgs e)
         {
-            if (ii != null) ii(null, e);
+            if (ChangeFrameModel != null) ChangeFrameModel(null, e);
         }
 
         public static void OnDomainUpdated(DomainMessageType e)
         {
-            if (fm != null) fm(null, e);
+            if (DomainUpdatedEvent != null) DomainUpdatedEvent(null, e);
+        }
+
+        private static void OnLoginServerAdded(ServerInfor e)
+        {
+            if (LoginServerAddedEvent != null) LoginServerAddedEvent(_loginServers, e);
+        }
+
+        private static void OnServerOfCameraLoaded(ServerInfor e)
+        {
+            if (ServerOfCameraLoadedEvent != null) ServerOfCameraLoadedEvent(null, e);
+        }
+
+        private static void OnLoadViewConfigSuccess(PlayType e)
+        {
+            if (LoadViewConfigSuccessEvent != null) LoadViewConfigSuccessEvent(null, (int)e);
+        }
+
+        public static void OnLoadVideoStationConfigSuccess()
+        {
+            if (LoadVideoStationConfigSuccessEvent != null) LoadVideoStationConfigSuccessEvent(null, new EventArgs());
+        }
+
+        public static void OnLoadPermissionSuccess(EventArgs e)
+        {
+            if (LoadPermissionSuccessEvent != null) LoadPermissionSuccessEvent(null, e);
+        }
+
+        public static void OnBackPlayButtonEnable(bool e)
+        {
+            if (BackPlayButtonEnableEvent != null) BackPlayButtonEnableEvent(null, e);
+        }
+
+        public static void OnViewLoaded(ViewInfor e)
+        {
+            if (viewLoadedEvent != null) viewLoadedEvent(null, e);
+        }
+
+        public static void IsContinueSSTimer(bool e)
+        {
+            if (isContinueSSTimerEvent != null) isContinueSSTimerEvent(null, e);
+        }
+
+        public static void OnPageChanged(int e)
+        {
+            if (pageChangedEvent != null) pageChangedEvent(null, e);
+        }
+
+        public static void FullPtzSetPage(int e)
+        {
+            if (SetFullPtzPageEvent != null) SetFullPtzPageEvent(null, e);
+        }
+
+        public static void OnNVRExitDomain(string e)
+        {
+            if (NVRExitDomainEvent != null) NVRExitDomainEvent(null, e);
+        }
+
+        private static void OnIsDisSyncPlayBack(bool e)
+        {
+            if (isDisSyncPlayBack != null) isDisSyncPlayBack(null, e);
+        }
+
+        public static void OnLogoutDomain()
+        {
+            if (logoutDomain != null) logoutDomain(null, new EventArgs());
+        }
+
+        public static void OnUserLogInOtherMachine(string e)
+        {
+            if (userLogInOtherMachine != null) userLogInOtherMachine(null, e);
+        }
+
+        public static void OnNVRIPChange(ServerInfor e)
+        {
+            if (NVRIPChange != null) NVRIPChange(null, e);
+        }
+
+        public static void OnSMRPlayView(ViewInfor view, bool isExitFullWindow)
+        {
+            if (SMRButtonPlayView != null) SMRButtonPlayView(null, new SMRButtonPlayViewEventHandlerArgs(view, isExitFullWindow));
+        }
+
+        public static void OnSMRPlayNextControl(bool isExitFullWindow)
+        {
+            if (SMRButtonNextControl != null) SMRButtonNextControl(null, new SMRButtonPlayViewEventHandlerArgs(isExitFullWindow));
+        }
+
+        public static void OnLogoutRecordEmapEvent(LogoutRecordEmapEventArgs e)
+        {
+            if (LogoutRecordEmapEvent != null) LogoutRecordEmapEvent(null, e);
+        }
+
+        public static void OnLoginReadEmapConfigInfoEvent(LoginReadEmapConfigInfoEventArgs e)
+        {
+            if (LoginReadEmapConfigInfoEvent != null) LoginReadEmapConfigInfoEvent(null, e);
+        }
+
+        public static void OnShowInitMessage(string e)
+        {
+            if (ShowInitMessage != null) ShowInitMessage(null, e);
+        }
+
+        /// <summary>
+        /// The state rides as the sender of SystemState, whose handler type carries no value.
+        /// </summary>
+        public static void OnSystemState(int state)
+        {
+            if (SystemState != null) SystemState(state, new EventArgs());
+        }
+
+        public static void OnVideoState()
+        {
+            if (VideoState != null) VideoState(_videoState, new EventArgs());
+        }
+
+        public static void OnOpenWizard(bool e)
+        {
+            if (OpenWizard != null) OpenWizard(null, e);
+        }
+
+        public static void OmChangeAddNVRFunctionStatusInConsole()
+        {
+            if (ChangeAddNVRFunctionStatusInConsole != null) ChangeAddNVRFunctionStatusInConsole(null, new EventArgs());
+        }
+
+        public static void OnLoadVideoStationInforToUI(LoadVideoStationInforToUIEventArgs e)
+        {
+            if (LoadVideoStationInforToUI != null) LoadVideoStationInforToUI(null, e);
+        }
+
+        public static void OnGetPlaybackCameraEventHandler(GetPlaybackCameraEventArgs e)
+        {
+            if (GetPlaybackCameraEventHandler != null) GetPlaybackCameraEventHandler(null, e);
         }
     }
 }

@@ -7,7 +7,6 @@ namespace Veltario.NVR.Common.Biz
 
     using Veltario.NVR.CommonLibrary.Event;
     using Veltario.NVR.CoreType.Enums;
-    using Veltario.NVR.Common.Entities;
     using Veltario.NVR.Common.Forms;
     using Veltario.NVR.Common.Controls;
     using Veltario.NVR.Common.Event;

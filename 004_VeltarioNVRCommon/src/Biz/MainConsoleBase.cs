@@ -9,14 +9,12 @@ using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CommonLibrary.Biz;
 using Veltario.NVR.CoreType.Entity;
-using Albefen.BizUtil;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.OptimusPrime.Base;
 using Veltario.NVR.Common.Utility;
 using omnicomLib;
 using Timer = System.Windows.Forms.Timer;
 using System.Timers;
-using Veltario.NVR.CommonLibrary.Core;
 
 namespace Veltario.NVR.Common.Biz
 {
