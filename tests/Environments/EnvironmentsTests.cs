@@ -100,6 +100,24 @@ namespace Tests.Environments
         }
 
         [Fact]
+        public void DeletingTheLastViewOfAUserLeavesAClosedList()
+        {
+            string file = FileManager.GetUserConfigFileName("ViewConfig.xml");
+            XmlNodeInfor user = new XmlNodeInfor("loacuser");
+            user.Properties.Add("name", "bob");
+            user.Properties.Add("userview", "12345,8");
+            user.Properties.Add("default", "8");
+            XmlUtil.AddNode(file, "root", user);
+            ViewInfor view = new ViewInfor { ViewId = 8, ViewName = "Gate", Style = "2x2", DivisionNum = 4, ViewType = ViewType.Normal };
+            Veltario.NVR.Common.Biz.Environments.AddView(view, PlayType.Liveview);
+
+            Veltario.NVR.Common.Biz.Environments.DeleteView(view);
+            XmlNodeInfor saved = XmlUtil.GetNode(file, "loacuser");
+            Assert.Equal("12345", saved.Properties["userview"]);
+            Assert.Equal("12345", saved.Properties["default"]);
+        }
+
+        [Fact]
         public void ServersAndCamerasAreCatalogued()
         {
             ServerInfor server = new ServerInfor { ServerId = "nvr-1", ServerName = "Gate", ServerIp = "127.0.0.1" };

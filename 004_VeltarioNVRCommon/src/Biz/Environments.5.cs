@@ -111,6 +111,7 @@ namespace Veltario.NVR.Common.Biz
 									newUserView += allViews[j];
 							}
 						}
+						newUserView = newUserView.TrimEnd(',');
 						Child.Properties["userview"] = newUserView;
 						XmlUtil.UpdateNode(viewConfig, "loacuser", new KeyValuePair<string, string>("userview", Child.Properties["userview"]));
 
