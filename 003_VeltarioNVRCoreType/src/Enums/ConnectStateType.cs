@@ -70,6 +70,7 @@ namespace Veltario.NVR.CoreType.Enums
         SyncCameraNotRecording = 41,
         downloadingVideoData = 42,
         NO_VIEW = 43,
-        DIFFUSING = 44
+        DIFFUSING = 44,
+        RecordNotFound = 45
     }
 }

@@ -1,6 +1,7 @@
 /*
  * Play modes: LiveView (0), PlayBack (1) and TVWALL (2), which other spellings share (Live,
- * Realtime, NVR, ...; Playback, REPLAY, Media, ...; TVWall), then Normal (3) to Backup (8).
+ * Realtime, NVR, ...; Playback, REPLAY, Media, Download, Backup, ...; TVWall), then Normal (3) to
+ * EventSearch (6).
  */
 namespace Veltario.NVR.CoreType.Enums
 {
@@ -17,7 +18,7 @@ namespace Veltario.NVR.CoreType.Enums
         None = 4,
         EventNotify = 5,
         EventSearch = 6,
-        Download = 7,
-        Backup = 8
+        Download = PlayBack,
+        Backup = PlayBack
     }
 }

@@ -15,6 +15,6 @@ namespace Veltario.NVR.CoreType.Enums
         DownOneCamera = 8,
         MEDIA_PLAYER = 9,
         Playback = 10,
-        VideoClip = 11
+        VideoClip = 11, Clip = VideoClip
     }
 }

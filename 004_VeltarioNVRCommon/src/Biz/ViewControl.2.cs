@@ -12,7 +12,6 @@ using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.I18N;
 using Veltario.NVR.Common.Utility;
-using Veltario.NVR.CoreType.Core.Attributes;
 using Timer = System.Threading.Timer;
 using System.Threading;
 using System.Data;

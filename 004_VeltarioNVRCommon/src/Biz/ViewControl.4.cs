@@ -8,19 +8,13 @@ using System.Runtime.InteropServices;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.I18N;
-using Veltario.NVR.Security;
 using Veltario.NVR.CommonLibrary.Controls;
 using System.Threading;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.Common.Forms;
 using System.Collections.Generic;
-using Veltario.NVR.CommonLibrary.Interface;
 using System.Drawing.Imaging;
-using Veltario.NVR.DatabaseManager.DataBase;
-using Veltario.NVR.CommonLibrary.Utility.MediaSourceParser;
-using Veltario.NVR.CommonLibrary.DataStructure;
 using Veltario.NVR.Common.Event;
-using Veltario.NVR.Common.CommonLibrary.Constants;
 
 namespace Veltario.NVR.Common.Biz
 {
@@ -994,7 +988,7 @@ namespace Veltario.NVR.Common.Biz
         public void ReconnectLiveview()
         {
             UninitializeLiveView(false);
-            if (Parent is FloatWindow)
+            if (Parent != null && Parent.GetType().Name == "FloatWindow")
             {
                 InitializeLiveViewForFullScreen();
             }

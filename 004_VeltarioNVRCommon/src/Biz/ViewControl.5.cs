@@ -6,17 +6,10 @@ using System.Windows.Interop;
 using System.ComponentModel.Design.Serialization;
 using System.Resources;
 using Veltario.NVR.Common.Properties;
-using Veltario.NVR.Common.Biz.UI;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.CommonLibrary.Biz;
-using Veltario.NVR.RecordPlayer;
-using AxOmnicomLib;
-using Veltario.NVR.CommonLibrary.Language;
-using CurtainLibrary;
 using System.Drawing.Text;
-using SurveillanceSummary;
-using CoreType;
 
 namespace Veltario.NVR.Common.Biz
 {

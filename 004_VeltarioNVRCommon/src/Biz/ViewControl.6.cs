@@ -2,7 +2,6 @@ namespace Veltario.NVR.Common.Biz
 {
     using Veltario.NVR.Common.Controls;
     using Veltario.NVR.Common.Event;
-    using Veltario.NVR.Common.Layout;
     using Veltario.NVR.Common.Utility;
     using Veltario.NVR.CommonLibrary.Event;
     using Veltario.NVR.CommonLibrary.Utility;
@@ -410,8 +409,8 @@ namespace Veltario.NVR.Common.Biz
 
         private void OnBeforeShowPlaybackClearMenu(BeforeShowPlaybackClearMenuEvenArgs args)
         {
-            if (this.jj != null)
-                this.jj(this, args);
+            if (this.BeforeShowPlaybackClearMenu != null)
+                this.BeforeShowPlaybackClearMenu(this, args);
         }
 
         public void SetFloatPTZ(FloatPTZ floatPTZ, int area)
@@ -444,113 +443,113 @@ namespace Veltario.NVR.Common.Biz
 
         protected void OnChangeVideoState(object sender)
         {
-            if (this.jl != null)
+            if (this.ChangeVideoState != null)
             {
-                this.jl(this, new EventArgs());
+                this.ChangeVideoState(this, new EventArgs());
             }
         }
 
         protected void OnLoadEmptyFile(OrderType order)
         {
-            if (this.iu != null)
+            if (this.LoadEmptyFile != null)
             {
-                this.iu(this, order);
+                this.LoadEmptyFile(this, order);
             }
         }
 
         protected void OnLoadEmptyFile(int fileIndex)
         {
-            if (this.iv != null)
+            if (this.LoadEmptyFileindex != null)
             {
-                this.iv(this, fileIndex);
+                this.LoadEmptyFileindex(this, fileIndex);
             }
         }
 
         public void OnGotFocus(EventArgs e)
         {
-            if (this.it != null)
+            if (this.GotFocus != null)
             {
-                this.it(this, e);
+                this.GotFocus(this, e);
             }
         }
 
         protected void OnClickPresetPoint(PresetInfor e)
         {
-            if (this.jc != null)
+            if (this.ClickPresetPoint != null)
             {
-                this.jc(this, e);
+                this.ClickPresetPoint(this, e);
             }
         }
 
         protected void OnClickPluginImage(EventArgs e)
         {
-            if (this.iw != null)
+            if (this.ClickPluginImage != null)
             {
-                this.iw(this, e);
+                this.ClickPluginImage(this, e);
             }
         }
 
         protected void OnClickPluginHtml(EventArgs e)
         {
-            if (this.ix != null)
+            if (this.ClickPluginHtml != null)
             {
-                this.ix(this, e);
+                this.ClickPluginHtml(this, e);
             }
         }
 
         protected void OnClickClear(object sender, EventArgs e)
         {
-            if (this.iy != null)
+            if (this.ClickClear != null)
             {
-                this.iy(this, e);
+                this.ClickClear(this, e);
             }
         }
 
         protected void OnPlaybackClickClear(object sender, EventArgs e)
         {
-            if (this.jk != null)
+            if (this.ClickPlaybackClear != null)
             {
-                this.jk(this, e);
+                this.ClickPlaybackClear(this, e);
             }
         }
 
         protected void OnClickImageSettings(EventArgs e)
         {
-            if (this.iz != null)
+            if (this.ClickImageSettings != null)
             {
-                this.iz(this, e);
+                this.ClickImageSettings(this, e);
             }
         }
 
         protected void OnClickInstantPlayBack(int e)
         {
-            if (this.ja != null)
+            if (this.ClickInstantPlayBack != null)
             {
-                this.ja(this, e);
+                this.ClickInstantPlayBack(this, e);
             }
         }
 
         protected void OnClickManualRecording(int e)
         {
-            if (this.jb != null)
+            if (this.ClickManualRecording != null)
             {
-                this.jb(this, e);
+                this.ClickManualRecording(this, e);
             }
         }
 
         protected void OnClickRevertPresetPoint(EventArgs e)
         {
-            if (this.jd != null)
+            if (this.ClickRevertPresetPoint != null)
             {
-                this.jd(this, e);
+                this.ClickRevertPresetPoint(this, e);
             }
         }
 
         protected void OnPatrolStatusChanged(bool e)
         {
-            if (this.jh != null)
+            if (this.PatrolStatusChanged != null)
             {
-                this.jh(this, e);
+                this.PatrolStatusChanged(this, e);
             }
         }
 

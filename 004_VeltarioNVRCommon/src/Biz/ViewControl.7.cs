@@ -1,20 +1,15 @@
 using System;
 using System.Windows.Forms;
 using AxViewControlLib;
-using Veltario.NVR.CommonLibrary.Message;
 using Veltario.NVR.CoreType.Entity;
-using ViewControlLib;
 using Veltario.NVR.Common.Event;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.Common.Utility;
-using Veltario.NVR.CoreType.CoreService;
 using Veltario.NVR.Common.Controls;
 using Veltario.NVR.I18N;
 using Veltario.NVR.Common.Forms;
-using Veltario.NVR.Common.Types;
 using Veltario.NVR.CommonLibrary.Enums;
 using Veltario.NVR.CommonLibrary.Utility;
-using ServerInfoType = Veltario.NVR.CoreType.Entity.ServerInfoType;
 
 namespace Veltario.NVR.Common.Biz
 {
@@ -33,9 +28,9 @@ namespace Veltario.NVR.Common.Biz
                 if (_playType == PlayType.Realtime && CurrentConnectState == ConnectStateType.Connected && base.Tag != null && !_isInstantPlayBack ||
                     _playForTVWall && CurrentConnectState == ConnectStateType.Connected && base.Tag != null)
                 {
-                    if (jf != null)
+                    if (getRecordingSecond != null)
                     {
-                        jf(this, new EventArgs()); 
+                        getRecordingSecond(this, new EventArgs()); 
                     }
                 }
                 
@@ -323,7 +318,7 @@ namespace Veltario.NVR.Common.Biz
                             tmiScreenSize.Enabled = false;
                     }
 
-                    if (jj != null)
+                    if (BeforeShowPlaybackClearMenu != null)
                     {
                         BeforeShowPlaybackClearMenuEvenArgs args = new BeforeShowPlaybackClearMenuEvenArgs(false);
                         OnBeforeShowPlaybackClearMenu(args);
@@ -498,8 +493,8 @@ namespace Veltario.NVR.Common.Biz
 
                                 if (!_playForTVWall)
                                 {
-                                    if (jm != null)
-                                        jm(this, streamId);
+                                    if (SwitchedStream != null)
+                                        SwitchedStream(this, streamId);
                                 }
 
                                 IsHighDefinitionForOriginalView = IsHighDefinition;
@@ -510,8 +505,8 @@ namespace Veltario.NVR.Common.Biz
                         {
                             if (!_playForTVWall)
                             {
-                                if (jm != null)
-                                    jm(this, 102);
+                                if (SwitchedStream != null)
+                                    SwitchedStream(this, 102);
                             }
                         }
                     }
@@ -547,9 +542,9 @@ namespace Veltario.NVR.Common.Biz
 
         private void tmiSendToBig_Click(object sender, EventArgs e)
         {
-            if (ji != null)
+            if (ClickSendToBig != null)
             {
-                ji(this, new EventArgs());
+                ClickSendToBig(this, new EventArgs());
             }
         }
 

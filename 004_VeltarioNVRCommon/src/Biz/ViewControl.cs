@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Veltario.NVR.CommonLibrary.Utility;
-using Veltario.NVR.CommonLibrary.Interface;
 using Veltario.NVR.CommonLibrary.Event;
-using Veltario.NVR.Common.Entity;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CommonLibrary;
 using Veltario.NVR.CommonLibrary.Biz;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.Entity;
 using AxViewControlLib;
-using Veltario.NVR.Common.SystemEnum;
-using Veltario.NVR.ComponentProxy.Entity;
-using Veltario.NVR.BusinessServices;
 using Veltario.NVR.CoreType;
 using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.Common;
@@ -319,8 +314,6 @@ namespace Veltario.NVR.Common.Biz
             this.OnViewMouseDown += new _DViewControlEvents_OnViewMouseDownEventHandler(ViewControl_OnViewMouseDown);
             this.OnEOF += new _DViewControlEvents_OnEOFEventHandler(ViewControl_OnEOF);
             this.OnPlayerReady += new _DViewControlEvents_OnPlayerReadyEventHandler(ViewControl_OnPlayerReady);
-            this.OnConnectFailed += new _DViewControlEvents_OnConnectFailedEventHandler(ViewControl_OnConnectFailed);
-            this.OnConnectBreak += new _DViewControlEvents_OnConnectBreakEventHandler(ViewControl_OnConnectBreak);
             this.OnConnectFailed += new _DViewControlEvents_OnConnectFailedEventHandler(ViewControl_OnConnectFailed);
             this.OnConnectBreak += new _DViewControlEvents_OnConnectBreakEventHandler(ViewControl_OnConnectBreak);
             this.OnConncetting += new _DViewControlEvents_OnConncettingEventHandler(ViewControl_OnConncetting);
@@ -869,6 +862,195 @@ namespace Veltario.NVR.Common.Biz
         public List<string> PlayList
         {
             get { return _playList; }
+        }
+
+        /// <summary>
+        /// 播放类型（实时或回放）
+        /// </summary>
+        public PlayType PlayType
+        {
+            get { return _playType; }
+            set { _playType = value; }
+        }
+
+        /// <summary>
+        /// 界面显示的播放状态
+        /// </summary>
+        public PlayStateType DisplayStateType
+        {
+            get { return _displayStateType; }
+            set { _displayStateType = value; }
+        }
+
+        /// <summary>
+        /// 播放的Server的Id: the camera in Tag, else the server of the play list
+        /// </summary>
+        public string ServerId
+        {
+            get
+            {
+                CameraInfor camera = Tag as CameraInfor;
+                if (camera != null && camera.Owner != null) return camera.Owner.ServerId;
+                return _playList.Count > 0 ? _playList[0].Split(':')[0] : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// 播放的cameraId: the camera in Tag, else the camera of the play list, -1 for none
+        /// </summary>
+        public int CameraId
+        {
+            get
+            {
+                CameraInfor camera = Tag as CameraInfor;
+                if (camera != null) return camera.CameraId;
+                return _playList.Count > 0 ? Convert.ToInt32(_playList[0].Split(':')[1]) : -1;
+            }
+        }
+
+        /// <summary>
+        /// 装载的一段视频的年、月、日
+        /// </summary>
+        public int Year { get { return _year; } }
+        public int Month { get { return _month; } }
+        public int Day { get { return _day; } }
+
+        public bool ClosedForLiveview
+        {
+            get { return _closedForLiveview; }
+            set { _closedForLiveview = value; }
+        }
+
+        public bool CloseingForLiveview
+        {
+            get { return _closeingForLiveview; }
+        }
+
+        public bool ContinueLoopWhenStop
+        {
+            get { return _continueLoopWhenStop; }
+            set { _continueLoopWhenStop = value; }
+        }
+
+        public bool SendToBig
+        {
+            get { return _sendToBig; }
+            set { _sendToBig = value; }
+        }
+
+        public bool IsShowContextMenuStrip
+        {
+            get { return _isShowContextMenuStrip; }
+            set { _isShowContextMenuStrip = value; }
+        }
+
+        public bool IsProcess
+        {
+            get { return _isProcess; }
+            set { _isProcess = value; }
+        }
+
+        public bool NeverSyncPlayback
+        {
+            get { return _neverSyncPlayback; }
+            set { _neverSyncPlayback = value; }
+        }
+
+        public Label Lable
+        {
+            get { return _lable; }
+            set { _lable = value; }
+        }
+
+        public Dictionary<String, Control> MultiOneDic
+        {
+            get { return _multiOneDic; }
+        }
+
+        public bool PnpMain
+        {
+            get { return _pnpMain; }
+            set { _pnpMain = value; }
+        }
+
+        public bool PnpOther
+        {
+            get { return _pnpOther; }
+            set { _pnpOther = value; }
+        }
+
+        public bool PnpOtherSelected
+        {
+            get { return _pnpOtherSelected; }
+            set { _pnpOtherSelected = value; }
+        }
+
+        public ViewControl PnpMainVct
+        {
+            get { return _pnpMainVct; }
+            set { _pnpMainVct = value; }
+        }
+
+        public PNPAreaInfor PnpAreaInfor
+        {
+            get { return _pnpAreaInfor; }
+            set { _pnpAreaInfor = value; }
+        }
+
+        public ViewInfor PnpViewInfor
+        {
+            get { return _pnpViewInfor; }
+            set { _pnpViewInfor = value; }
+        }
+
+        public PNPOutputControl PnpOutputControl
+        {
+            get { return _pnpOutputControl; }
+            set { _pnpOutputControl = value; }
+        }
+
+        public List<ViewControl> PnpAllViewControList
+        {
+            get { return _pnpAllViewControList; }
+            set { _pnpAllViewControList = value; }
+        }
+
+        /// <summary>
+        /// 播放列表中的文件项 server:camera:year:month:day:hour:minute
+        /// </summary>
+        public string GetFileItem(int fileIndex)
+        {
+            return fileIndex >= 0 && fileIndex < _playList.Count ? _playList[fileIndex] : string.Empty;
+        }
+
+        /// <summary>
+        /// 文件项在播放列表中的index, -1 when it is not in the list
+        /// </summary>
+        public int GetFileIndex(string fileItem)
+        {
+            return _playList.IndexOf(fileItem);
+        }
+
+        public int GetFileIndex(object serverId, object cameraId, object year, object month, object day, object hour, object minute)
+        {
+            return GetFileIndex(FileManager.GenerateReplayFileItem(serverId, cameraId, year, month, day, hour, minute));
+        }
+
+        /// <summary>
+        /// 文件项对应的本地录像文件 (.video)
+        /// </summary>
+        public string GetFileName(int fileIndex)
+        {
+            return FileManager.GenerateReplayFileName(GetFileItem(fileIndex), GetStreamNo());
+        }
+
+        /// <summary>
+        /// 文件项的开始时间
+        /// </summary>
+        public DateTime GetFileItemTime(int fileIndex)
+        {
+            string[] item = GetFileItem(fileIndex).Split(':');
+            return new DateTime(Convert.ToInt32(item[2]), Convert.ToInt32(item[3]), Convert.ToInt32(item[4]), Convert.ToInt32(item[5]), Convert.ToInt32(item[6]), 0);
         }
         #endregion
     }

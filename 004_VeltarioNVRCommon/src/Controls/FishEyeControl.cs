@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CommonLibrary.Entity;
-using Veltario.NVR.CommonLibrary.Types;
 using Veltario.NVR.CommonLibrary.Utility;
 using Veltario.NVR.I18N;
 using Veltario.NVR.Common.Types;

@@ -13,6 +13,7 @@ namespace Veltario.NVR.Common.Controls
     // This is HD Media Player including media controler
     public partial class MediaPlayer : ModuleBase, ILoadLanguage
     {
+#if MEDIAPLAYER_HD // the HD variant of MediaPlayer (issue 10): out of the build until it is merged
         #region Enums/Constants
         const string RewindKey = "REWIND";
         const string FastForwardKey = "FF";
@@ -46,6 +47,7 @@ namespace Veltario.NVR.Common.Controls
             Tag = Modules.MediaPlayer;
         }
         #endregion
+#endif
 
         #region Windows Form Designer generated code
         private void InitializeComponent()
@@ -597,6 +599,7 @@ namespace Veltario.NVR.Common.Controls
         }
         #endregion
 
+#if MEDIAPLAYER_HD // the HD variant of MediaPlayer (issue 10): out of the build until it is merged
         #region Public Properties
         public Single ForwardSpeed
         {
@@ -994,5 +997,6 @@ namespace Veltario.NVR.Common.Controls
         }
 
         #endregion
+#endif
     }
 }

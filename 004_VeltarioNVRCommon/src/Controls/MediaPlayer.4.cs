@@ -544,5 +544,126 @@ namespace Veltario.NVR.Common.Controls
             _showNoMen = false;
             this.Close();
         }
+
+        /// <summary>
+        /// The tile played to the end of the data fetched so far: wait for the download, or go on
+        /// when it has finished meanwhile.
+        /// </summary>
+        private void _vct_OnStreamEnd(object sender, AxViewControlLib._DViewControlEvents_OnStreamEndEvent e)
+        {
+            string fileName;
+            if (ReplayFileManager.GetReplayFileStatus(_vct.GetFileItem(_vct.PlayIndex), out fileName, _vct.IsLocalModel, _vct.GetStreamNo()) == DownloadStateType.Downloading)
+                _vct.ShowOSDMessage(ConnectStateType.DIFFUSING);
+            else
+                _vct.PlayContinue();
+        }
+
+        /// <summary>
+        /// A seek reached a time of the file that is not fetched yet: fetch the file from that time;
+        /// the data-ready callback loads it and seeks to the track bar's time.
+        /// </summary>
+        private void _vct_OnGopDataNeedDownload(object sender, AxViewControlLib._DViewControlEvents_OnGopDataNeedDownloadEvent e)
+        {
+            if (_vct.IsLocalModel) return;
+            string fileItem = FileManager.GenerateReplayFileItem(_vct.ServerId, _vct.CameraId, e.nYear, e.nMonth, e.nDay, e.nHour, e.nMin);
+            string requestItem = fileItem.Substring(0, fileItem.LastIndexOf(':')) + ":" + e.nMin;
+            string fileName;
+            _vct.CurrentFileName = string.Empty;
+            _vct.CurrentPlayState = PlayStateType.Pause;
+            _downloadedCallBack = DownloadedCallBack;
+            _downloadFaileCallBack = DownloadFaileCallBack;
+            _downloadingCallBack = DownloadingCallBack;
+            _downloadDataReadyCallBack = DownloadDataReadyCallBack;
+            ReplayFileManager.StartDownloadFixedFile(ReplayType.MEDIA_PLAYER, requestItem, out fileName, 80, _vct.GetFileIndex(fileItem),
+                _downloadingCallBack, _downloadedCallBack, _downloadFaileCallBack, _downloadDataReadyCallBack, _vct.IsLocalModel, _vct, e.nSec);
+        }
+
+        /// <summary>
+        /// A file is loaded and plays: show the buttons of a playing clip.
+        /// </summary>
+        private void _vct_OnPlayerReady(object sender, AxViewControlLib._DViewControlEvents_OnPlayerReadyEvent e)
+        {
+            _vct.HideOSDMessage();
+            ptbCapture.Enabled = true;
+            if (_vct.CurrentPlayState == PlayStateType.Play && !_vct.IsBackPlay && ptbFrame.Tag.Equals("realtime"))
+            {
+                ptbPlay.Tag = "pause";
+                ptbPlay.InitializePictureButton(Properties.Resources.sp_pause, Properties.Resources.sp_pause_1, I18N.Adapter.GetValue("GF_TTP_PAUSE"));
+            }
+        }
+
+        /// <summary>
+        /// The tile moved to a file of its list that is not here: fetch it, or show that there is
+        /// no video (index -1).
+        /// </summary>
+        private void _vct_LoadEmptyFileindex(object sender, int e)
+        {
+            if (e < 0 || e >= _vct.PlayList.Count)
+            {
+                _vct.ShowOSDMessage(ConnectStateType.NoVideo);
+                return;
+            }
+            string fileName;
+            _fileName = string.Empty;
+            DownloadFile(e, out fileName);
+        }
+
+        private void _vct_OnVideoDeleted(object sender, AxViewControlLib._DViewControlEvents_OnVideoDeletedEvent e)
+        {
+            _vct.ShowOSDMessage(ConnectStateType.NoVideo);
+            ptbCapture.Enabled = false;
+            ptbPlay.Tag = "play";
+            ptbPlay.InitializePictureButton(Properties.Resources.sp_play, Properties.Resources.sp_play_1, I18N.Adapter.GetValue("GF_TTP_PLAY"));
+        }
+
+        /// <summary>
+        /// Each second of play: move the track bar to the time shown, and while the cue range loops,
+        /// go back to its start (its end when playing backward) once the time leaves it.
+        /// </summary>
+        private void _vct_OnUpdatePlayPosition(object sender, AxViewControlLib._DViewControlEvents_OnUpdatePlayPositionEvent e)
+        {
+            DateTime start = _endTime.AddSeconds(-_seconds);
+            DateTime position = _vct.GetFileItemTime(_vct.PlayIndex).Date.AddHours(e.nHour).AddMinutes(e.nMin).AddSeconds(e.nSec);
+            int value = (int)(position - start).TotalSeconds;
+            if (value >= tkbPlay.Minimum && value <= tkbPlay.Maximum)
+                tkbPlay.Value = value;
+
+            if (_vct.Looped && _cueOutValue > _cueInValue)
+            {
+                bool left = _vct.IsBackPlay ? value <= _cueInValue : value >= _cueOutValue;
+                if (left || _vct.ContinueLoopWhenStop)
+                {
+                    _vct.SeekTimeFrame(_vct.IsBackPlay ? _vct.CueOut : _vct.CueIn);
+                    if (_vct.ContinueLoopWhenStop)
+                    {
+                        _vct.ContinueLoopWhenStop = false;
+                        _vct.Play();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives the tile back to the pool: stops its download and play, and drops its events.
+        /// </summary>
+        private void MediaPlayer_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Environments.ActiveFormHandleForJoystick.Remove(Handle.ToInt64());
+            Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= new EventHandler(SystemEvents_DisplaySettingsChanged);
+            if (_vct == null) return;
+            _vct.OnEOF -= _vct_OnEOF;
+            _vct.OnStreamEnd -= _vct_OnStreamEnd;
+            _vct.OnGopDataNeedDownload -= _vct_OnGopDataNeedDownload;
+            _vct.OnPlayerReady -= _vct_OnPlayerReady;
+            _vct.LoadEmptyFileindex -= _vct_LoadEmptyFileindex;
+            _vct.OnVideoDeleted -= _vct_OnVideoDeleted;
+            _vct.OnUpdatePlayPosition -= _vct_OnUpdatePlayPosition;
+            _vct.OnOutPutOneFrameFinished -= vct_OnOutPutOneFrameFinished;
+            _vct.OnDShowCrash -= _vct_OnDShowCrash;
+            if (_vct.DownControl != null) _vct.DownControl.StopDownload();
+            ReSet();
+            pnlContainer.Controls.Remove(_vct);
+            _vct.IsUsed = false;
+        }
     }
 }

@@ -5,7 +5,8 @@ using System.Data;
 using System.Windows.Forms;
 
 using Veltario.NVR.Common.Biz;
-using Veltario.NVR.CoreType.Misc;
+using Veltario.NVR.CoreType.Enums;
+using Enums = Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.Common.Properties;
 using Veltario.NVR.CommonLibrary.Biz;

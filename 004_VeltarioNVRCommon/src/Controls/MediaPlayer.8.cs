@@ -1,8 +1,6 @@
 namespace Veltario.NVR.Common.Controls
 {
     using Veltario.NVR.Common.Biz;
-    using Veltario.NVR.Common.DirectX;
-    using Veltario.NVR.Common.Display;
     using Veltario.NVR.Common.Event;
     using Veltario.NVR.Common.Properties;
     using Veltario.NVR.Common.Utility;
@@ -64,9 +62,9 @@ namespace Veltario.NVR.Common.Controls
         /// <param name="e">ViewControlEventArgs</param>
         protected void OnDownloading(ViewControlEventArgs e)
         {
-            if (this.Downloading != null)
+            if (this.ce != null)
             {
-                this.Downloading(this, e);
+                this.ce(this, e);
             }
         }
 

@@ -1,10 +1,5 @@
 using System.Windows.Forms;
-using CommonMethods;
 using Veltario.NVR.Common.Biz;
-using Veltario.NVR.Common.CustomEvents;
-using Veltario.NVR.CommonMethods;
-using Veltario.NVR.CommonMethods.Entity;
-using Veltario.NVR.CommonMethods.OperatorBll;
 using Veltario.NVR.Common.Properties;
 using Veltario.NVR.Common;
 using Veltario.NVR.CommonLibrary.Controls;

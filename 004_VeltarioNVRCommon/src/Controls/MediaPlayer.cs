@@ -61,7 +61,6 @@ namespace Veltario.NVR.Common.Controls
         private DelegateOfDoubleIntReturnBoolean _downloadFaileCallBack;
         private DelegateOfTripleIntDateTime _downloadingCallBack;
         private DelegateOfDoubleIntString _downloadDataReadyCallBack;
-        private IContainer components;
 
         protected override void Dispose(bool disposing)
         {

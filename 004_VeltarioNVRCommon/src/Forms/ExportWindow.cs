@@ -11,7 +11,6 @@ using Veltario.NVR.Common.Event;
 using Veltario.NVR.I18N;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CoreType.Entity;
-using Veltario.NVR.CommonLibrary.Controls.FormExtend;
 using Veltario.NVR.CommonLibrary.Controls;
 
 namespace Veltario.NVR.Common.Forms

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
-using Veltario.NVR.CommonLibrary.Log;
-using Veltario.NVR.CoreType.CoreService;
 using Veltario.NVR.CoreType.Entity;
 using System.Runtime.InteropServices;
 using Veltario.NVR.CoreType.Enums;

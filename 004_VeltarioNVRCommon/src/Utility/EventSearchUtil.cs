@@ -81,9 +81,9 @@ namespace Veltario.NVR.Common.Utility
                     }
 
                     // Stream port
-                    ushort streamPort = Environments.LiveStreamPort;
+                    ushort streamPort = (ushort)Environments.LiveStreamPort;
                     if (serverId != string.Empty)
-                        streamPort = Environments.GetServerStreamPort(serverId);
+                        streamPort = (ushort)Environments.GetServerStreamPort(serverId);
 
                     string serverStreamIp = serverIp;
 
