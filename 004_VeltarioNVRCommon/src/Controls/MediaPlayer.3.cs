@@ -13,8 +13,6 @@ using Veltario.NVR.Common.Properties;
 using Veltario.NVR.Common.Event;
 using Veltario.NVR.OptimusPrime;
 using Veltario.NVR.OptimusPrime.Base;
-using Veltario.NVR.MetaDraw;
-using Veltario.NVR.Sidewipe;
 
 namespace Veltario.NVR.Common.Controls
 {
