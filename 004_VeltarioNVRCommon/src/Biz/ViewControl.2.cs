@@ -18,6 +18,7 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using System.Linq;
+using Veltario.NVR.CommonLibrary.DsBase;
 
 #endregion
 

@@ -10,7 +10,6 @@ using Veltario.NVR.I18N;
 using Veltario.NVR.Common.Forms;
 using Veltario.NVR.CommonLibrary.Enums;
 using Veltario.NVR.CommonLibrary.Utility;
-using ServerInfoType = Veltario.NVR.CoreType.Entity.ServerInfoType;
 
 namespace Veltario.NVR.Common.Biz
 {
@@ -29,9 +28,9 @@ namespace Veltario.NVR.Common.Biz
                 if (_playType == PlayType.Realtime && CurrentConnectState == ConnectStateType.Connected && base.Tag != null && !_isInstantPlayBack ||
                     _playForTVWall && CurrentConnectState == ConnectStateType.Connected && base.Tag != null)
                 {
-                    if (jf != null)
+                    if (getRecordingSecond != null)
                     {
-                        jf(this, new EventArgs()); 
+                        getRecordingSecond(this, new EventArgs()); 
                     }
                 }
                 
@@ -319,7 +318,7 @@ namespace Veltario.NVR.Common.Biz
                             tmiScreenSize.Enabled = false;
                     }
 
-                    if (jj != null)
+                    if (BeforeShowPlaybackClearMenu != null)
                     {
                         BeforeShowPlaybackClearMenuEvenArgs args = new BeforeShowPlaybackClearMenuEvenArgs(false);
                         OnBeforeShowPlaybackClearMenu(args);
@@ -494,8 +493,8 @@ namespace Veltario.NVR.Common.Biz
 
                                 if (!_playForTVWall)
                                 {
-                                    if (jm != null)
-                                        jm(this, streamId);
+                                    if (SwitchedStream != null)
+                                        SwitchedStream(this, streamId);
                                 }
 
                                 IsHighDefinitionForOriginalView = IsHighDefinition;
@@ -506,8 +505,8 @@ namespace Veltario.NVR.Common.Biz
                         {
                             if (!_playForTVWall)
                             {
-                                if (jm != null)
-                                    jm(this, 102);
+                                if (SwitchedStream != null)
+                                    SwitchedStream(this, 102);
                             }
                         }
                     }
@@ -543,9 +542,9 @@ namespace Veltario.NVR.Common.Biz
 
         private void tmiSendToBig_Click(object sender, EventArgs e)
         {
-            if (ji != null)
+            if (ClickSendToBig != null)
             {
-                ji(this, new EventArgs());
+                ClickSendToBig(this, new EventArgs());
             }
         }
 

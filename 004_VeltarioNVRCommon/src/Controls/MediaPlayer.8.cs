@@ -62,9 +62,9 @@ namespace Veltario.NVR.Common.Controls
         /// <param name="e">ViewControlEventArgs</param>
         protected void OnDownloading(ViewControlEventArgs e)
         {
-            if (this.Downloading != null)
+            if (this.ce != null)
             {
-                this.Downloading(this, e);
+                this.ce(this, e);
             }
         }
 
