@@ -51,25 +51,6 @@ int STREAM_CONTROL_GetNVRServerList(unsigned char *list, int *count)
     return 1;
 }
 
-/* Adds an NVR, or replaces the one with the same id. */
-int STREAM_CONTROL_AddNVRServer(const unsigned char *record)
-{
-    const WebStream_NVR_Infor *nvr = (const WebStream_NVR_Infor *)record;
-    int i;
-    for (i = 0; i < nvr_count; i++)
-    {
-        if (nvrs[i].id == nvr->id)
-        {
-            nvrs[i] = *nvr;
-            return 1;
-        }
-    }
-    if (nvr_count == MAX_NVRS)
-        return 0;
-    nvrs[nvr_count++] = *nvr;
-    return 1;
-}
-
 /* Changes the NVR with the record's id; 0 when there is none. */
 int STREAM_CONTROL_ModifyNVRServer(const unsigned char *record)
 {
@@ -84,6 +65,17 @@ int STREAM_CONTROL_ModifyNVRServer(const unsigned char *record)
         }
     }
     return 0;
+}
+
+/* Adds an NVR, or changes the one with the same id. */
+int STREAM_CONTROL_AddNVRServer(const unsigned char *record)
+{
+    if (STREAM_CONTROL_ModifyNVRServer(record))
+        return 1;
+    if (nvr_count == MAX_NVRS)
+        return 0;
+    nvrs[nvr_count++] = *(const WebStream_NVR_Infor *)record;
+    return 1;
 }
 
 int STREAM_CONTROL_SetRecordPath(const unsigned char *list, int count)
