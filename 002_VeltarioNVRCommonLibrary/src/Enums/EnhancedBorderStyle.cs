@@ -1,7 +1,7 @@
 namespace Veltario.NVR.CommonLibrary.Enums
 {
     /// <summary>
-    /// Border styles of the Enhanced controls: the 3D styles drawn by ControlPaint.DrawBorder3D and the flat ones drawn in a colour by ControlPaint.DrawBorder
+    /// Border styles of the Enhanced controls: the 3D styles drawn by ControlPaint.DrawBorder3D and the flat ones drawn in a colour by ControlPaint.DrawBorder; Lowered (TimeUpDown) is the sunken 3D border
     /// </summary>
     public enum EnhancedBorderStyle
     {
@@ -20,6 +20,7 @@ namespace Veltario.NVR.CommonLibrary.Enums
         Dotted,
         Inset,
         Outset,
-        Solid
+        Solid,
+        Lowered = Sunken
     }
 }

@@ -1307,7 +1307,7 @@ namespace Veltario.NVR.Common.Controls
 			this.Close();
 		}
 
-		protected override void WndProc(ref Message m)
+		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
 			int NVRMessage = 0x0401;
 			if (m.Msg == NVRMessage)
@@ -1317,7 +1317,7 @@ namespace Veltario.NVR.Common.Controls
 
 				Type theType = assembly.GetType("Veltario.NVR.IronHide.Receiver");
 
-				MethodInfo methodInfo = theType.GetMethod("Process", new Type[] { typeof(Message).MakeByRefType() });
+				MethodInfo methodInfo = theType.GetMethod("Process", new Type[] { typeof(System.Windows.Forms.Message).MakeByRefType() });
 
 				methodInfo.Invoke(null, new object[] { m });
 

@@ -21,7 +21,6 @@ using Veltario.NVR.I18N;
 
 using AxViewControlLib;
 using Veltario.NVR.CommonLibrary.Event;
-using Veltario.NVR.BisuShield;
 using SyncPlayer;
 namespace Veltario.NVR.Common.Controls
 {

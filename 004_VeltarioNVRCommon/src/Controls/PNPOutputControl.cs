@@ -1,7 +1,8 @@
 /*
  * A picture-in-picture cell: the window inside a secondary video tile that the main tile draws
  * the chosen part of its picture into (its OutputHandle goes to SetVideoOutput), with a focus
- * border and a line of OSD text.
+ * border and a line of OSD text. It covers its tile, so a click on it selects the tile in the grid
+ * that holds it (Dvt).
  */
 using System;
 using System.Drawing;
@@ -24,7 +25,10 @@ namespace Veltario.NVR.Common.Controls
             _osd.ForeColor = Color.Yellow;
             _osd.Visible = false;
             Controls.Add(_osd);
+            MouseDown += (sender, e) => { if (Dvt != null) Dvt.ViewControlClick(_vct); };
         }
+
+        public DivisionViewTableLayoutControl Dvt { get; set; }
 
         /// <summary>
         /// The window that the main tile's picture part is drawn into.

@@ -8,7 +8,6 @@ using System;
 using System.Windows.Forms;
 
 using Veltario.NVR.Common.Biz;
-using Veltario.NVR.CommonLibrary.Model;
 using Veltario.NVR.I18N;
 
 namespace Veltario.NVR.Common.Controls

@@ -14,6 +14,7 @@ namespace Veltario.NVR.Common.Event
     public delegate void EventHandlerOfSequenceInfor(object sender, ViewSequenceInfor e);
     public delegate void EventHandlerOfViewSequenceInfor(object sender, List<ViewSequenceInfor> e);
     public delegate void EventHandlerOfPresetInfor(object sender, PresetInfor e);
+    public delegate void EventHandlerOfPresetListInfor(object sender, PresetListInfor e);
     public delegate void EventHandlerOfPopupList(object sender, List<PopupInfor> e);
     public delegate void EventHandlerOfOrderType(object sender, OrderType e);
     public delegate void EventHandlerOfDomainMessageType(object sender, DomainMessageType e);

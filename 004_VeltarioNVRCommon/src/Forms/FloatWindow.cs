@@ -1808,14 +1808,14 @@ namespace Veltario.NVR.Common.Forms
             }
         }
 
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             int msg = m.Msg;
             if (msg == WM_JOYSTICK_MESSAGE)
             {
                 var assembly = Assembly.LoadFile(Environments.DLL_IRONHIDE);
                 var type = assembly.GetType("Veltario.NVR.IronHide.Receiver");
-                var method = type.GetMethod("Process", new Type[] { typeof(Message).MakeByRefType() });
+                var method = type.GetMethod("Process", new Type[] { typeof(System.Windows.Forms.Message).MakeByRefType() });
                 method.Invoke(null, new object[] { m });
             }
             else

@@ -1382,10 +1382,10 @@ namespace Veltario.NVR.Common.Forms
         private void PopupForm1_FormClosing(object sender, FormClosingEventArgs e)
         {
             btnCancel_Click(sender, e);
-            foreach (Control ctrl in alarmList.Controls)
+            foreach (Control ctrl in alarmList.Controls.Cast<Control>().ToList())
             {
                 OutlineControl oc = (OutlineControl)ctrl;
-                alarmList.Controls.RemoveAt(0);
+                alarmList.Controls.Remove(oc);
                 oc.Close();
                 oc.Dispose();
                 oc = null;
