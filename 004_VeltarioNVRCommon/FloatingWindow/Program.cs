@@ -1,0 +1,24 @@
+/*
+ * FloatingWindow.exe: the window process that CameraLiveUtil.PlayCameraLive starts from the client's
+ * folder to show one camera (Type=CameraLive USERNAME=... PASSWORD=... SERVER=... CAMERAID=...). It
+ * loads the client's environment and runs the real CameraLive with those arguments.
+ */
+using System;
+using System.Windows.Forms;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Controls;
+
+namespace Veltario.NVR.FloatingWindow
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            if (Array.IndexOf(args, "Type=CameraLive") < 0) return;
+            Application.EnableVisualStyles();
+            Environments.InitializeEnvironments();
+            Application.Run(new CameraLive(args));
+        }
+    }
+}
