@@ -71,6 +71,7 @@ namespace Veltario.NVR.Common.Controls
                         this.used.Width = panel1.Width;
                         this.unused.Visible = false;
                         lblUnused.Visible = false;
+                        lblUsed.Visible = true;
                         lblUsed.Text = string.Format("{0} ({1}%) {2}GB", Adapter.GetValue("GF_CONTROL_USED"), 100, used);
                     }
                     if (used == 0 && unused != 0)
