@@ -256,6 +256,9 @@ namespace Veltario.NVR.CommonLibrary.Controls
         /// span Width / this value and places later keys through the _0ffset chain.
         /// </summary>
         private int _firstFileSegmentCount = -1;
+        /// <summary>Text of the cue range (its start and end), drawn beside the IN cue.</summary>
+        private string _curvePointTimeText = string.Empty;
+        private TkbModeSwitch _playDegree = TkbModeSwitch.PlayMulti;
 
         #endregion
 
@@ -373,6 +376,11 @@ namespace Veltario.NVR.CommonLibrary.Controls
             {
                 return _cueInValue;
             }
+            set
+            {
+                _cueInValue = value;
+                Invalidate();
+            }
         }
 
         /// <summary>
@@ -383,6 +391,11 @@ namespace Veltario.NVR.CommonLibrary.Controls
             get
             {
                 return _cueOutValue;
+            }
+            set
+            {
+                _cueOutValue = value;
+                Invalidate();
             }
         }
 
@@ -1149,6 +1162,53 @@ namespace Veltario.NVR.CommonLibrary.Controls
                 _flags = value;
                 Invalidate();
             }
+        }
+
+        /// <summary>
+        /// Flags as lists of flag values, one list a segment, laid one after the other as Flags;
+        /// null clears them.
+        /// </summary>
+        public List<List<byte>> FlagList
+        {
+            get
+            {
+                return _flags.ConvertAll(flag => new List<byte> { (byte)flag });
+            }
+            set
+            {
+                List<int> flags = new List<int>();
+                if (value != null)
+                    foreach (List<byte> segment in value)
+                        flags.AddRange(segment.ConvertAll(flag => (int)flag));
+                Flags = flags;
+            }
+        }
+
+        /// <summary>The kind of timeline shown (see PlayDegreeSwitch).</summary>
+        public TkbModeSwitch PlayDegree
+        {
+            get
+            {
+                return _playDegree;
+            }
+        }
+
+        public void PlayDegreeSwitch(TkbModeSwitch mode)
+        {
+            _playDegree = mode;
+            Invalidate();
+        }
+
+        public void SetCurvePointTimeText(string text)
+        {
+            _curvePointTimeText = text ?? string.Empty;
+            Invalidate();
+        }
+
+        /// <summary>Shows a cue range as its first and last position.</summary>
+        public void SetCurvePointTimeText(int start, int end)
+        {
+            SetCurvePointTimeText(start + "-" + end);
         }
 
         /// <summary>
@@ -1957,6 +2017,8 @@ namespace Veltario.NVR.CommonLibrary.Controls
                     g.DrawPolygon(pen, mPts);
                     g.FillPolygon(brush, mPts);
                 }
+                if (_curvePointTimeText.Length > 0)
+                    g.DrawString(_curvePointTimeText, Font, brush, Math.Max(0, cueInPoint), _cuePointSize);
 
                 GraphicsUtil.DrawBorder(g, _borderStyle, ClientRectangle, _borderColor);
                 if (Focused && BackColor != Color.Transparent && _showFocus)

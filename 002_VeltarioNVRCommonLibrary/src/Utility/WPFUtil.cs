@@ -11,19 +11,19 @@ using System.Windows.Media.Imaging;
 
 namespace Veltario.NVR.CommonLibrary.Utility
 {
-    public class WPFUtil
+    public static class WPFUtil
     {
         [DllImport("gdi32.dll", SetLastError = true)]
         private static extern bool DeleteObject(IntPtr hObject);
 
         #region 坐標對象轉換
-        public static WPoint Transform(Point winFormPoint)
+        public static WPoint Transform(this Point winFormPoint)
         {
             WPoint result = new WPoint(winFormPoint.X, winFormPoint.Y);
             return result;
         }
 
-        public static Point Transform(WPoint wpfPoint)
+        public static Point Transform(this WPoint wpfPoint)
         {
             if (wpfPoint.Y < 0)
             {

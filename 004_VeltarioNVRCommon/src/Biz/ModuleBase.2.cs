@@ -5,10 +5,12 @@ using System.Windows.Forms;
 using Veltario.NVR.Common;
 using System.Xml;
 using System.Diagnostics;
+using Veltario.NVR.CommonLibrary.Utility;
+using Veltario.NVR.OptimusPrime.Base;
 
 namespace Veltario.NVR.Common.Biz
 {
-    public partial class ModuleBase : Form, IModule
+    public partial class ModuleBase : IModuleBase
     {
         # region Private Members
 
@@ -28,6 +30,7 @@ namespace Veltario.NVR.Common.Biz
         private const int ModuleIconBarSearch = 12;
         private const int ModuleSetup = 13;
         private const int ModuleIconBarSetup = 14;        
+        private const int ModuleInitWizard = 15;
         private const int ModuleRightMouseMenu = 16;
         private const int ModuleStatus = 17;
         private const int ModuleMemo = 18;
@@ -62,6 +65,31 @@ namespace Veltario.NVR.Common.Biz
         private const int ModuleSplashCloud = 1005;
         private const int ModuleConfigFile = 6001;
 
+        /// <summary>The NVR this module works with (the first logged-in one unless a constructor is given another).</summary>
+        protected NvrSystem _NvrSystem;
+        private int _moduleKey;
+        /// <summary>The module that opened this one through DirectOpen.</summary>
+        private ModuleBase _openFrom;
+        private DirectOpenModule DirectOpenModuleCallback;
+
+        public ExtendWindow ExtendWindow { get; private set; }
+
+        public bool CanClose { get; set; }
+
+        /// <summary>True while DirectOpen shows a module.</summary>
+        public bool ModuleProgress { get; private set; }
+
+        public int ModuleKey
+        {
+            get { return _moduleKey; }
+        }
+
+        public bool IsModal { get; set; }
+
+        private void dpiResizeFont()
+        {
+            this.Font = new System.Drawing.Font(this.Font.FontFamily, ScreenUtil.CalcDPIFont(this.Font.SizeInPoints), this.Font.Style, System.Drawing.GraphicsUnit.Point);
+        }
 
         // Support 1st NVR
         public ModuleBase()
@@ -264,7 +292,7 @@ namespace Veltario.NVR.Common.Biz
             if (commands.Length == 0) return strAry;
             string[] args = commands.Split(cmds, StringSplitOptions.None);
 
-            EventLogger.LogFormat(EventLogLevel.Debug, "Received A Command: commands:{0}, args {1}",commands, args.Length);
+            Outputer.WriteLine("[ModuleBase@CommandDecode]", "Received A Command: commands:{0}, args {1}",commands, args.Length);
 
             if (String.Compare(args[0], "action", true) == 0)
             {

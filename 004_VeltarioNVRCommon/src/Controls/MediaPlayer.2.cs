@@ -13,7 +13,6 @@ namespace Veltario.NVR.Common.Controls
     // This is HD Media Player including media controler
     public partial class MediaPlayer : ModuleBase, ILoadLanguage
     {
-#if MEDIAPLAYER_HD // the HD variant of MediaPlayer (issue 10): out of the build until it is merged
         #region Enums/Constants
         const string RewindKey = "REWIND";
         const string FastForwardKey = "FF";
@@ -37,6 +36,7 @@ namespace Veltario.NVR.Common.Controls
         private int _VirtualCameraID;
         #endregion
 
+#if MEDIAPLAYER_HD // the HD variant's constructor: MediaPlayer.3.cs holds the one kept
         #region Constructor
         public MediaPlayer()
         {
@@ -599,7 +599,6 @@ namespace Veltario.NVR.Common.Controls
         }
         #endregion
 
-#if MEDIAPLAYER_HD // the HD variant of MediaPlayer (issue 10): out of the build until it is merged
         #region Public Properties
         public Single ForwardSpeed
         {
@@ -673,8 +672,8 @@ namespace Veltario.NVR.Common.Controls
             _isStop = true;
 
             lblTime.Text = NvrClientContext.TimeFormatter.DateTimeToDateTimeForTimeline(StartTime);
-            tkbPlay.CuePointStart = 0;
-            tkbPlay.CuePointEnd = 0;
+            tkbPlay.CueInValue = 0;
+            tkbPlay.CueOutValue = 0;
 
             if (tkbPlay.FirstFileSegmentCount > 0)
             {
@@ -761,13 +760,13 @@ namespace Veltario.NVR.Common.Controls
             {
                 if (primaryIndex < 144)
                 {
-                    tkbPlay.SegmentValue = _firstFileSegmentCount;
+                    tkbPlay.SegmentCount = _firstFileSegmentCount;
                     tkbPlay.FirstFileSegmentCount = _firstFileSegmentCount;
                     tkbPlay.Maximum = 143;
                 }
                 else if (primaryIndex == 144)   // Start Time is 7:59:59
                 {
-                    tkbPlay.SegmentValue = 143;
+                    tkbPlay.SegmentCount = 143;
                     tkbPlay.Maximum = 143;
                     tkbPlay.FirstFileSegmentCount = 143;
                 }
@@ -851,8 +850,8 @@ namespace Veltario.NVR.Common.Controls
 
                 if (_currentSegementNumber == 0 && vsInfoSegementList.Count == 1)
                 {
-                    tkbPlay.CuePointStart = 0;
-                    tkbPlay.CuePointEnd = vsInfoSegementList[_currentSegementNumber].Length - 1;
+                    tkbPlay.CueInValue = 0;
+                    tkbPlay.CueOutValue = vsInfoSegementList[_currentSegementNumber].Length - 1;
 
                 }
                 else
@@ -871,8 +870,8 @@ namespace Veltario.NVR.Common.Controls
                     {
                         if (vsInfoSegementList[_currentSegementNumber - 1].Length != 0)		// Should display 59:59-END, // case3
                         {
-                            tkbPlay.CuePointStart = tkbPlay.CuePointStart - 1 + _firstFileSegmentCount;
-                            tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
+                            tkbPlay.CueInValue = tkbPlay.CueInValue - 1 + _firstFileSegmentCount;
+                            tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
                             firstSegmentRemain = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
                             CleanCurvePointTextForMultifile(_currentSegementNumber, Convert.ToUInt32(vsInfoSegementList[_currentSegementNumber].VirtualTime.TotalSeconds));
                         }
@@ -880,15 +879,15 @@ namespace Veltario.NVR.Common.Controls
                         {
                             if (tkbPlay.FirstFileSegmentCount > 0)
                             {
-                                tkbPlay.CuePointStart = 0;
-                                tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber].Length - 1;
+                                tkbPlay.CueInValue = 0;
+                                tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber].Length - 1;
                                 firstSegmentRemain = (int)vsInfoSegementList[_currentSegementNumber].Length - 1;
                                 SetCurvePointTextForTextForCase4(Convert.ToUInt32(vsInfoSegementList[_currentSegementNumber].VirtualTime.TotalSeconds));
                             }
                             else
                             {
-                                tkbPlay.CuePointStart = tkbPlay.CuePointStart - 1 + _firstFileSegmentCount;
-                                tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
+                                tkbPlay.CueInValue = tkbPlay.CueInValue - 1 + _firstFileSegmentCount;
+                                tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
                                 firstSegmentRemain = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
                                 CleanCurvePointTextForMultifile(_currentSegementNumber, Convert.ToUInt32(vsInfoSegementList[_currentSegementNumber].VirtualTime.TotalSeconds));
                             }
@@ -897,7 +896,7 @@ namespace Veltario.NVR.Common.Controls
                         if (_currentSegementNumber == 1)
                         {
                             tkbPlay.FirstFileSegmentCount = 0;
-                            tkbPlay.CuePointEnd = firstSegmentRemain + _firstFileSegmentCount;
+                            tkbPlay.CueOutValue = firstSegmentRemain + _firstFileSegmentCount;
                             this.ptbDesc.Enabled = false;
                             SetDefaultCurvePointTextForMultifile();
                         }
@@ -907,29 +906,29 @@ namespace Veltario.NVR.Common.Controls
                     }
                     else																	// should display 00:00=END, // case5
                     {
-                        tkbPlay.CuePointStart = 0;
-                        tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber - 1].Length;
+                        tkbPlay.CueInValue = 0;
+                        tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber - 1].Length;
                         this.ptbDesc.Enabled = false;
                         SetDefaultCurvePointTextForMultifile();
                     }
                 }
                 else
                 {
-                    tkbPlay.CuePointStart = tkbPlay.CuePointStart - 1 + _firstFileSegmentCount;
-                    tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
+                    tkbPlay.CueInValue = tkbPlay.CueInValue - 1 + _firstFileSegmentCount;
+                    tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
                     firstSegmentRemain = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;
                 }
 
                 if (IsMP4Contained)
                     if (EndTime.Day != StartTime.Day)
                     {
-                        tkbPlay.CuePointStart = firstSegmentRemain;
-                        tkbPlay.CuePointEnd = _currentSegementNumber * 600 + firstSegmentRemain;
+                        tkbPlay.CueInValue = firstSegmentRemain;
+                        tkbPlay.CueOutValue = _currentSegementNumber * 600 + firstSegmentRemain;
                     }
                     else
                     {
-                        tkbPlay.CuePointEnd = _currentSegementNumber * 600;
-                        tkbPlay.CuePointStart = 0;
+                        tkbPlay.CueOutValue = _currentSegementNumber * 600;
+                        tkbPlay.CueInValue = 0;
                     }
                 lblEndTime.Text = NvrClientContext.TimeFormatter.DateTimeToDateTimeForTimeline(EndTime);
             }
@@ -937,14 +936,14 @@ namespace Veltario.NVR.Common.Controls
             {
                 if (vsInfoSegementList.Count > 1 && time == 0)			// case 2
                 {
-                    tkbPlay.CuePointStart = 1;
-                    tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber + 1].Length + 1;
-                    tkbPlay.SetCurvePointTimeText(time.ToString() + "-" + (tkbPlay.CuePointEnd - tkbPlay.CuePointStart).ToString());
+                    tkbPlay.CueInValue = 1;
+                    tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber + 1].Length + 1;
+                    tkbPlay.SetCurvePointTimeText(time.ToString() + "-" + (tkbPlay.CueOutValue - tkbPlay.CueInValue).ToString());
                 }
                 else if (vsInfoSegementList.Count == 1 && time == 0)		// case 1
                 {
-                    tkbPlay.CuePointStart = 0;
-                    tkbPlay.CuePointEnd = (int)vsInfoSegementList[_currentSegementNumber].Length - 1;
+                    tkbPlay.CueInValue = 0;
+                    tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber].Length - 1;
                 }
 
                 lblEndTime.Text = "00:00:00";
@@ -997,6 +996,69 @@ namespace Veltario.NVR.Common.Controls
         }
 
         #endregion
-#endif
+
+        #region Members the HD part uses
+        private bool _startMP4Timer;
+        private int _currentSegementNumber;
+        private int _currentTimelineSegementIndex;
+        private int _firstFileSegmentCount;
+        private short _currentChangeValue;
+
+        public bool IsRealTime
+        {
+            get { return _IsRealTime; }
+            set { _IsRealTime = value; }
+        }
+
+        /// <summary>Plays at this multiple of the normal speed (1, 2, 4, 8, 1/2, 1/4, 1/8).</summary>
+        private void SetSpeed(Single speed)
+        {
+            _vct.Speed = (int)Math.Round(Math.Log(speed, 2));
+            SetSpeed();
+        }
+
+        private void ClearTimeline()
+        {
+            tkbPlay.Flags = new List<int>();
+            tkbPlay.ResetEffectData();
+            tkbPlay.SetCurvePointTimeText(String.Empty);
+        }
+
+        /// <summary>Sizes the player to this share (in percent) of its screen's working area.</summary>
+        private void Expand(int percent)
+        {
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            Size = new Size(area.Width * percent / 100, area.Height * percent / 100);
+        }
+
+        /// <summary>Minutes and seconds of a time on the timeline.</summary>
+        private static string CurvePointTime(UInt32 virtualSeconds)
+        {
+            TimeSpan time = TimeSpan.FromSeconds(virtualSeconds);
+            return string.Format("{0:00}:{1:00}", (int)time.TotalMinutes % 60, time.Seconds);
+        }
+
+        private void SetCurvePointTextForTextForMultiFile(int segmentNumber, UInt32 virtualSeconds, bool isEnd)
+        {
+            tkbPlay.SetCurvePointTimeText(CurvePointTime(virtualSeconds) + "-" + (isEnd ? "END" : (segmentNumber + 1).ToString()));
+        }
+
+        /// <summary>The last segment: from its start to the end.</summary>
+        private void CleanCurvePointTextForMultifile(int segmentNumber, UInt32 virtualSeconds)
+        {
+            tkbPlay.SetCurvePointTimeText(CurvePointTime(virtualSeconds) + "-END");
+        }
+
+        /// <summary>The first segment of a last segment that has a single one before it.</summary>
+        private void SetCurvePointTextForTextForCase4(UInt32 virtualSeconds)
+        {
+            tkbPlay.SetCurvePointTimeText(CurvePointTime(virtualSeconds) + "-1");
+        }
+
+        private void SetDefaultCurvePointTextForMultifile()
+        {
+            tkbPlay.SetCurvePointTimeText("00:00-END");
+        }
+        #endregion
     }
 }
