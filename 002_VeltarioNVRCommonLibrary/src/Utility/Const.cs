@@ -17,7 +17,8 @@ namespace Veltario.NVR.CommonLibrary.Utility
         /// </summary>
         public static bool ServiceStatu;
 
-        public static readonly Color VI_DETECT_ZONE_ACTIVE_BORDER_COLOR = Colors.Yellow;
-        public static readonly Color VI_OBJECT_ACTIVE_BOUNDARY_ACTIVE_BORDER_COLOR = Colors.Red;
+        // Properties, not fields: a static field of a WPF type keeps Mono (no WPF) from loading the class.
+        public static Color VI_DETECT_ZONE_ACTIVE_BORDER_COLOR { get { return Colors.Yellow; } }
+        public static Color VI_OBJECT_ACTIVE_BOUNDARY_ACTIVE_BORDER_COLOR { get { return Colors.Red; } }
     }
 }

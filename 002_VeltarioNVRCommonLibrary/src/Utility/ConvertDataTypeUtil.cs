@@ -139,6 +139,18 @@ namespace Veltario.NVR.CommonLibrary.Utility
                 pointer[i] = array[i];
             }
         }
+
+        /// <summary>
+        /// 字符串轉以0結尾的UTF8字節指針（非託管內存）
+        /// </summary>
+        public unsafe static byte* StringToPoint(string source)
+        {
+            byte[] bytes = StringToBytes(source);
+            byte* pointer = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length + 1);
+            System.Runtime.InteropServices.Marshal.Copy(bytes, 0, (IntPtr)pointer, bytes.Length);
+            pointer[bytes.Length] = 0;
+            return pointer;
+        }
         #endregion
 
         #region Convert String(IP) To And From Array(IP)、Convert Byte To And From Int

@@ -14,7 +14,7 @@ using Veltario.NVR.CommonLibrary.Utility;
 
 namespace Veltario.NVR.Common.Biz
 {
-    public class ModuleBase : BizFormBase, IModuleBase
+    public partial class ModuleBase : BizFormBase, IModuleBase
     {
         private MainConsoleBase _main;
         private List<string> _args;

@@ -393,7 +393,7 @@ namespace Veltario.NVR.Common.Biz
             }
         }
 
-        public new void UpdateNode(string xmlFilePath, string nodeName, XmlNodeInfor xmlNodeInfor)
+        public new bool UpdateNode(string xmlFilePath, string nodeName, XmlNodeInfor xmlNodeInfor)
         {
             XmlDocument doc = LoadXmlFile(xmlFilePath);
             System.Xml.XmlNode nodeToUpdate = FindXmlNode(doc, nodeName);
@@ -402,6 +402,7 @@ namespace Veltario.NVR.Common.Biz
                 UpdateXmlNode((XmlElement)nodeToUpdate, xmlNodeInfor, doc);
                 SaveXmlFile(ref doc, xmlFilePath);
             }
+            return nodeToUpdate != null;
         }
 
         public new void UpdateNode(string xmlFilePath, string nodeName, KeyValuePair<string, string> condition, XmlNodeInfor xmlNodeInfor)

@@ -11,6 +11,34 @@ namespace Veltario.NVR.Common.Utility
 {
     public static class ConnectFactory
     {
+        public static nvrServer CreateConnect(string serverIp, IntPtr handle)
+        {
+            return CreateConnect(serverIp, handle, Environments.OmnicomPort);
+        }
+
+        /// <summary>
+        /// 連接NVR的omnicom端口，失敗返回null
+        /// </summary>
+        public static nvrServer CreateConnect(string serverIp, IntPtr handle, int port)
+        {
+            try
+            {
+                nvrServer serverConnect = new nvrServer();
+                uint ret = 0;
+                serverConnect.Connect(ref ret, serverIp, port, handle);
+                Outputer.WriteLine("[JOHN.DOE@ConnectFactory]", "CreateConnect ip -> {0} port -> {1} ret -> {2}", serverIp, port, ret);
+                if (ret == 0)
+                {
+                    return serverConnect;
+                }
+            }
+            catch (Exception ex)
+            {
+                Outputer.WriteLog("[JOHN.DOE@ConnectFactory]", ex);
+            }
+            return null;
+        }
+
         public static bool DestroyConnect(nvrServer serverConnect, int cookie)
         {
             try

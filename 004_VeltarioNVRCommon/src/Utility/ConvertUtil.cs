@@ -14,7 +14,7 @@ using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.Structs;
 namespace Veltario.NVR.Common.Utility
 {
-    public static class ConvertUtil
+    public static partial class ConvertUtil
     {
         /// <summary>
         ///     克隆对象的所有属性

@@ -1094,12 +1094,12 @@ namespace Veltario.NVR.Common.Utility
         }
 
         //The method generat image list is thread swape
-        public static Dictionary<string, Bitmap> GeneratImageList(int iconType)
+        public static Dictionary<string, Bitmap> GeneratImageList(EnumImageType iconType)
         {
             Dictionary<string, Bitmap> picList = new Dictionary<string, Bitmap>();
             DirectoryInfo picDir = null;
 
-            switch (iconType)
+            switch ((int)iconType)
             {
                 case 0:
                     picDir = new DirectoryInfo(FileManager.UserConfigPath + @"Images\Server");
@@ -1146,7 +1146,7 @@ namespace Veltario.NVR.Common.Utility
                                         //走到exception 代表Image損毀, for 3次進行補償
                                         var imageName = fi.Name;
                                         var bakeFullPath = "";
-                                        switch (iconType)
+                                        switch ((int)iconType)
                                         {
                                             case 0:
                                                 bakeFullPath = @"ImagesBake\Server";

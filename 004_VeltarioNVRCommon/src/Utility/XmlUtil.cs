@@ -208,9 +208,9 @@ namespace Veltario.NVR.Common.Utility
         /// <param name="xmlFilePath">XML文件路径</param>
         /// <param name="nodeName">节点名称如item</param>
         /// <param name="xmlNodeInfor">节点的相关属性包括XmlNodeInfor的Attributes和ChildNoders集合值，该节点必须要有一个ChildNodes且name="name";Attributes[0]的为条件</param>
-        public static void UpdateNode(string xmlFilePath, string nodeName, XmlNodeInfor xmlNodeInfor)
+        public static bool UpdateNode(string xmlFilePath, string nodeName, XmlNodeInfor xmlNodeInfor)
         {
-            (new XmlObjectEx()).UpdateNode(xmlFilePath, nodeName, xmlNodeInfor);
+            return (new XmlObjectEx()).UpdateNode(xmlFilePath, nodeName, xmlNodeInfor);
         }
 
         /// <summary>
