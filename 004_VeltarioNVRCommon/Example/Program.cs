@@ -50,6 +50,8 @@ namespace Veltario.NVR.Example
             toolBar.AsControl();
             toolBar.Dock = DockStyle.Bottom;
             division.DivisionControl = toolBar;
+            // Views shown in window processes of the host: this host starts none.
+            division.GetProcessFloatWindowViewCount = () => 0;
             toolBar.DivisionViewLiveview = division;
             main.Controls.Add(division);
             main.Controls.Add(toolBar);

@@ -3414,8 +3414,8 @@ namespace Veltario.NVR.Common.Controls
                     }
 
 
-                    tlpMain.RowStyles.Add(new RowStyle(SizeType.Percent, rowPercentage));
-                    tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnPercentage));
+                    if (i < rowCount) tlpMain.RowStyles.Add(new RowStyle(SizeType.Percent, rowPercentage));
+                    if (i < columnCount) tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnPercentage));
 
                     tlpMain.Controls.Add(insideControl);
                     tlpMain.SetCellPosition(insideControl, tlpMain.GetPositionFromControl(insideControl));

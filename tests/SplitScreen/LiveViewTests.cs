@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Controls;
+using Veltario.NVR.CoreType.Entity;
+using Veltario.NVR.CoreType.Enums;
+using Veltario.NVR.CoreType.PO;
+using Xunit;
+using Env = Veltario.NVR.Common.Biz.Environments;
+
+namespace Tests.SplitScreen
+{
+    [Collection("SplitScreen")]
+    public class LiveViewTests
+    {
+        private readonly SplitScreenHost _host;
+
+        public LiveViewTests(SplitScreenHost host)
+        {
+            _host = host;
+        }
+
+        private List<ViewControl> Cells
+        {
+            get { return _host.Division.DvtMain.GetViewControlList(); }
+        }
+
+        private List<string> Names
+        {
+            get { return Cells.Select(v => v.Tag is CameraInfor ? ((CameraInfor)v.Tag).CameraName : "").ToList(); }
+        }
+
+        /// <summary>Drops data on a cell of the grid as a drag from the explorer does.</summary>
+        private void Drop(object data, int cell)
+        {
+            Control grid = Ui.Field<Control>(_host.Division.DvtMain, "tlpMain");
+            Rectangle bounds = Cells[cell].Bounds;
+            Point at = grid.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+            Tests.CommonLibrary.Ui.Raise(grid, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Ui.Pump(300);
+        }
+
+        private void ClickToolBar(string button)
+        {
+            Ui.Click(_host.ToolBar.Controls.Find(button, true)[0]);
+            Ui.Pump(300);
+        }
+
+        [Fact]
+        public void ViewIsShownInOneFourNineOrSixteenCellsAndPaged()
+        {
+            Drop(Env.ViewList.Find(v => v.ViewName == "All cameras"), 0);
+            Assert.Equal(16, Cells.Count);
+            Assert.Equal(new[] { "Entrance", "Reception", "Gate", "Parking" }, Names.Take(4));
+            Ui.PumpUntil(() => Cells.Take(4).All(v => v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS));
+
+            ClickToolBar("ptbLive1");
+            Assert.Equal(new[] { "Entrance" }, Names);
+            Assert.Equal(16, _host.Division.TotalPageNum);
+            PaginationControl pages = Ui.Field<PaginationControl>(_host.ToolBar, "pctMain");
+            Ui.Click(Ui.Field<Control>(pages, "ptbNext"));
+            Ui.Pump(300);
+            Assert.Equal(new[] { "Reception" }, Names);
+            Assert.Equal(2, _host.Division.PageNo);
+
+            ClickToolBar("ptbLive9");
+            Assert.Equal(9, Cells.Count);
+            Assert.Equal(2, _host.Division.TotalPageNum);
+            int width = Cells[0].Width;
+            Assert.All(Cells, v => Assert.InRange(v.Width, width - 3, width + 3));
+
+            ClickToolBar("ptbLive4");
+            Assert.Equal(4, Cells.Count);
+            Assert.Equal(4, _host.Division.TotalPageNum);
+            ClickToolBar("ptbLive16");
+            Assert.Equal(16, Cells.Count);
+            Assert.Equal(new[] { "Entrance", "Reception", "Gate", "Parking" }, Names.Take(4));
+        }
+
+        [Fact]
+        public void SequenceTurnsToItsNextViewAfterItsInterval()
+        {
+            ViewSequenceInfor tour = Env.SequenceList.Find(s => s.SequenceName == "Tour");
+            Drop(tour, 0);
+            Assert.Equal("Lobby", _host.Division.CurrentView.ViewName);
+            Assert.Equal(4, Cells.Count);
+            Ui.PumpUntil(() => _host.Division.CurrentView.ViewName == "All cameras", 5000);
+            Ui.PumpUntil(() => Cells.Count == 16);
+        }
+    }
+}

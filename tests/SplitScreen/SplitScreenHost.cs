@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Controls;
+using Veltario.NVR.Common.Utility;
+using Veltario.NVR.CoreType.Enums;
+using Veltario.NVR.OptimusPrime.Base;
+using Xunit;
+using Xunit.Abstractions;
+using Env = Veltario.NVR.Common.Biz.Environments;
+
+[assembly: TestCollectionOrderer("Tests.SplitScreen.SplitScreenLast", "Tests")]
+
+namespace Tests.SplitScreen
+{
+    /// <summary>
+    /// The example client's main form after a login to the stand-in domain: a DivisionView with its
+    /// DivisionControl, set up as Example/Program.cs does, then the login and the domain's files as
+    /// the login window fetches them; the live view shows the domain's first view.
+    /// </summary>
+    public class SplitScreenHost : Tests.Environments.EnvironmentsHost, IDisposable
+    {
+        public readonly BizFormBase Main;
+        public readonly DivisionView Division;
+        public readonly DivisionControl ToolBar;
+
+        public SplitScreenHost()
+        {
+            Env.InitialViewControlPool(16, 4, 2);
+            Main = new BizFormBase { Text = "Veltario", Width = 1000, Height = 800 };
+            Division = new DivisionView(PlayType.Liveview) { Dock = DockStyle.Fill };
+            ToolBar = new DivisionControl();
+            ToolBar.AsControl();
+            ToolBar.Dock = DockStyle.Bottom;
+            Division.DivisionControl = ToolBar;
+            Division.GetProcessFloatWindowViewCount = () => 0;
+            ToolBar.DivisionViewLiveview = Division;
+            Main.Controls.Add(Division);
+            Main.Controls.Add(ToolBar);
+            Env.MainForm = Main;
+            Env.MainHandle = Main.Handle;
+            Main.Show();
+
+            Assert.Equal(0, SystemUtil.LoginSystem("127.0.0.1", "admin", "admin", "", false));
+            // TODO(issue 8): the login leaves the NVRs out until it logs in to them; take them as logged in.
+            if (Env.LoginServers.Count == 0)
+                foreach (var server in Env.AllServers) { server.Onlined = true; Env.LoginServers.Add(server); }
+            SystemUtil.GetGlobalConfigFiles();
+            Ui.PumpUntil(() => Division.CurrentView != null && Division.Vcts.TrueForAll(v => v.Tag == null || v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS));
+        }
+
+        /// <summary>Logs out and leaves the environment as the login found it; the hidden form stays, as its views keep listening.</summary>
+        public new void Dispose()
+        {
+            Division.UninitializeControl();
+            Main.Hide();
+            SystemUtil.LogoutNVRServer();
+            SystemUtil.LogoutDomainServer();
+            foreach (var server in Env.AllServers.ToArray()) Env.RemoveServer(server.ServerId);
+            Env.MainForm = null;
+            base.Dispose();
+        }
+    }
+
+    [CollectionDefinition("SplitScreen")]
+    public class SplitScreenCollection : ICollectionFixture<SplitScreenHost>
+    {
+    }
+
+    /// <summary>
+    /// The split-screen tests run after the others: their views keep listening to the environment, and
+    /// the first environment of the process gets the fonts file.
+    /// </summary>
+    public class SplitScreenLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName == "SplitScreen" ? 1 : 0);
+        }
+    }
+
+    /// <summary>Runs the message loop while a test waits, and answers the modal windows that a step opens.</summary>
+    public static class Ui
+    {
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        public static void PumpUntil(Func<bool> done, int ms = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Once a form of type T opens, hands it to answer (which closes it).</summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is T && form.Visible)
+                    {
+                        timer.Dispose();
+                        answer((T)form);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void Click(Control control)
+        {
+            Tests.CommonLibrary.Ui.Click(control);
+        }
+    }
+}
