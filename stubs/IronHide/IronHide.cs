@@ -5,6 +5,8 @@
  * through its LoadData(did, data), which Receiver.CallBackLoadDataByReflect calls on the form's own
  * thread: the form that last sent a request of that did, or else Receiver.Sender, the form that sent
  * last. The stand-in NVRs answer no request kind yet, so a request only registers its sender.
+ * Receiver.Process takes the joystick's messages that a window gets (FloatWindow's WM_USER + 1); no
+ * joystick stands here, so none of them carries a command.
  */
 using System.Collections.Generic;
 using System.Reflection;
@@ -31,6 +33,10 @@ namespace Veltario.NVR.IronHide
             lock (Senders)
                 Senders[did] = sender;
             Sender = sender;
+        }
+
+        public static void Process(ref Message m)
+        {
         }
 
         public static void CallBackLoadDataByReflect(int did, object data)

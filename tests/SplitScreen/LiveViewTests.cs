@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Controls;
+using Veltario.NVR.Common.Forms;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
@@ -40,6 +41,17 @@ namespace Tests.SplitScreen
             Point at = grid.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
             Tests.CommonLibrary.Ui.Raise(grid, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
             Ui.Pump(300);
+        }
+
+        private void Show(string view)
+        {
+            Drop(Env.ViewList.Find(v => v.ViewName == view), 0);
+            Ui.PumpUntil(() => Cells.All(v => v.Tag == null || v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS));
+        }
+
+        private static CameraInfor Camera(string name)
+        {
+            return Env.LoginServers.SelectMany(s => s.Cameras).First(c => c.CameraName == name);
         }
 
         private void ClickToolBar(string button)
@@ -88,6 +100,63 @@ namespace Tests.SplitScreen
             Assert.Equal(4, Cells.Count);
             Ui.PumpUntil(() => _host.Division.CurrentView.ViewName == "All cameras", 5000);
             Ui.PumpUntil(() => Cells.Count == 16);
+        }
+    
+        [Fact]
+        public void CameraDroppedOnACellPlaysThereAndReplacingAsksAgainWhenTold()
+        {
+            Show("All cameras");
+            Drop(Camera("Parking"), 5);
+            Assert.Equal("Parking", Names[5]);
+            Ui.PumpUntil(() => Cells[5].CurrentConnectState == ConnectStateType.CONNECT_SUCCESS);
+            Assert.Equal(2, Env.ViewList.Find(v => v.ViewName == "All cameras").ViewCells.Find(c => c.Index == 5).CameraId);
+
+            Show("Lobby");
+            int asked = 0;
+            // The first question: ask again for the next cell, then replace; the second: keep it.
+            Ui.Answer<Veltario.NVR.Common.Forms.ReplaceCheckWindow>(window =>
+            {
+                asked++;
+                Ui.Field<CheckBox>(window, "ckbAllways").Checked = false;
+                Ui.Click(Ui.Field<Control>(window, "btnYes"));
+                Ui.Answer<Veltario.NVR.Common.Forms.ReplaceCheckWindow>(again => { asked++; Ui.Click(Ui.Field<Control>(again, "btnNo")); });
+            });
+            Drop(new List<CameraInfor> { Camera("Gate"), Camera("Parking") }, 0);
+            Assert.Equal(2, asked);
+            Assert.Equal(new[] { "Gate", "Reception", "Gate", "Parking" }, Names);
+        }
+
+        [Fact]
+        public void GridGoesFullScreenAndBack()
+        {
+            Show("Lobby");
+            Control grid = Ui.Field<Control>(_host.Division.DvtMain, "tlpMain");
+            ClickToolBar("ptbLiveFull");
+            FloatWindow window = Assert.IsType<FloatWindow>(grid.Parent);
+            Assert.True(window.Visible);
+            Assert.Equal(4, Cells.Count);
+
+            Ui.Click(Ui.Field<Control>(window, "fullScreenPtzControl").Controls[1].Controls[1]);
+            Ui.Pump(300);
+            Assert.Same(_host.Division.DvtMain, grid.Parent);
+            Assert.True(window.IsDisposed);
+        }
+
+        [Fact]
+        public void DoubleClickedCellGoesToAFloatWindowAndBackToItsPlace()
+        {
+            Show("Lobby");
+            ViewControl cell = Cells[3];
+            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
+            Ui.Pump(300);
+            FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
+            Assert.Equal(Screen.PrimaryScreen.Bounds.Size, window.Size);
+
+            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
+            Ui.Pump(300);
+            Assert.Same(Ui.Field<Control>(_host.Division.DvtMain, "tlpMain"), cell.Parent);
+            Assert.Equal(3, Cells.IndexOf(cell));
         }
     }
 }

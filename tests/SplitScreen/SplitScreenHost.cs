@@ -29,6 +29,7 @@ namespace Tests.SplitScreen
 
         public SplitScreenHost()
         {
+            if (System.Environment.GetEnvironmentVariable("SPLIT_TRACE") != null) { System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener("/tmp/scratch-trace.txt")); System.Diagnostics.Trace.AutoFlush = true; Veltario.NVR.CommonLibrary.Utility.Outputer.InitializeOutputer(true, true, "/tmp/divlog/"); }
             Env.InitialViewControlPool(16, 4, 2);
             Main = new BizFormBase { Text = "Veltario", Width = 1000, Height = 800 };
             Division = new DivisionView(PlayType.Liveview) { Dock = DockStyle.Fill };

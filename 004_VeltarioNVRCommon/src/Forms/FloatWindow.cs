@@ -242,6 +242,7 @@ namespace Veltario.NVR.Common.Forms
             this._vcts.Clear();
             this._vcts.Add(vct);
 
+            this.DesktopBounds = Screen.PrimaryScreen.Bounds;
             this.WindowState = FormWindowState.Maximized;
             this.Controls.Add(vct);
 

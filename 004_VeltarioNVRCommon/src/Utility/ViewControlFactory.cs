@@ -12,6 +12,8 @@ namespace Veltario.NVR.Common.Utility
             vct.Dock = System.Windows.Forms.DockStyle.Fill;
             vct.Margin = new System.Windows.Forms.Padding(0);
             vct.EndInit();
+            // Its window from the start: the tile is called from worker threads before it is first shown.
+            vct.CreateControl();
 
             return vct;
         }
