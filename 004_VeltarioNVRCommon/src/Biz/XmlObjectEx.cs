@@ -27,7 +27,7 @@ namespace Veltario.NVR.Common.Biz
                 }
                 catch (XmlException)
                 {
-                    string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOf("\\") + 1);
+                    string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                     string bakupFilepath = Environments.ConfigPath + "ConfigBake\\" + fileName;
                     if (File.Exists(bakupFilepath))
                     {
@@ -91,7 +91,7 @@ namespace Veltario.NVR.Common.Biz
 
                 catch (FileNotFoundException)
                 {
-                    string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOf("\\") + 1);
+                    string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                     string bakupFilepath = Environments.ConfigPath + "ConfigBake\\" + fileName;
                     if (File.Exists(bakupFilepath))
                     {
@@ -108,8 +108,8 @@ namespace Veltario.NVR.Common.Biz
                 }
                 catch (DirectoryNotFoundException)
                 {
-                    string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOf("\\") + 1);
-                    string dir = xmlFilePath.Substring(0, xmlFilePath.LastIndexOf("\\"));
+                    string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                    string dir = xmlFilePath.Substring(0, xmlFilePath.LastIndexOfAny(new[] { '\\', '/' }));
                     bool e = true;
                     while (e)
                     {
@@ -161,7 +161,7 @@ namespace Veltario.NVR.Common.Biz
         public new void SaveXmlFile(ref XmlDocument doc, string xmlFilePath)
         {
             base.SaveXmlFile(ref doc, xmlFilePath);
-            string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOf("\\") + 1);
+            string fileName = xmlFilePath.Substring(xmlFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             if (!Directory.Exists(Environments.ConfigPath + "ConfigBake\\"))
             {
                 Directory.CreateDirectory(Environments.ConfigPath + "ConfigBake\\");
@@ -178,8 +178,8 @@ namespace Veltario.NVR.Common.Biz
                         string location = Environments.AppPath;
                         if (!location.EndsWith("\\")) location += "\\";
                         string locationTemp = location;
-                        locationTemp = locationTemp.Substring(0, locationTemp.LastIndexOf("\\"));
-                        locationTemp = locationTemp.Substring(0, locationTemp.LastIndexOf("\\"));
+                        locationTemp = locationTemp.Substring(0, locationTemp.LastIndexOfAny(new[] { '\\', '/' }));
+                        locationTemp = locationTemp.Substring(0, locationTemp.LastIndexOfAny(new[] { '\\', '/' }));
                         string soureceDir = string.Format("{0}\\Config\\{1} Client\\Config\\", locationTemp, Environments.ProductModle);
                         string bakedir = string.Format("{0}\\Config\\{1} Client\\ConfigBake\\", locationTemp, Environments.ProductModle);
 
@@ -827,8 +827,8 @@ namespace Veltario.NVR.Common.Biz
             string location = Environments.AppPath;
             if (!location.EndsWith("\\")) location += "\\";
             string sourceLocation = location;
-            sourceLocation = sourceLocation.Substring(0, sourceLocation.LastIndexOf("\\"));
-            sourceLocation = sourceLocation.Substring(0, sourceLocation.LastIndexOf("\\"));
+            sourceLocation = sourceLocation.Substring(0, sourceLocation.LastIndexOfAny(new[] { '\\', '/' }));
+            sourceLocation = sourceLocation.Substring(0, sourceLocation.LastIndexOfAny(new[] { '\\', '/' }));
             string soureceConfigDir = string.Format("{0}\\Config\\{1} Client\\Config\\", sourceLocation, Environments.ProductModle);
             Outputer.WriteLog("[Sam.Lee@XmlObjectEx]",
                "Source Confir Directory {0}", soureceConfigDir);
