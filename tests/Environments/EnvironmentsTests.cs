@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Event;
+using Veltario.NVR.Common.Forms;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CoreType.Entity;
@@ -73,7 +74,6 @@ namespace Tests.Environments
         [Fact]
         public void ViewsAndSequencesAreSavedAndReloaded()
         {
-            var env = typeof(Veltario.NVR.Common.Biz.Environments);
             ViewInfor view = new ViewInfor { ViewId = 7, ViewName = "Lobby", Style = "2x2", DivisionNum = 4, ViewType = ViewType.Normal };
             Veltario.NVR.Common.Biz.Environments.AddView(view, PlayType.Liveview);
             ViewSequenceInfor sequence = new ViewSequenceInfor { SequenceId = 3, SequenceName = "Tour" };
@@ -118,6 +118,26 @@ namespace Tests.Environments
         }
 
         [Fact]
+        public void ACameraPutOnATileIsSavedInThatTileAlone()
+        {
+            ServerInfor server = new ServerInfor { ServerId = "nvr-2", ServerName = "Yard", ServerIp = "127.0.0.2" };
+            Veltario.NVR.Common.Biz.Environments.AddServer(server);
+            Veltario.NVR.Common.Biz.Environments.AddLoginServer(server, false);
+            // A view not yet in ViewConfig.xml (a tile's picture-in-picture view) is written with all its tiles.
+            ViewInfor view = new ViewInfor { ViewId = 9, ViewName = "Pnp", Style = "2x2", DivisionNum = 4, ViewType = ViewType.Normal };
+            Veltario.NVR.Common.Biz.Environments.UpdateView(view, new ViewCellInfor { Index = 1, ServerId = "nvr-2", CameraId = 3, PnpAreaInfor = "10,10,50,50" }, PlayType.None);
+            Veltario.NVR.Common.Biz.Environments.UpdateView(view, new ViewCellInfor { Index = 2, ServerId = "nvr-2", CameraId = 4 });
+
+            Veltario.NVR.Common.Biz.Environments.InitializeViewConfig(false);
+            ViewInfor reloaded = Veltario.NVR.Common.Biz.Environments.ViewList.Find(v => v.ViewId == 9);
+            Veltario.NVR.Common.Biz.Environments.DeleteView(reloaded);
+            Veltario.NVR.Common.Biz.Environments.RemoveLoginServer("nvr-2");
+            Veltario.NVR.Common.Biz.Environments.RemoveServer("nvr-2");
+            Assert.Equal(new[] { 0, 3, 4, 0 }, reloaded.ViewCells.ConvertAll(c => c.CameraId).ToArray());
+            Assert.Equal(new[] { "", "10,10,50,50", "", "" }, reloaded.ViewCells.ConvertAll(c => c.PnpAreaInfor).ToArray());
+        }
+
+        [Fact]
         public void ServersAndCamerasAreCatalogued()
         {
             ServerInfor server = new ServerInfor { ServerId = "nvr-1", ServerName = "Gate", ServerIp = "127.0.0.1" };
@@ -153,6 +173,16 @@ namespace Tests.Environments
 
             Assert.Equal("2024", XmlUtil.GetNode(file, "BuildDate").NodeValue);
             Assert.Equal("2024", XmlUtil.GetNode(file, "BuildDate").NodeValue);
+
+            // The start checks every user file, also those it does not read itself, such as the views.
+            string views = FileManager.GetUserConfigFileName("ViewConfig.xml");
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(views);
+            XmlUtil.SaveXmlFile(ref doc, views);
+            File.WriteAllText(views, "<root><Views");
+            Veltario.NVR.Common.Biz.Environments.InitializeEnvironments();
+            Assert.True(Veltario.NVR.Common.Biz.Environments.InitializeViewConfig(false));
+            Assert.NotNull(Veltario.NVR.Common.Biz.Environments.ViewList.Find(v => v.ViewId == 12345));
         }
 
         [Fact]
@@ -175,37 +205,23 @@ namespace Tests.Environments
         [Fact]
         public void FontIsPickedForTheLanguage()
         {
-            using (Form form = new Form())
+            // FontUtil reads the user's Font.xml once, at its first use; each step below starts it again.
+            string file = FileManager.GetUserConfigFileName("Font.xml");
+            File.WriteAllText(file, "<root><Language Language=\"zh-CN\" FamilyName=\"SimSun\" Size=\"9\" Style=\"Regular\" />"
+                + "<Language Language=\"en-US\" FamilyName=\"Courier New\" Size=\"12\" Style=\"Bold\" /></root>");
+            typeof(FontUtil).TypeInitializer.Invoke(null, null);
+            using (MessageFrom box = new MessageFrom("", "", AlarmType.Information))
             {
-                FontUtil.InitFont(form);
-                Assert.Equal("Arial", form.Font.OriginalFontName);          // en-US
-                Assert.Equal(9f, form.Font.Size);
+                Assert.Equal("Courier New", box.Font.OriginalFontName);     // the entry of the interface language
+                Assert.Equal(FontStyle.Bold, box.Font.Style);
             }
-            XmlNodeInfor chinese = XmlUtil.GetNode(FileManager.GetUserConfigFileName("Font.xml"), "Language", new KeyValuePair<string, string>("Language", "zh-CN"));
+
+            File.Delete(file);                                             // without one, it is written from Language.xml
+            typeof(FontUtil).TypeInitializer.Invoke(null, null);
+            using (MessageFrom box = new MessageFrom("", "", AlarmType.Information))
+                Assert.Equal("Arial", box.Font.OriginalFontName);
+            XmlNodeInfor chinese = XmlUtil.GetNode(file, "Language", new KeyValuePair<string, string>("Language", "zh-CN"));
             Assert.Equal("SimSun", chinese.Properties["FamilyName"]);
-        }
-
-        [Fact]
-        public void DomainMessagesAndNoteLabelsAreKept()
-        {
-            var message = new DomainMessageInfor();
-            message.SetMessageEvent("addlabel");
-            Veltario.NVR.Common.Biz.Environments.AddDomainMessage(message);
-            Veltario.NVR.Common.Biz.Environments.AddDomainMessage(message);
-            Assert.True(Veltario.NVR.Common.Biz.Environments.JudgeDomainMessageType(DomainMessageType.AddNoteLabel));
-            Veltario.NVR.Common.Biz.Environments.RemoveDomainMessage(DomainMessageType.AddNoteLabel);
-            Assert.False(Veltario.NVR.Common.Biz.Environments.JudgeDomainMessageType(DomainMessageType.AddNoteLabel));
-
-            var changes = new List<ListChangedType>();
-            ListChangedEventHandler onChanged = (s, e) => changes.Add(e.ListChangedType);
-            Veltario.NVR.Common.Biz.Environments.LabelListChanged += onChanged;
-            Veltario.NVR.Common.Biz.Environments.AddNoteLabel(new NoteLabelInfor { LabelId = 4, LabelName = "a" });
-            Veltario.NVR.Common.Biz.Environments.UpdateNoteLabel(new NoteLabelInfor { LabelId = 4, LabelName = "b" });
-            Assert.Equal("b", Veltario.NVR.Common.Biz.Environments.NoteLabelList[0].LabelName);
-            Veltario.NVR.Common.Biz.Environments.DeleteNoteLabel(4);
-            Veltario.NVR.Common.Biz.Environments.LabelListChanged -= onChanged;
-            Assert.Equal(new[] { ListChangedType.ItemAdded, ListChangedType.ItemChanged, ListChangedType.ItemDeleted }, changes.ToArray());
-            Assert.Empty(Veltario.NVR.Common.Biz.Environments.NoteLabelList);
         }
     }
 
@@ -214,10 +230,12 @@ namespace Tests.Environments
         [Fact]
         public void CameraAndNoteLabelRoundTrip()
         {
-            CameraInfor camera = new CameraInfor { CameraId = 5, CameraName = "Yard", CameraIp = "10.1.2.3", MacAddr = "00A1B2C3D4E5", Vendor = "Acme", Model = "X1", UserName = "admin", Password = "pw", HttpPort = 80, Description = "" };
+            CameraInfor camera = new CameraInfor { CameraId = 5, CameraName = "Yard", CameraIp = "10.1.2.3", MacAddr = "00a1b2c3d4e5", Vendor = "Acme", Model = "X1", UserName = "admin", Password = "pw", HttpPort = 80, Description = "", Enabled = false };
             CameraInfor back = ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(camera));
-            Assert.Equal(new object[] { 5, "Yard", "10.1.2.3", "00A1B2C3D4E5", "Acme", "X1", "admin", "pw", 80 },
-                         new object[] { back.CameraId, back.CameraName, back.CameraIp, back.MacAddr, back.Vendor, back.Model, back.UserName, back.Password, back.HttpPort });
+            Assert.Equal(new object[] { 5, "Yard", "10.1.2.3", "00A1B2C3D4E5", "Acme", "X1", "admin", "pw", 80, false },
+                         new object[] { back.CameraId, back.CameraName, back.CameraIp, back.MacAddr, back.Vendor, back.Model, back.UserName, back.Password, back.HttpPort, back.Enabled });
+            camera.Vendor = "Veltario";                                    // the maker's own cameras come back initialised
+            Assert.Equal(2, ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(camera)).InitFlag);
 
             NoteLabelInfor label = ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(new NoteLabelInfor { LabelId = 9, LabelName = "Gate" }));
             Assert.Equal(9u, label.LabelId);

@@ -514,7 +514,7 @@ namespace Veltario.NVR.Common.Biz
                         node.Properties.Add("image", "");
                         childNodes.Add(node);
                     }
-                    node.Properties.Add("PnpAreaInfor", cell.PnpAreaInfor);
+                    node.Properties.Add("PnpAreaInfor", i == cell.Index ? cell.PnpAreaInfor : "");
                 }
                 XmlUtil.AddNode(fileName, "Views", viewNode);
             }

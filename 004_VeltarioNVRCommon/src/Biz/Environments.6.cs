@@ -645,7 +645,7 @@ namespace Veltario.NVR.Common.Biz
                         catch (XmlException)
                         {
                             Outputer.WriteLog("[Tom.Hale@Environments@CheckFile]", "File {0} is error", fileName);
-                            string slashFileName = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
+                            string slashFileName = fileName.Substring(fileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                             string bakeFileName = ConfigPath + @"ConfigBake\" + slashFileName;
                             if (File.Exists(bakeFileName))
                             {
@@ -663,8 +663,8 @@ namespace Veltario.NVR.Common.Biz
                                     string path_app = AppPath;
                                     if (!path_app.EndsWith(@"\")) path_app += @"\";
                                     string sourcesPath = path_app;
-                                    sourcesPath = sourcesPath.Substring(0, sourcesPath.LastIndexOf(@"\"));
-                                    sourcesPath = sourcesPath.Substring(0, sourcesPath.LastIndexOf(@"\"));
+                                    sourcesPath = sourcesPath.Substring(0, sourcesPath.LastIndexOfAny(new[] { '\\', '/' }));
+                                    sourcesPath = sourcesPath.Substring(0, sourcesPath.LastIndexOfAny(new[] { '\\', '/' }));
                                     sourcesPath = string.Format(@"{0}\Config\{1} Client\Config\", sourcesPath, ProductModle);
                                     if (Directory.Exists(sourcesPath))
                                     {
