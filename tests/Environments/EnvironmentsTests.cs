@@ -231,7 +231,9 @@ namespace Tests.Environments
         public void CameraAndNoteLabelRoundTrip()
         {
             CameraInfor camera = new CameraInfor { CameraId = 5, CameraName = "Yard", CameraIp = "10.1.2.3", MacAddr = "00a1b2c3d4e5", Vendor = "Acme", Model = "X1", UserName = "admin", Password = "pw", HttpPort = 80, Description = "", Enabled = false };
-            CameraInfor back = ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(camera));
+            Veltario.NVR.CoreType.Structs.CAMERA wire = ConvertUtil.EntityToStruct(camera);
+            Assert.Equal(1, wire.Enabled);                                   // 0 is an enabled camera on the wire
+            CameraInfor back = ConvertUtil.StructToEntity(wire);
             Assert.Equal(new object[] { 5, "Yard", "10.1.2.3", "00A1B2C3D4E5", "Acme", "X1", "admin", "pw", 80, false },
                          new object[] { back.CameraId, back.CameraName, back.CameraIp, back.MacAddr, back.Vendor, back.Model, back.UserName, back.Password, back.HttpPort, back.Enabled });
             camera.Vendor = "Veltario";                                    // the maker's own cameras come back initialised

@@ -77,7 +77,7 @@ namespace Veltario.NVR.Common.Utility
         {
             try
             {
-                object result = new object();
+                object result = base.GetObject(_name, c);
                 foreach (string str in images)
                 {
                     string imageFullPath = string.Format("{0}{1}{2}", _path, _name, str);
