@@ -2,24 +2,24 @@
  * The example host of Veltario.NVR.Common (README, "./run client"): the shortest client that sets the
  * library going as its main program does. It registers its folder as the installer would, initialises
  * Environments, shows the splash window while the video tiles are made, then the login window, and
- * after a login a split-screen view of the logged-in cameras with its tool bar.
+ * after a login a split-screen view of the logged-in cameras (the login fetches the domain's views; the
+ * view shows the user's first one) with its tool bar, whose snapshot, volume and alarm buttons the host
+ * answers.
  */
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Controls;
 using Veltario.NVR.Common.Forms;
-using Veltario.NVR.CoreType.Entity;
+using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CoreType.Enums;
-using Veltario.NVR.CoreType.PO;
 using Veltario.NVR.OptimusPrime.Base;
 
 namespace Veltario.NVR.Example
 {
-    internal static class Program
+    public static class Program
     {
         // The installer's key of the shipped product (Config/SystemConfig.xml: VMS, MonitorCenter).
         private const string REGISTRY_KEY = @"Software\Veltario\VMS-MonitorCenter";
@@ -44,7 +44,20 @@ namespace Veltario.NVR.Example
             splash.UpdateLoadMessage("Loading ...");
             Application.DoEvents();
             Environments.InitialViewControlPool(16, 4, 2);
-            BizFormBase main = new BizFormBase { Text = "Veltario", WindowState = FormWindowState.Maximized };
+            BizFormBase main = CreateMainForm();
+            main.WindowState = FormWindowState.Maximized;
+            splash.Close();
+
+            if (new LoginWindowForSMR(false).ShowDialog() != DialogResult.OK) return;
+            Application.Run(main);
+        }
+
+        /// <summary>
+        /// The main window: the live view over its tool bar, set as the environment's main form.
+        /// </summary>
+        public static BizFormBase CreateMainForm()
+        {
+            BizFormBase main = new BizFormBase { Text = "Veltario" };
             DivisionView division = new DivisionView(PlayType.Liveview) { Dock = DockStyle.Fill };
             DivisionControl toolBar = new DivisionControl();
             toolBar.AsControl();
@@ -53,31 +66,20 @@ namespace Veltario.NVR.Example
             // Views shown in window processes of the host: this host starts none.
             division.GetProcessFloatWindowViewCount = () => 0;
             toolBar.DivisionViewLiveview = division;
+            toolBar.ClickSnapShot += (sender, e) => division.SnapShot();
+            toolBar.ClickVolume += (sender, e) =>
+            {
+                VolumeControl volume = new VolumeControl { Location = Cursor.Position, Volume = division.CurrentControlVolume };
+                volume.VolumeChange += (control, level) => division.TurnVolume(level);
+                volume.Show(main);
+            };
+            // An alarm's camera opens in a window process of its own, with the alarm list.
+            toolBar.ClickAlarm += (sender, popups) => CameraLiveUtil.PlayCameraLive(popups[0], main, popups[0].ServerId, popups[0].CameraId, "", "");
             main.Controls.Add(division);
             main.Controls.Add(toolBar);
             Environments.MainForm = main;
             Environments.MainHandle = main.Handle;
-            splash.Close();
-
-            if (new LoginWindowForSMR(false).ShowDialog() != DialogResult.OK) return;
-            main.Shown += (sender, e) => division.SwitchScreen(ViewOfLoggedInCameras());
-            Application.Run(main);
-        }
-
-        /// <summary>
-        /// A view of the logged-in servers' cameras, in the smallest square grid that holds them (up to 4x4).
-        /// </summary>
-        private static ViewInfor ViewOfLoggedInCameras()
-        {
-            List<CameraInfor> cameras = new List<CameraInfor>();
-            foreach (ServerInfor server in Environments.LoginServers)
-                cameras.AddRange(server.Cameras);
-            int side = 1;
-            while (side * side < cameras.Count && side < 4) side++;
-            ViewInfor view = new ViewInfor { ViewId = 1, ViewName = "Cameras", Style = side + "x" + side, DivisionNum = side * side };
-            for (int i = 0; i < cameras.Count && i < view.DivisionNum; i++)
-                view.ViewCells.Add(new ViewCellInfor { Index = i, ServerId = cameras[i].Owner.ServerId, CameraId = cameras[i].CameraId, OmnicomPort = cameras[i].Owner.OmnicomPort });
-            return view;
+            return main;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
@@ -157,6 +158,30 @@ namespace Tests.SplitScreen
             Ui.Pump(300);
             Assert.Same(Ui.Field<Control>(_host.Division.DvtMain, "tlpMain"), cell.Parent);
             Assert.Equal(3, Cells.IndexOf(cell));
+        }
+    
+        [Fact]
+        public void VolumeOfTheFocusedCellIsTurnedAndMutedFromTheToolBar()
+        {
+            Show("Lobby");
+            ViewControl cell = Cells[1];
+            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            ClickToolBar("ptbVolum");
+            VolumeControl volume = Application.OpenForms.OfType<VolumeControl>().Single();
+            TrackBar slider = Ui.Field<TrackBar>(volume, "tkbVolume");
+            slider.Value = 40;
+            Ui.Raise(slider, "OnScroll", System.EventArgs.Empty);
+            Assert.Equal(40, cell.Volume);
+            Assert.False(cell.IsMute);
+
+            CheckBox mute = Ui.Field<CheckBox>(volume, "ckbMute");
+            mute.Checked = true;
+            Assert.True(cell.IsMute);
+            mute.Checked = false;
+            Assert.Equal(40, cell.Volume);
+            Assert.False(cell.IsMute);
+            Assert.Equal(100, Cells[0].Volume);
+            volume.Close();
         }
     }
 }

@@ -17,9 +17,9 @@ using Env = Veltario.NVR.Common.Biz.Environments;
 namespace Tests.SplitScreen
 {
     /// <summary>
-    /// The example client's main form after a login to the stand-in domain: a DivisionView with its
-    /// DivisionControl, set up as Example/Program.cs does, then the login and the domain's files as
-    /// the login window fetches them; the live view shows the domain's first view.
+    /// The example client's main form (Example/Program.cs) after a login to the stand-in domain: the
+    /// login and the domain's files as the login window fetches them; the live view shows the domain's
+    /// first view.
     /// </summary>
     public class SplitScreenHost : Tests.Environments.EnvironmentsHost, IDisposable
     {
@@ -31,18 +31,10 @@ namespace Tests.SplitScreen
         {
             if (System.Environment.GetEnvironmentVariable("SPLIT_TRACE") != null) { System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener("/tmp/scratch-trace.txt")); System.Diagnostics.Trace.AutoFlush = true; Veltario.NVR.CommonLibrary.Utility.Outputer.InitializeOutputer(true, true, "/tmp/divlog/"); }
             Env.InitialViewControlPool(16, 4, 2);
-            Main = new BizFormBase { Text = "Veltario", Width = 1000, Height = 800 };
-            Division = new DivisionView(PlayType.Liveview) { Dock = DockStyle.Fill };
-            ToolBar = new DivisionControl();
-            ToolBar.AsControl();
-            ToolBar.Dock = DockStyle.Bottom;
-            Division.DivisionControl = ToolBar;
-            Division.GetProcessFloatWindowViewCount = () => 0;
-            ToolBar.DivisionViewLiveview = Division;
-            Main.Controls.Add(Division);
-            Main.Controls.Add(ToolBar);
-            Env.MainForm = Main;
-            Env.MainHandle = Main.Handle;
+            Main = Veltario.NVR.Example.Program.CreateMainForm();
+            Main.Size = new System.Drawing.Size(1000, 800);
+            Division = Main.Controls.OfType<DivisionView>().Single();
+            ToolBar = Main.Controls.OfType<DivisionControl>().Single();
             Main.Show();
 
             Assert.Equal(0, SystemUtil.LoginSystem("127.0.0.1", "admin", "admin", "", false));
@@ -127,6 +119,12 @@ namespace Tests.SplitScreen
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Raises a protected On* handler of the control's own type, as the user's action would.</summary>
+        public static void Raise(Control control, string handler, EventArgs e)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         public static void Click(Control control)
