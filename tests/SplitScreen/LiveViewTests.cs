@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -182,6 +183,65 @@ namespace Tests.SplitScreen
             Assert.False(cell.IsMute);
             Assert.Equal(100, Cells[0].Volume);
             volume.Close();
+        }
+    
+        /// <summary>Opens the cell's menu as a right click does and clicks the item of that name.</summary>
+        private static void ClickMenu(ViewControl cell, string text)
+        {
+            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            cell.viewMouseDown(true);
+            ToolStripMenuItem item = Items(cell._cms.Items).First(i => i.Text == text);
+            cell._cms.Close();
+            item.PerformClick();
+            Ui.Pump(300);
+        }
+
+        private static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem inner in Items(item.DropDownItems)) yield return inner;
+            }
+        }
+
+        [Fact]
+        public void WebPageIsShownInACell()
+        {
+            Show("All cameras");
+            ViewControl cell = Cells[6];
+            string page = Path.Combine(_host.Root, "page.html");
+            File.WriteAllText(page, "<html><body>Lobby plan</body></html>");
+            Ui.Answer<ChooseHTML>(window =>
+            {
+                Ui.Field<TextBox>(window, "txtURL").Text = page;
+                Ui.Click(Ui.Field<Control>(window, "btnOK"));
+            });
+            ClickMenu(cell, Veltario.NVR.I18N.Adapter.GetValue("GF_CONTROL_PLUG_HTML"));
+            Assert.True(cell.isHavePlug());
+            WebBrowser browser = cell.Controls.OfType<Panel>().Single().Controls.OfType<WebBrowser>().Single();
+            Assert.Equal(page, Env.ViewList.Find(v => v.ViewName == "All cameras").ViewCells.Find(c => c.Index == 6).URL);
+        }
+    
+        [Fact]
+        public void PictureIsShownInACellAndGoesToTheDomain()
+        {
+            Show("All cameras");
+            ViewControl cell = Cells[7];
+            string picture = Path.Combine(_host.Root, "plan.png");
+            using (Bitmap plan = new Bitmap(64, 48)) plan.Save(picture);
+            // The file dialog of the system (Mono's own form): the name typed, then Open.
+            Ui.Answer<Form>(dialog =>
+            {
+                Ui.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = picture;
+                Ui.All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, "DialogForm");
+            ClickMenu(cell, Veltario.NVR.I18N.Adapter.GetValue("GF_CONTROL_PLUG_IMAGE"));
+            PictureBox shown = cell.Controls.OfType<Panel>().Single().Controls.OfType<PictureBox>().Single();
+            Assert.Equal(new Size(64, 48), shown.Image.Size);
+            string uploaded = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Domain", "PlugImages", "plan.png");
+            Assert.True(File.Exists(uploaded));
+            File.Delete(uploaded);
         }
     }
 }

@@ -99,14 +99,14 @@ namespace Tests.SplitScreen
             Assert.True(done());
         }
 
-        /// <summary>Once a form of type T opens, hands it to answer (which closes it).</summary>
-        public static void Answer<T>(Action<T> answer) where T : Form
+        /// <summary>Once a form of type T (and of that type name, when given) opens, hands it to answer (which closes it).</summary>
+        public static void Answer<T>(Action<T> answer, string typeName = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form form in Application.OpenForms)
-                    if (form is T && form.Visible)
+                    if (form is T && form.Visible && (typeName == null || form.GetType().Name == typeName))
                     {
                         timer.Dispose();
                         answer((T)form);
@@ -114,6 +114,16 @@ namespace Tests.SplitScreen
                     }
             };
             timer.Start();
+        }
+
+        /// <summary>The control's children and theirs.</summary>
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child)) yield return inner;
+            }
         }
 
         public static T Field<T>(object owner, string name)

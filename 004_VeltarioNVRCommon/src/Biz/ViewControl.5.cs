@@ -32,6 +32,7 @@ namespace Veltario.NVR.Common.Biz
                         switch (_playType)
                         {
                             case PlayType.LIVE:
+                                GenerateMenuItem();
                                 _cms.Show(MousePosition);
                                 break;
 
