@@ -22,7 +22,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using ICSharpCode.SharpZipLib.Zip;
+using Mono.Data.Sqlite;
 using omnicomLib;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
@@ -147,9 +149,33 @@ namespace Veltario.NVR.DomainUtility
             return server != null && server.Online ? Server(site, server, domainIp) : null;
         }
 
+        /// <summary>
+        /// The domain's permission database: Domain/Permission.db when one is put there, else one made
+        /// from the groups of the data file (Group key, permissions: keys "GF_PER_" + PermissionType
+        /// name, comma-separated, or "*" for every permission).
+        /// </summary>
         public static int DownloadPermissionFile(DomainInfor domain, string path)
         {
-            return Serve(domain, "Permission.db", path);
+            if (File.Exists(Path.Combine(Site.Folder, "Permission.db")) || !Answers(domain)) return Serve(domain, "Permission.db", path);
+            File.Delete(path);
+            using (var connection = new SqliteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE GroupPermission (GroupKey TEXT NOT NULL, PermissionKey TEXT NOT NULL)", connection).ExecuteNonQuery();
+                foreach (XElement group in XElement.Load(Site.DataFile).Elements("Group"))
+                {
+                    string permissions = (string)group.Attribute("permissions") ?? "";
+                    IEnumerable<string> names = permissions == "*" ? Enum.GetNames(typeof(PermissionType)) : permissions.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string name in names)
+                    {
+                        var insert = new SqliteCommand("INSERT INTO GroupPermission VALUES (@group, @key)", connection);
+                        insert.Parameters.AddWithValue("@group", (string)group.Attribute("key"));
+                        insert.Parameters.AddWithValue("@key", name.StartsWith("GF_PER_") ? name : "GF_PER_" + name);
+                        insert.ExecuteNonQuery();
+                    }
+                }
+            }
+            return Done;
         }
 
         public static int ReadViewConfigFile(DomainInfor domain, string path)

@@ -243,5 +243,26 @@ namespace Tests.SplitScreen
             Assert.True(File.Exists(uploaded));
             File.Delete(uploaded);
         }
+    
+        /// <summary>The tile's menu opens the player on the camera's last 20 seconds.</summary>
+        [Fact]
+        public void InstantPlaybackOfALiveCellOpensItsLastSeconds()
+        {
+            Show("Lobby");
+            DateTime asked = DateTime.Now;
+            DateTime start = DateTime.MinValue, end = DateTime.MinValue;
+            string camera = null;
+            Ui.Answer<MediaPlayer>(player =>
+            {
+                camera = Ui.Field<string>(player, "_serverId") + "/" + Ui.Field<int>(player, "_cameraId");
+                start = Ui.Field<DateTime>(player, "_startTime");
+                end = Ui.Field<DateTime>(player, "_endTime");
+                player.Close();
+            });
+            ClickMenu(Cells[2], "20 " + Veltario.NVR.I18N.Adapter.GetValue("GF_UNITS_SECOND"));
+            Assert.Equal("NVR0002/1", camera);
+            Assert.Equal(TimeSpan.FromSeconds(20), end - start);
+            Assert.InRange(end, asked.AddSeconds(-1), DateTime.Now);
+        }
     }
 }

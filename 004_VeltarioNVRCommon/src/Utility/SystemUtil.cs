@@ -1031,7 +1031,8 @@ namespace Veltario.NVR.Common.Utility
                 {
                     if (File.Exists(tempPath))
                     {
-                        File.Copy(Environments.PermissionDBPath, Environments.PermissionDBPath + ".back", true);
+                        if (File.Exists(Environments.PermissionDBPath))
+                            File.Copy(Environments.PermissionDBPath, Environments.PermissionDBPath + ".back", true);
                         File.Copy(tempPath, Environments.PermissionDBPath , true);
                         File.Delete(tempPath);
                     }
