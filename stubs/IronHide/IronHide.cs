@@ -4,21 +4,45 @@
  * Dispatcher.SendRequest(form, did, serverId, crossDomain, args); the answer comes back to that form
  * through its LoadData(did, data), which Receiver.CallBackLoadDataByReflect calls on the form's own
  * thread: the form that last sent a request of that did, or else Receiver.Sender, the form that sent
- * last. The stand-in NVRs answer no request kind yet, so a request only registers its sender.
+ * last. Of the stand-in NVRs (the domain's data file Domain/Domain.xml beside this assembly), a
+ * camera's preset list (did 10, args { cameraId }) is answered: a PresetListInfor of the camera's
+ * Preset elements, or -1 for a camera the NVR doesn't have. The PTZ moves the cameras are sent (9, go
+ * to a preset 12) have no device here to act on and no answer; other kinds only register the sender.
  * Receiver.Process takes the joystick's messages that a window gets (FloatWindow's WM_USER + 1); no
  * joystick stands here, so none of them carries a command.
  */
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Veltario.NVR.CoreType.Entity;
 
 namespace Veltario.NVR.IronHide
 {
     public static class Dispatcher
     {
+        private const int PRESET_LIST = 10;
+
         public static void SendRequest(Form sender, int did, string serverId, bool crossDomain, object[] args)
         {
             Receiver.Register(did, sender);
+            if (did == PRESET_LIST)
+                ThreadPool.QueueUserWorkItem(state => Receiver.CallBackLoadDataByReflect(did, Presets(serverId, (int)args[0])));
+        }
+
+        private static object Presets(string serverId, int cameraId)
+        {
+            string data = Path.Combine(Path.GetDirectoryName(typeof(Dispatcher).Assembly.Location), "Domain", "Domain.xml");
+            XElement camera = XElement.Load(data).Elements("Server").Where(s => (string)s.Attribute("id") == serverId)
+                .Elements("Camera").FirstOrDefault(c => (int)c.Attribute("id") == cameraId);
+            if (camera == null) return -1;
+            var list = new PresetListInfor { CameraId = cameraId };
+            foreach (XElement preset in camera.Elements("Preset"))
+                list.PresetList.Add(new PresetInfor { Index = (int)preset.Attribute("id"), PresetName = (string)preset.Attribute("name") });
+            return list;
         }
     }
 
@@ -35,7 +59,7 @@ namespace Veltario.NVR.IronHide
             Sender = sender;
         }
 
-        public static void Process(ref Message m)
+        public static void Process(ref System.Windows.Forms.Message m)
         {
         }
 

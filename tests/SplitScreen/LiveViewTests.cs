@@ -264,5 +264,44 @@ namespace Tests.SplitScreen
             Assert.Equal(TimeSpan.FromSeconds(20), end - start);
             Assert.InRange(end, asked.AddSeconds(-1), DateTime.Now);
         }
+    
+        /// <summary>
+        /// A cell in a window of its own has the PTZ pad over it, and its camera's presets (from the NVR)
+        /// in its menu; the host's delete window lists them too.
+        /// </summary>
+        [Fact]
+        public void PtzPadAndPresetListOfACellInItsOwnWindow()
+        {
+            Show("Lobby");
+            ViewControl cell = Cells[0];
+            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", EventArgs.Empty);
+            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
+            FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
+            FullScreenPtzControl pad = Ui.Field<FullScreenPtzControl>(window, "fullScreenPtzControl");
+            Assert.True(pad.Visible);
+            Assert.Same(cell, pad.FocusedViewControl);
+            Ui.PumpUntil(() => Ui.Field<List<PresetInfor>>(cell, "_presetList").Count == 2);
+
+            cell.viewMouseDown(true);
+            ToolStripMenuItem presets = Items(cell._cms.Items).First(i => i.Name == "PresetPoint");
+            presets.ShowDropDown();
+            Assert.Equal(new[] { "Door", "Desk" }, presets.DropDownItems.Cast<ToolStripItem>().Skip(1).Select(i => i.Text));
+            cell._cms.Close();
+
+            PresetListInfor list = new PresetListInfor { CameraId = 1 };
+            list.PresetList.AddRange(Ui.Field<List<PresetInfor>>(cell, "_presetList"));
+            using (DeletePresetWindow delete = new DeletePresetWindow(list))
+            {
+                Ui.Answer<DeletePresetWindow>(shown =>
+                {
+                    Ui.Field<ComboBox>(shown, "cbbPresets").SelectedIndex = 1;
+                    Ui.Click(Ui.Field<Control>(shown, "btnOk"));
+                });
+                Assert.Equal(DialogResult.OK, delete.ShowDialog());
+                Assert.Equal("Desk", delete.DeletePreset.PresetName);
+            }
+            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
+            Ui.Pump(300);
+        }
     }
 }

@@ -32,7 +32,6 @@ namespace Veltario.NVR.Common.Biz
                         switch (_playType)
                         {
                             case PlayType.LIVE:
-                                GenerateMenuItem();
                                 _cms.Show(MousePosition);
                                 break;
 

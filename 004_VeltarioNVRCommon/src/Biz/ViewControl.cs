@@ -870,7 +870,7 @@ namespace Veltario.NVR.Common.Biz
         public PlayType PlayType
         {
             get { return _playType; }
-            set { _playType = value; }
+            set { _playType = value; GenerateMenuItem(); }
         }
 
         /// <summary>
