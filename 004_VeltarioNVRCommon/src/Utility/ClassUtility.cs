@@ -375,8 +375,11 @@ namespace Veltario.NVR.Common.Utility
             alarmList = alarmList.Replace(" ", "|");
 
             ProcessStartInfo startInfo = new ProcessStartInfo();
-            startInfo.FileName = "FloatingWindow.exe";
-            startInfo.WorkingDirectory = Environments.AppPath;
+            // Started as a program, not through the shell (which can't run a .NET program under Mono),
+            // so by its path: the client's folder without the trailing backslash, as Mono takes a path.
+            startInfo.WorkingDirectory = Environments.AppPath.TrimEnd('\\');
+            startInfo.FileName = Path.Combine(startInfo.WorkingDirectory, "FloatingWindow.exe");
+            startInfo.UseShellExecute = false;
 
             startInfo.Arguments = string.Format(
                 "Type=CameraLive USERNAME=\"{0}\" PASSWORD=\"{1}\" SERVER=\"{2}\" " +
