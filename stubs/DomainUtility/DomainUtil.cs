@@ -12,8 +12,9 @@
  * file changes, "online"/"offline" and "nvripchange" for its NVRs and "addlabel"/"editlabel"/
  * "deletelabel" for its note labels.
  * Results: LoginDomainServer and CheckUserValidate give 0, or -1 when no domain answers at the
- * address and -7 for an unknown account or a wrong password (LoginDomainErrorCode); file transfers,
- * InitializeConnection and the logs give 1 for done and 0 for not.
+ * address and -7 for an unknown account or a wrong password (LoginDomainErrorCode); the Read* and
+ * DownloadFile downloads give 0 for done (DownloadFileResult.Success) and 1 for not;
+ * DownloadPermissionFile, the uploads, InitializeConnection and the logs give 1 for done and 0 for not.
  */
 using System;
 using System.Collections.Generic;
@@ -32,6 +33,7 @@ namespace Veltario.NVR.DomainUtility
     public static class DomainUtil
     {
         private const int Done = 1, NotDone = 0;
+        private const int Downloaded = 0, NotDownloaded = 1;
 
         private static readonly object Gate = new object();
         /// <summary>Windows registered for the domain's messages; the last one is the client logging in now.</summary>
@@ -149,48 +151,48 @@ namespace Veltario.NVR.DomainUtility
 
         public static int DownloadPermissionFile(DomainInfor domain, string path)
         {
-            return Serve(domain, "Permission.db", path);
+            return Serve(domain, "Permission.db", path) ? Done : NotDone;
         }
 
         public static int ReadViewConfigFile(DomainInfor domain, string path)
         {
-            return Serve(domain, "ViewConfig.xml", path);
+            return Result(Serve(domain, "ViewConfig.xml", path));
         }
 
         public static int ReadTVWallViewConfigFile(DomainInfor domain, string path)
         {
-            return Serve(domain, "TVWallViewConfig.xml", path);
+            return Result(Serve(domain, "TVWallViewConfig.xml", path));
         }
 
         public static int ReadVideoStationConfigFile(DomainInfor domain, string zipPath)
         {
-            return ServeZipped(domain, "VideoStation", zipPath);
+            return Result(ServeZipped(domain, "VideoStation", zipPath));
         }
 
         public static int ReadEmapFile(DomainInfor domain, string zipPath)
         {
-            return ServeZipped(domain, "Emap", zipPath);
+            return Result(ServeZipped(domain, "Emap", zipPath));
         }
 
         /// <summary>Writes PlugImages.zip into the folder given.</summary>
         public static int ReadPlugInFile(DomainInfor domain, string folder)
         {
-            return ServeZipped(domain, "PlugImages", folder + "PlugImages.zip");
+            return Result(ServeZipped(domain, "PlugImages", folder + "PlugImages.zip"));
         }
 
         public static int ReadCameraIcons(DomainInfor domain, string zipPath)
         {
-            return ServeZipped(domain, "CameraIcons", zipPath);
+            return Result(ServeZipped(domain, "CameraIcons", zipPath));
         }
 
         public static int DownloadFile(DomainInfor domain, string path, DomainFileType type)
         {
             switch (type)
             {
-                case DomainFileType.LogConfig: return Serve(domain, "LogConfig.xml", path);
-                case DomainFileType.AlarmMonitorConfig: return Serve(domain, "AlarmMonitor.xml", path);
-                case DomainFileType.DIOAreaConfig: return Serve(domain, "DIOAreaConfig.xml", path);
-                default: return NotDone;
+                case DomainFileType.LogConfig: return Result(Serve(domain, "LogConfig.xml", path));
+                case DomainFileType.AlarmMonitorConfig: return Result(Serve(domain, "AlarmMonitor.xml", path));
+                case DomainFileType.DIOAreaConfig: return Result(Serve(domain, "DIOAreaConfig.xml", path));
+                default: return NotDownloaded;
             }
         }
 
@@ -262,20 +264,25 @@ namespace Veltario.NVR.DomainUtility
             return domain != null && Site.Current.IsDomain(domain.DomainIp);
         }
 
-        private static int Serve(DomainInfor domain, string name, string path)
+        private static int Result(bool downloaded)
         {
-            string file = Path.Combine(Site.Folder, name);
-            if (!Answers(domain) || !File.Exists(file)) return NotDone;
-            File.Copy(file, path, true);
-            return Done;
+            return downloaded ? Downloaded : NotDownloaded;
         }
 
-        private static int ServeZipped(DomainInfor domain, string name, string zipPath)
+        private static bool Serve(DomainInfor domain, string name, string path)
+        {
+            string file = Path.Combine(Site.Folder, name);
+            if (!Answers(domain) || !File.Exists(file)) return false;
+            File.Copy(file, path, true);
+            return true;
+        }
+
+        private static bool ServeZipped(DomainInfor domain, string name, string zipPath)
         {
             string folder = Path.Combine(Site.Folder, name);
-            if (!Answers(domain) || !Directory.Exists(folder)) return NotDone;
+            if (!Answers(domain) || !Directory.Exists(folder)) return false;
             new FastZip().CreateZip(zipPath, folder, true, null);
-            return Done;
+            return true;
         }
 
         private static int Take(DomainInfor domain, string path, string name)

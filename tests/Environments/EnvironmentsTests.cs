@@ -45,7 +45,17 @@ namespace Tests.Environments
         }
     }
 
-    public class EnvironmentsTests : IClassFixture<EnvironmentsHost>
+    /// <summary>
+    /// One environment for every test class that needs it: a process starts the client's static classes
+    /// once (FontUtil writes Font.xml into the first user folder only).
+    /// </summary>
+    [CollectionDefinition("Environments")]
+    public class EnvironmentsCollection : ICollectionFixture<EnvironmentsHost>
+    {
+    }
+
+    [Collection("Environments")]
+    public class EnvironmentsTests
     {
         private readonly EnvironmentsHost _host;
 

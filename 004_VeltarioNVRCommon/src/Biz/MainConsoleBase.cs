@@ -138,7 +138,7 @@ namespace Veltario.NVR.Common.Biz
                                 if (msg.MessageData.TryGetValue("label", out _labelName)) label.LabelName = _labelName;
                                 foreach (NoteLabelInfor nli in Environments.NoteLabelList)
                                 {
-                                    if (nli.LabelName == _labelName)
+                                    if (msg.Event == DomainMessageType.AddNoteLabel && nli.LabelName == _labelName)
                                     {
                                         return;
                                     }
@@ -208,7 +208,8 @@ namespace Veltario.NVR.Common.Biz
                                 break;
                             case DomainMessageType.NVRIPChange:  //nvr server ip change
                             case DomainMessageType.NVROnOffLine:
-                                bool isOnline = msg.Event == DomainMessageType.NVROnOffLine;
+                            case DomainMessageType.NVR_OFFLINE:
+                                bool isOnline = msg.Event != DomainMessageType.NVR_OFFLINE;
                                 string deviceId = msg.MessageData["nvrmid"];
                                 string ip = msg.MessageData["ip"];
                                 Outputer.WriteLog("[Ben.Hart@MainConsoleBase]", "NVR serverId {0} {1}", deviceId, msg.Event.ToString());

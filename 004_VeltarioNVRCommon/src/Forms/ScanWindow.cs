@@ -466,9 +466,7 @@ namespace Veltario.NVR.Common.Forms
                 this.UpdateUIFunction();
                 Thread.Sleep(200);
             }
-            while (_tempList.Count > 0);
-
-            _scanThread.Join();
+            while (!isGetList);
         }
 
         /// <summary>

@@ -203,9 +203,7 @@ namespace Veltario.NVR.Common.Utility
                         {
                             while (true)
                             {
-                                // 01_登入MC
-                                if (Environments.ProductType == ProductType.MiddlewareMainConsole)
-                                    ret = LoginNVRServer(serverConnect, LocalIp, userName, password, serverInfor.ServerIp);
+                                ret = LoginNVRServer(serverConnect, LocalIp, userName, password, serverInfor.ServerIp);
 
 
                                 Outputer.WriteLine("[SAM.LEE]", "Login NVR: IP -> {0} | ret -> {1}", serverIp, ret);
@@ -818,6 +816,7 @@ namespace Veltario.NVR.Common.Utility
                 }
 
                 _loginSystemErrorCode = ret;
+                _loadNVRData = true;
 
                 Environments.StopLoad(ProcessResultType.Success, 0);
 

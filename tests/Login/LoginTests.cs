@@ -1,0 +1,349 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Forms;
+using Veltario.NVR.Common.Utility;
+using Veltario.NVR.CommonLibrary.Controls;
+using Veltario.NVR.CommonLibrary.Entity;
+using Veltario.NVR.CommonLibrary.Utility;
+using Veltario.NVR.CoreType.Entity;
+using Veltario.NVR.CoreType.Enums;
+using Veltario.NVR.Sidewipe.DAO;
+using Tests.Environments;
+using Xunit;
+using Env = Veltario.NVR.Common.Biz.Environments;
+
+namespace Tests.Login
+{
+    /// <summary>
+    /// Logging in to the stand-in domain of this machine (stubs/DomainUtility/Domain/Domain.xml: admin/admin,
+    /// two NVRs with two cameras each) and the domain's messages, through the client's login window.
+    /// </summary>
+    [Collection("Environments")]
+    public class LoginTests
+    {
+        private static readonly string DomainFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Domain", "Domain.xml");
+
+        private static LoginWindowForSMR Open(string server, string user, string password)
+        {
+            var login = new LoginWindowForSMR(false);
+            login.Show();
+            LoginDriver.Pump(100);
+            LoginDriver.Get<CustomComboBox>(login, "cbbServers").Text = server;
+            LoginDriver.Get<CustomTextBox>(login, "txbUserName").Text = user;
+            LoginDriver.Get<CustomTextBox>(login, "txbPassword").Text = password;
+            return login;
+        }
+
+        private static void LogIn(LoginDriver driver)
+        {
+            LoginWindowForSMR login = Open("127.0.0.1", "admin", "admin");
+            driver.Click(login, "btnLogin");
+            Assert.Equal(DialogResult.OK, login.DialogResult);
+        }
+
+        /// <summary>The host's log out: the NVR connections, then the domain (once the domain's files are in).</summary>
+        private static void LogOut()
+        {
+            LoginDriver.Pump(5000, () => Env.JudgeWorkThreadCompleted(WorkThreadType.Download_Camera_Icon, WorkThreadType.Download_View_Config, WorkThreadType.Download_PlugIn_File,
+                                                                       WorkThreadType.Download_ServerLog_File, WorkThreadType.Download_AlarmMonitor_File));
+            SystemUtil.LogoutNVRServer();
+            Env.RemoveLoginDomain();
+        }
+
+        /// <summary>Changes the domain's data file as its administrator would, runs the test, and puts the file back.</summary>
+        private static void WithDomainChanged(Func<string, string> change, Action test)
+        {
+            string original = File.ReadAllText(DomainFile);
+            try
+            {
+                File.WriteAllText(DomainFile, change(original));
+                test();
+            }
+            finally
+            {
+                File.WriteAllText(DomainFile, original);
+                LoginDriver.Pump(1500); // the domain tells the change back while this test's window still listens
+            }
+        }
+
+        [Fact]
+        public void AGoodAccountLogsInToTheDomainThenEveryNVR()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LogIn(driver);
+                Assert.Empty(driver.Messages);
+                Assert.Equal("Stand-in Domain", Env.LoginDomain.DomainName);
+                Assert.Equal(new[] { "Lobby NVR", "Yard NVR" }, Env.LoginServers.Select(s => s.ServerName).OrderBy(n => n));
+                Assert.Equal(2, Env.AllServers.Count);
+                Assert.Equal("Gate", Env.GetCamera("NVR0002", 1).CameraName);
+                Assert.Equal("admin", Env.LoginAccount.UserName);
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void AWrongPasswordAndAnEmptyFieldGiveTheirMessages()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LoginWindowForSMR login = Open("127.0.0.1", "admin", "wrong");
+                driver.Click(login, "btnLogin");
+                LoginDriver.Get<CustomTextBox>(login, "txbPassword").Text = "";
+                driver.Click(login, "btnLogin");
+                Assert.Equal(new[] { "The user name or the password of admin is wrong.", "Please enter the user name and the password." }, driver.Messages);
+                Assert.Null(Env.LoginDomain);
+                Assert.Empty(Env.LoginServers);
+                Assert.NotEqual(DialogResult.OK, login.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void TheDomainsFilesArriveAfterLogin()
+        {
+            using (var driver = new LoginDriver())
+            {
+                // An installed client has its permission database: the domain's copy replaces it at login.
+                new PermissionDAO(Env.PermissionDBPath, Env.DBType).Get("GF_AGP_ADMIN");
+                LogIn(driver);
+                string images = FileManager.UserConfigPath + @"Images\Camera\1.png";
+                string plugImage = Env.ConfigPath + @"Config\ImagePlug\Door.png";
+                string emap = FileManager.GetUserConfigFileName("XmlEmap.xml");
+                LoginDriver.Pump(5000, () => File.Exists(images) && File.Exists(plugImage) && File.Exists(emap) && Env.ViewList.Any(v => v.ViewName == "Lobby"));
+                Assert.True(File.Exists(images));
+                Assert.True(File.Exists(plugImage));
+                Assert.Contains("Ground floor", File.ReadAllText(emap));
+                Assert.Equal(4, Env.ViewList.Single(v => v.ViewName == "Lobby").DivisionNum);
+                Assert.True(Env.LoginAccount.IsHasPermission(PermissionType.SNAPSHOT, PermissionType.DEVICE_NVR_STORAGE)); // the domain's Permission.db
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void RememberedPasswordAndAutoLogin()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LoginWindowForSMR login = Open("127.0.0.1", "admin", "admin");
+                LoginDriver.Get<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
+                driver.Click(login, "btnLogin");
+                LogOut();
+
+                var remembered = new LoginWindowForSMR(true);
+                remembered.Show();
+                LoginDriver.Pump(100);
+                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbPassword").Text);
+                Assert.True(LoginDriver.Get<CustomCheckbox>(remembered, "chkAutoLogin").Checked);
+                Assert.Equal("admin", XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", ""));
+
+                // The host starts the window with the saved account when autoLogin is on: it logs in by itself.
+                var automatic = new LoginWindowForSMR("admin", "admin", "127.0.0.1", true, driver.Main);
+                automatic.Show();
+                LoginDriver.Pump(3000, () => automatic.DialogResult == DialogResult.OK);
+                Assert.Equal(DialogResult.OK, automatic.DialogResult);
+                Assert.Equal(2, Env.LoginServers.Count);
+                LoginDriver.Get<CustomCheckbox>(automatic, "chkAutoLogin").Checked = false;
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void ScanWindowFindsTheDomainAndAddsIt()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LoginWindowForSMR login = Open("", "admin", "admin");
+                Thread firstScan = null;
+                bool firstScanEnded = false;
+                DateTime? shown = null;
+                var scanner = new System.Windows.Forms.Timer { Interval = 50 };
+                scanner.Tick += delegate
+                {
+                    // Acts as a person would, a moment after the scan's results are shown.
+                    ScanWindow window = Application.OpenForms.OfType<ScanWindow>().FirstOrDefault(w => w.Visible);
+                    bool done = window != null && LoginDriver.Get<Button>(window, "btnOk").Enabled;
+                    if (!done || shown == null) shown = done ? DateTime.Now : (DateTime?)null;
+                    if (!done || DateTime.Now - shown.Value < TimeSpan.FromMilliseconds(500)) return;
+                    shown = null;
+                    if (firstScan == null)
+                    {
+                        firstScan = (Thread)typeof(ScanWindow).GetField("_scanThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                        LoginDriver.Get<Button>(window, "btnTrigger").PerformClick(); // scan again
+                        return;
+                    }
+                    scanner.Stop();
+                    firstScanEnded = firstScan.Join(2000); // a scan's thread ends once its results are shown
+                    if (!firstScanEnded) firstScan.Abort();
+                    DataGridView grid = LoginDriver.Get<DataGridView>(window, "dgvDetail");
+                    grid.Rows[0].Cells[0].Value = true;
+                    LoginDriver.Get<Button>(window, "btnOk").PerformClick();
+                };
+                scanner.Start();
+                driver.Click(login, "btnSearch");
+                scanner.Dispose();
+
+                DomainInfor selected = (DomainInfor)LoginDriver.Get<CustomComboBox>(login, "cbbServers").SelectedItem;
+                Assert.Equal("127.0.0.1", selected.DomainIp);
+                Assert.Contains(XmlUtil.GetNode(FileManager.GetUserConfigFileName("ServerConfig.xml"), "Domain").ChildNodes, n => n.Properties["ip"] == "127.0.0.1");
+                Assert.Equal("Stand-in Domain", selected.DomainName);
+                Assert.True(firstScanEnded);
+            }
+        }
+
+        [Fact]
+        public void LogOutClosesTheNVRConnectionsAndTheDomainSession()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LogIn(driver);
+                omnicomLib.nvrServer connection = Env.GetLoginServer("NVR0001").ServerConnect;
+                LogOut();
+                Assert.Null(Env.LoginDomain);
+                Assert.Empty(Env.LoginServers);
+                Assert.Empty(Env.AllServers);
+                Assert.Equal("", Env.LoginAccount.UserName);
+                uint alive = 0, a = 0, b = 0;
+                ((omnicomLib.InvrServer)connection).Dispatch(ref alive, 0, 0, 0, ref a, ref b);
+                Assert.NotEqual(0u, alive);
+            }
+        }
+
+        [Fact]
+        public void AServerGoingOfflineIsLoggedOut()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LogIn(driver);
+                WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"true\"",
+                                                 "ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"false\""), () =>
+                {
+                    LoginDriver.Pump(3000, () => Env.GetLoginServer("NVR0002") == null);
+                    Assert.Null(Env.GetLoginServer("NVR0002"));
+                    Assert.NotNull(Env.GetLoginServer("NVR0001"));
+                    Assert.False(Env.GetServerInfor("NVR0002").Onlined);
+                });
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void AServerThatChangesItsAddressStaysLoggedIn()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LogIn(driver);
+                WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\"", "ip=\"127.0.0.3\""), () =>
+                {
+                    LoginDriver.Pump(3000, () => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.3");
+                    Assert.Equal("127.0.0.3", Env.GetServerInfor("NVR0002").ServerIp);
+                    Assert.NotNull(Env.GetLoginServer("NVR0002"));
+                });
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void NoteLabelsOfTheDomainAreAddedAndDeleted()
+        {
+            using (var driver = new LoginDriver())
+            {
+                driver.Answer = DialogResult.Yes;
+                LogIn(driver);
+                WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"), () =>
+                    LoginDriver.Pump(3000, () => Env.NoteLabelList.Any(l => l.LabelName == "Night")));
+                Assert.Contains(driver.Messages, m => m.StartsWith("Note label"));
+                LoginDriver.Pump(3000, () => !Env.NoteLabelList.Any(l => l.LabelName == "Night")); // put back: deleted on the domain
+                Assert.DoesNotContain(Env.NoteLabelList, l => l.LabelName == "Night");
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void AUserLoggingInOnAnotherMachineIsTold()
+        {
+            using (var driver = new LoginDriver())
+            using (var elsewhere = new Form())
+            {
+                LogIn(driver);
+                string told = null;
+                Veltario.NVR.CommonLibrary.Event.EventHandlerOfString handler = (sender, user) => told = user;
+                Env.userLogInOtherMachine += handler;
+                try
+                {
+                    // Another client of the domain connects and logs in.
+                    ReflectionUtil.InvokeStaticMethod(Env.DLL_DOMAIN_UTILITY, Env.CLASS_DOMAIN_UTIL, "InitializeConnection", elsewhere.Handle, "127.0.0.1");
+                    ReflectionUtil.InvokeStaticMethod(Env.DLL_DOMAIN_UTILITY, Env.CLASS_DOMAIN_UTIL, "LoginDomainServer", "127.0.0.1", "operator", "operator");
+                    LoginDriver.Pump(2000, () => told != null);
+                    Assert.Equal("operator", told);
+                }
+                finally
+                {
+                    Env.userLogInOtherMachine -= handler;
+                }
+                LogOut();
+            }
+        }
+
+        [Fact]
+        public void AnNVRsConfigurationIsExportedAndImportedOnlyIntoItself()
+        {
+            using (var driver = new LoginDriver())
+            {
+                LogIn(driver);
+                string lobby = Path.Combine(Path.GetTempPath(), "lobby-" + Guid.NewGuid().ToString("N") + ".conf");
+                string yard = Path.Combine(Path.GetTempPath(), "yard-" + Guid.NewGuid().ToString("N") + ".conf");
+                try
+                {
+                    Assert.True(SystemUtil.ExportNVRConfigFile(Env.GetLoginServer("NVR0001"), lobby));
+                    Assert.True(SystemUtil.ExportNVRConfigFile(Env.GetLoginServer("NVR0002"), yard));
+                    Assert.Contains("Entrance", File.ReadAllText(lobby));
+                    Assert.True(SystemUtil.ImportNVRConfigFile(Env.GetLoginServer("NVR0001"), lobby, false));
+                    Assert.False(SystemUtil.ImportNVRConfigFile(Env.GetLoginServer("NVR0001"), yard, false));
+                }
+                finally
+                {
+                    File.Delete(lobby);
+                    File.Delete(yard);
+                    LogOut();
+                }
+            }
+        }
+
+        [Fact]
+        public void SplashWindowShowsLoadMessages()
+        {
+            using (var splash = new SplashWindow())
+            {
+                splash.Show();
+                splash.UpdateLoadMessage("Loading the video tiles ...");
+                LoginDriver.Pump(100);
+                Assert.Equal("Loading the video tiles ...", LoginDriver.Get<Label>(splash, "lblBuffer").Text);
+                Assert.Equal(Env.VersionNum + Env.ProductBuildDate, LoginDriver.Get<Label>(splash, "lblVersionNum").Text);
+            }
+        }
+
+        [Fact]
+        public void WebStreamServiceSettingsAreReadAndWritten()
+        {
+            WebStreamServiceUtil.SetMaxConnection(8);
+            WebStreamServiceUtil.SetIISPort(8080);
+            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.1", CameraName = "Entrance", UserName = "admin", Password = "admin" });
+            WebStreamServiceUtil.ModifyNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.2", CameraName = "Gate", UserName = "admin", Password = "admin" });
+            WebStreamServiceUtil.SetVideoCodecInfor(new VideoCodecInfor { Width = 1280, Height = 720, Fps = 25 });
+            WebStreamServiceUtil.SetDomainInfor(new DomainServerForWebStream { DomainServer = "127.0.0.1", DomainPort = "6002", AllowAccessWeb = "1" });
+
+            Assert.Equal(8, WebStreamServiceUtil.GetMaxConnection());
+            Assert.Equal(8080, WebStreamServiceUtil.GetIISPort());
+            WebStreamServiceNVRInfor nvr = WebStreamServiceUtil.GetNVRsInWebStreamService().Single();
+            Assert.Equal("127.0.0.2", nvr.NvrIP);
+            Assert.Equal("Gate", nvr.CameraName);
+            Assert.Equal(720u, WebStreamServiceUtil.GetVideoCodecInfor().Height);
+            Assert.Equal("6002", WebStreamServiceUtil.GetDomainInfor().DomainPort);
+        }
+    }
+}
