@@ -594,7 +594,9 @@ namespace AxViewControlLib
                 {
                     using (Graphics g = Graphics.FromImage(bitmap)) Render(g, new Rectangle(Point.Empty, size), overlays);
                     string ext = Path.GetExtension(fileName).ToLowerInvariant();
-                    bitmap.Save(fileName, ext == ".bmp" ? ImageFormat.Bmp : ext == ".png" ? ImageFormat.Png : ImageFormat.Jpeg);
+                    // Through a managed stream, which takes the Windows paths the client passes.
+                    using (FileStream file = File.Create(fileName))
+                        bitmap.Save(file, ext == ".bmp" ? ImageFormat.Bmp : ext == ".png" ? ImageFormat.Png : ImageFormat.Jpeg);
                 }
                 return 0;
             }

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Tests.Environments;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.CoreType.Entity;
+
+namespace Tests.VideoTile
+{
+    /// <summary>
+    /// The client's environment (EnvironmentsHost) with one NVR on this machine, logged in with camera 1: a TCP
+    /// listener on 127.0.0.2, which the viewer and downloader stand-ins connect to as the NVR's stream port (an
+    /// address of this machine that is not the client's own, so the client fetches its recordings).
+    /// </summary>
+    public class VideoTileHost : EnvironmentsHost, IDisposable
+    {
+        public const string SERVER_ID = "nvr-tile";
+        public readonly TcpListener Nvr = new TcpListener(IPAddress.Parse("127.0.0.2"), 0);
+        public readonly ServerInfor Server;
+        public readonly CameraInfor Camera;
+        private readonly List<TcpClient> _links = new List<TcpClient>();
+
+        public VideoTileHost()
+        {
+            Nvr.Start();
+            new Thread(Accept) { IsBackground = true }.Start();
+            Server = new ServerInfor { ServerId = SERVER_ID, ServerIp = "127.0.0.2", ServerName = "Tile NVR", StreamPort = Port };
+            Veltario.NVR.Common.Biz.Environments.AddServer(Server);
+            Veltario.NVR.Common.Biz.Environments.AddLoginServer(Server, false);
+            Camera = new CameraInfor { CameraId = 1, CameraName = "Lobby" };
+            Veltario.NVR.Common.Biz.Environments.AddCamera(SERVER_ID, Camera);
+            Veltario.NVR.Common.Biz.Environments.InitialViewControlPool(2, 2, 2);
+        }
+
+        public int Port
+        {
+            get { return ((IPEndPoint)Nvr.LocalEndpoint).Port; }
+        }
+
+        /// <summary>
+        /// Closes the stream connections the NVR holds.
+        /// </summary>
+        public void DropLinks()
+        {
+            lock (_links)
+            {
+                foreach (TcpClient link in _links) link.Close();
+                _links.Clear();
+            }
+        }
+
+        private void Accept()
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient link = Nvr.AcceptTcpClient();
+                    lock (_links) _links.Add(link);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public new void Dispose()
+        {
+            Nvr.Stop();
+            DropLinks();
+            base.Dispose();
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds; false when it still doesn't after the time.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > timeoutMs) return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A form on the screen holding the control, as the client's windows hold a tile.
+        /// </summary>
+        public static Form Show(Control control, int width = 640, int height = 480)
+        {
+            Form form = new Form { Width = width, Height = height, StartPosition = FormStartPosition.Manual, Location = new System.Drawing.Point(0, 0) };
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>
+        /// Closes the form, giving the control back first (a pooled tile outlives its windows).
+        /// </summary>
+        public static void Close(Form form, Control control)
+        {
+            form.Controls.Remove(control);
+            form.Dispose();
+        }
+
+        public static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "tile-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs that the code under test opens, as a user would: while it lives, a timer gives
+    /// each open dialog to the first handler of its type, posted so that the dialog's own loop runs it. A dialog
+    /// still open 5 s after its answer is cancelled and counted in Stuck, so that a test fails instead of hanging.
+    /// </summary>
+    public sealed class DialogDriver : IDisposable
+    {
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly List<KeyValuePair<Type, Action<Form>>> _handlers = new List<KeyValuePair<Type, Action<Form>>>();
+        private readonly Dictionary<Form, DateTime> _answered = new Dictionary<Form, DateTime>();
+        public readonly List<string> Seen = new List<string>();
+        public int Stuck;
+
+        public DialogDriver()
+        {
+            _timer.Tick += Tick;
+            _timer.Start();
+        }
+
+        public DialogDriver On<T>(Action<T> answer) where T : Form
+        {
+            _handlers.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), form => answer((T)form)));
+            return this;
+        }
+
+        private void Tick(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!form.Modal || !form.Visible) continue;
+                DateTime answeredAt;
+                if (_answered.TryGetValue(form, out answeredAt))
+                {
+                    if ((DateTime.Now - answeredAt).TotalSeconds > 5)
+                    {
+                        Stuck++;
+                        _answered[form] = DateTime.MaxValue;
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                    continue;
+                }
+                foreach (KeyValuePair<Type, Action<Form>> handler in _handlers)
+                {
+                    if (!handler.Key.IsInstanceOfType(form)) continue;
+                    _answered[form] = DateTime.Now;
+                    Seen.Add(form.GetType().Name);
+                    form.BeginInvoke(handler.Value, form);
+                    break;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+}
