@@ -72,6 +72,8 @@ namespace Tests.VideoTile
 
         public new void Dispose()
         {
+            Veltario.NVR.Common.Biz.Environments.RemoveLoginServer(SERVER_ID);
+            Veltario.NVR.Common.Biz.Environments.RemoveServer(SERVER_ID);
             Nvr.Stop();
             DropLinks();
             base.Dispose();

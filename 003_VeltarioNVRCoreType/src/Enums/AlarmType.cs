@@ -1,5 +1,5 @@
 /*
- * Message kinds; None is 4, so default(AlarmType) is Warning.
+ * Message kinds, default Warning. None is -1: MediaPlayer's alarm type when it is opened for no alarm.
  */
 namespace Veltario.NVR.CoreType.Enums
 {
@@ -9,7 +9,7 @@ namespace Veltario.NVR.CoreType.Enums
         Notification,
         Question,
         Error,
-        None,
+        None = -1,
         WARNING = Warning, MSG_WARNING = Warning,
         NOTIFICATION = Notification, Notify = Notification,
         QUESTION = Question, YesNo = Question,

@@ -569,6 +569,7 @@ namespace Veltario.NVR.Common.Controls
             string requestItem = fileItem.Substring(0, fileItem.LastIndexOf(':')) + ":" + e.nMin;
             string fileName;
             _vct.CurrentFileName = string.Empty;
+            _vct.Pause();
             _vct.CurrentPlayState = PlayStateType.Pause;
             _downloadedCallBack = DownloadedCallBack;
             _downloadFaileCallBack = DownloadFaileCallBack;
@@ -593,8 +594,8 @@ namespace Veltario.NVR.Common.Controls
         }
 
         /// <summary>
-        /// The tile moved to a file of its list that is not here: fetch it, or show that there is
-        /// no video (index -1).
+        /// The tile moved to a file of its list that is not here: it waits, paused, while the file
+        /// is fetched (the data-ready callback loads and plays it); index -1 is no video.
         /// </summary>
         private void _vct_LoadEmptyFileindex(object sender, int e)
         {
@@ -604,6 +605,8 @@ namespace Veltario.NVR.Common.Controls
                 return;
             }
             string fileName;
+            _vct.Pause();
+            _vct.CurrentPlayState = PlayStateType.Pause;
             _fileName = string.Empty;
             DownloadFile(e, out fileName);
         }

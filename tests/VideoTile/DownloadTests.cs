@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Utility;
+using Veltario.NVR.CoreType.Entity;
+using Veltario.NVR.CoreType.Enums;
+using Xunit;
+
+namespace Tests.VideoTile
+{
+    /// <summary>
+    /// A recorded clip is fetched from the NVR by a downloader of ReplayFileManager's pool (DownControl), which
+    /// reports progress, data ready and done; an NVR that doesn't answer fails the download.
+    /// </summary>
+    public class DownloadTests : IClassFixture<VideoTileHost>, IDisposable
+    {
+        private readonly Form _owner = new Form();
+        private readonly DateTime _slot = DateTime.Today.AddDays(-1).AddHours(9).AddMinutes(30);
+
+        public DownloadTests(VideoTileHost host)
+        {
+            _owner.Show();
+            ReplayFileManager.SetPoolOwner(_owner);
+            ReplayFileManager.InitializeDownControlPool();
+        }
+
+        public void Dispose()
+        {
+            _owner.Dispose();
+        }
+
+        private string Item(string serverId)
+        {
+            return FileManager.GenerateReplayFileItem(serverId, 1, _slot.Year, _slot.Month, _slot.Day, _slot.Hour, _slot.Minute);
+        }
+
+        [Fact]
+        public void AClipIsFetchedOnceAndReportedToTheCallbacks()
+        {
+            string item = Item(VideoTileHost.SERVER_ID);
+            var progress = new List<int>();
+            string ready = null, done = null, fileName;
+            DownloadStateType state = ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 3, 0,
+                (view, down, position, time) => progress.Add(position), (view, down, file) => done = file,
+                (view, down, file) => false, (view, down, file) => ready = file, false, null, 0);
+
+            Assert.Equal(DownloadStateType.Downloading, state);
+            Assert.True(VideoTileHost.WaitFor(() => done != null));
+            Assert.Equal(fileName, ready);
+            Assert.Equal(fileName, done);
+            Assert.Equal(100, progress.Last());
+            string[] clip = File.ReadAllLines(fileName + ".video");
+            Assert.StartsWith("VIDEO server=127.0.0.2:", clip[0]);
+            Assert.Equal(_slot.ToString("yyyy-MM-dd HH:mm:ss"), clip[1]);
+            Assert.Equal(_slot.AddMinutes(10).ToString("yyyy-MM-dd HH:mm:ss"), clip[clip.Length - 2]);
+            Assert.Equal("EOF", clip.Last());
+
+            string again;
+            Assert.Equal(DownloadStateType.Downloaded, ReplayFileManager.GetReplayFileStatus(item, out again, false, 0));
+            Assert.Equal(DownloadStateType.Cached, ReplayFileManager.GetReplayFileStatusForVideoClip(item, out again, false, 0));
+            Assert.Equal(DownloadStateType.Downloaded, ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out again, 3, 0,
+                null, (view, down, file) => Assert.True(false, "fetched twice"), null, null, false, null, 0));
+        }
+
+        [Fact]
+        public void AnNvrThatDoesNotAnswerFailsTheDownload()
+        {
+            var closed = new TcpListener(IPAddress.Parse("127.0.0.2"), 0);
+            closed.Start();
+            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            ServerInfor off = new ServerInfor { ServerId = "nvr-off", ServerIp = "127.0.0.2", ServerName = "Off", StreamPort = port };
+            Veltario.NVR.Common.Biz.Environments.AddServer(off);
+            Veltario.NVR.Common.Biz.Environments.AddLoginServer(off, false);
+
+            string item = Item("nvr-off"), failed = null, fileName;
+            ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 3, 0, null, null,
+                (view, down, file) => { failed = file; return false; }, null, false, null, 0);
+
+            Assert.True(VideoTileHost.WaitFor(() => failed != null));
+            Assert.Equal(fileName, failed);
+            Assert.Equal(DownloadStateType.NotDownload, ReplayFileManager.GetReplayFileStatus(item, out fileName, false, 0));
+            Assert.False(File.Exists(fileName + ".video"));
+            Veltario.NVR.Common.Biz.Environments.RemoveLoginServer(off);
+            Veltario.NVR.Common.Biz.Environments.RemoveServer(off.ServerId);
+        }
+    }
+}

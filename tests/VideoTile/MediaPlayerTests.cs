@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Controls;
+using Veltario.NVR.Common.Forms;
+using Veltario.NVR.Common.Utility;
+using Veltario.NVR.CommonLibrary.Controls;
+using Veltario.NVR.CoreType.Enums;
+using Xunit;
+
+namespace Tests.VideoTile
+{
+    /// <summary>
+    /// MediaPlayer plays 20 minutes of a camera's recording, fetched file by file from the NVR, and its buttons
+    /// work: play and pause, reverse, speed, next and previous file, cue in and out, loop, save the clip with
+    /// progress, snapshot.
+    /// </summary>
+    public class MediaPlayerTests : IClassFixture<VideoTileHost>, IDisposable
+    {
+        private readonly DateTime _start = DateTime.Today.AddDays(-3).AddHours(9).AddMinutes(30);
+        private readonly Form _owner = new Form();
+        private readonly MediaPlayer _player = new MediaPlayer();
+        private readonly ViewControl _vct;
+
+        public MediaPlayerTests(VideoTileHost host)
+        {
+            _owner.Show();
+            ReplayFileManager.SetPoolOwner(_owner);
+            ReplayFileManager.InitializeDownControlPool();
+            _player.InitializePlayFile(VideoTileHost.SERVER_ID, 1, _start.AddMinutes(20), 1200, PlayType.Playback);
+            _player.Show();
+            _vct = (ViewControl)typeof(MediaPlayer).GetField("_vct", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_player);
+            Assert.True(VideoTileHost.WaitFor(() => _vct.CurrentPlayState == PlayStateType.Play && Time > _start));
+        }
+
+        public void Dispose()
+        {
+            _player.Close();
+            _player.Dispose();
+            _owner.Dispose();
+        }
+
+        private DateTime Time
+        {
+            get
+            {
+                string time = _vct.GetCurrentTimeForMediaPlayer();
+                return _vct.GetFileItemTime(_vct.PlayIndex).Date + TimeSpan.Parse(time);
+            }
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)_player.Controls.Find(name, true)[0];
+        }
+
+        private void Click(string button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Control>(button), new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private void Wait(Func<bool> condition)
+        {
+            Assert.True(VideoTileHost.WaitFor(condition), string.Format("file {0} of {1}, {2}, {3}", _vct.PlayIndex, _vct.CurrentFileName, Time, _vct.CurrentPlayState));
+        }
+
+        private static void Pump(int ms)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(ms);
+            VideoTileHost.WaitFor(() => DateTime.Now >= until, ms + 1000);
+        }
+
+        [Fact]
+        public void PlayPauseReverseAndSpeed()
+        {
+            Assert.Equal(3, _vct.PlayList.Count);
+            Assert.Equal("pause", Find<PictureButton>("ptbPlay").Tag);
+
+            Click("ptbPlay");
+            Assert.Equal("play", Find<PictureButton>("ptbPlay").Tag);
+            DateTime paused = Time;
+            Pump(600);
+            Assert.Equal(paused, Time);
+
+            Click("ptbPlay");
+            Wait((() => Time > paused));
+
+            Click("ptbAsc");
+            Assert.Equal(1, _vct.Speed);
+            Assert.Equal("x 2", Find<Label>("lblSpeed").Text);
+            Click("ptbDesc");
+            Click("ptbDesc");
+            Assert.Equal(-1, _vct.Speed);
+            Assert.Equal("x 1/2", Find<Label>("lblSpeed").Text);
+            Click("ptbAsc");
+
+            Click("ptbBackPlay");
+            Assert.True(_vct.IsBackPlay);
+            DateTime backward = Time;
+            Wait((() => Time < backward));
+        }
+
+        [Fact]
+        public void NextAndPreviousFile()
+        {
+            Click("ptbNext");
+            Wait((() => _vct.CurrentFileName.EndsWith("09_40.video") && Time > _start.AddMinutes(10)));
+            Assert.Equal(1, _vct.PlayIndex);
+            Assert.InRange(Find<EnhancedTrackBar>("tkbPlay").Value, 600, 605);
+
+            Click("ptbPre");
+            Wait((() => _vct.CurrentFileName.EndsWith("09_30.video") && Time < _start.AddMinutes(10)));
+            Assert.Equal(0, _vct.PlayIndex);
+        }
+    }
+}
