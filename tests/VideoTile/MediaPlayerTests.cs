@@ -116,5 +116,51 @@ namespace Tests.VideoTile
             Wait((() => _vct.CurrentFileName.EndsWith("09_30.video") && Time < _start.AddMinutes(10)));
             Assert.Equal(0, _vct.PlayIndex);
         }
+    
+
+        [Fact]
+        public void CueInAndOutLoopSaveTheClipAndSnapshot()
+        {
+            Wait(() => Time >= _start.AddSeconds(2));
+            Click("ptbIn");
+            Assert.NotEqual("", _vct.CueIn);
+            DateTime cueIn = _start.Date + TimeSpan.Parse(_vct.CueIn);
+            Wait(() => Time >= cueIn.AddSeconds(3));
+            Click("ptbOut");
+            DateTime cueOut = _start.Date + TimeSpan.Parse(_vct.CueOut);
+            Assert.True(cueOut > cueIn);
+
+            Click("ptbEnable");
+            Assert.True(_vct.Looped);
+            DateTime last = Time;
+            bool back = false;
+            Wait(() => { DateTime now = Time; back |= now < last; last = now; return back; });
+            Assert.InRange(Time, cueIn, cueOut.AddSeconds(1));
+
+            string folder = VideoTileHost.TempFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "C:"));
+            using (DialogDriver driver = new DialogDriver()
+                .On<ExportWindow>(window => LiveViewTests.ExportTo(window, Path.Combine(folder, "C:") + "\\lobby.avi"))
+                .On<MessageFrom>(message => message.DialogResult = DialogResult.Yes))
+            {
+                Click("ptbSave");
+                Wait(() => driver.Seen.Count == 4 && !Application.OpenForms.OfType<ProgressForm>().Any());
+                Assert.Contains("ProgressForm", driver.Opened);
+                Assert.Equal(new[] { "MessageFrom", "ExportWindow", "MessageFrom", "MessageFrom" }, driver.Seen);
+                Assert.Equal(0, driver.Stuck);
+            }
+            string[] clip = File.ReadAllLines(Path.Combine(folder, "C:/lobby.avi"));
+            Assert.Equal(string.Format("CLIP {0:yyyy-MM-dd HH:mm:ss} {1:yyyy-MM-dd HH:mm:ss} avi masked", cueIn, cueOut), clip[0]);   // the privacy mask stays
+            Assert.Equal("EOF", clip.Last());
+
+            using (DialogDriver driver = new DialogDriver()
+                .On<ExportWindow>(window => LiveViewTests.ExportTo(window, Path.Combine(folder, "C:") + "\\lobby.jpg"))
+                .On<MessageFrom>(message => message.DialogResult = DialogResult.OK))
+            {
+                Click("ptbCapture");
+                Assert.Equal(new[] { "ExportWindow", "MessageFrom" }, driver.Seen);
+            }
+            Assert.True(File.Exists(Path.Combine(folder, "C:/lobby.jpg")));
+        }
     }
 }

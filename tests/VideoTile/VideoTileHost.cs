@@ -10,6 +10,8 @@ using System.Windows.Forms;
 using Tests.Environments;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.CoreType.Entity;
+using Veltario.NVR.CoreType.Enums;
+using Veltario.NVR.CoreType.PO;
 
 namespace Tests.VideoTile
 {
@@ -36,6 +38,11 @@ namespace Tests.VideoTile
             Camera = new CameraInfor { CameraId = 1, CameraName = "Lobby" };
             Veltario.NVR.Common.Biz.Environments.AddCamera(SERVER_ID, Camera);
             Veltario.NVR.Common.Biz.Environments.InitialViewControlPool(2, 2, 2);
+            // The account may take snapshots and export video, as the login gives an operator.
+            var granted = new LinkGroupPermissionInfor();
+            foreach (PermissionType permission in new[] { PermissionType.CaptureVideo, PermissionType.EXPORT_VIDEO, PermissionType.SNAPSHOT })
+                granted.Permissions.Add(new AccountPermissionInfor { PermissionKey = "GF_PER_" + permission });
+            Veltario.NVR.Common.Biz.Environments.LoginAccount.LoadPermissions(granted);
         }
 
         public int Port
@@ -125,8 +132,8 @@ namespace Tests.VideoTile
     }
 
     /// <summary>
-    /// Answers the modal dialogs that the code under test opens, as a user would: while it lives, a timer gives
-    /// each open dialog to the first handler of its type, posted so that the dialog's own loop runs it. A dialog
+    /// Answers the modal dialogs that the code under test opens, as a user would: while it lives, a timer notes the
+    /// forms it sees open (Opened) and gives each open dialog to the first handler of its type, posted so that the dialog's own loop runs it. A dialog
     /// still open 5 s after its answer is cancelled and counted in Stuck, so that a test fails instead of hanging.
     /// </summary>
     public sealed class DialogDriver : IDisposable
@@ -135,6 +142,7 @@ namespace Tests.VideoTile
         private readonly List<KeyValuePair<Type, Action<Form>>> _handlers = new List<KeyValuePair<Type, Action<Form>>>();
         private readonly Dictionary<Form, DateTime> _answered = new Dictionary<Form, DateTime>();
         public readonly List<string> Seen = new List<string>();
+        public readonly HashSet<string> Opened = new HashSet<string>();
         public int Stuck;
 
         public DialogDriver()
@@ -153,6 +161,7 @@ namespace Tests.VideoTile
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
+                Opened.Add(form.GetType().Name);
                 if (!form.Modal || !form.Visible) continue;
                 DateTime answeredAt;
                 if (_answered.TryGetValue(form, out answeredAt))

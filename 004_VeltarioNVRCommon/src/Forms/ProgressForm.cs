@@ -86,8 +86,15 @@ namespace Veltario.NVR.Common.Forms
         private void ProgressForm_Load(object sender, EventArgs e)
         {
             int hmenu;
-            hmenu = GetSystemMenu(this.Handle.ToInt32(), 0);
-            RemoveMenu(hmenu, SC_CLOSE, MF_REMOVE);
+            try
+            {
+                hmenu = GetSystemMenu(this.Handle.ToInt32(), 0);
+                RemoveMenu(hmenu, SC_CLOSE, MF_REMOVE);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // The system menu is Windows's (user32): elsewhere the form keeps its close box.
+            }
         }
 
         private void btnCanel_Click(object sender, EventArgs e)

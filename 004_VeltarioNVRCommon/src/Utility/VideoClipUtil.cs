@@ -40,7 +40,7 @@ namespace Veltario.NVR.Common.Utility
         private EventHandler _cancelSaveVideoClip;
         private bool _isLocal = false;
         private string _syncVideoPath;
-        public delegate void SAVE_CLIP_CALLBACK(int diskstatus, int downloadprogress, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder str);
+        public delegate void SAVE_CLIP_CALLBACK(int diskstatus, int downloadprogress, [MarshalAs(UnmanagedType.LPWStr)]string str);
         [DllImport("SaveVideoClip.dll")]
         private static extern int SaveVideoClip([MarshalAs(UnmanagedType.LPWStr)]StringBuilder sourcePath, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder sourceFileNames, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder targetFileName, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder inPoint, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder outPoint, int fileType);
         [DllImport("SaveVideoClip.dll")]
@@ -551,7 +551,7 @@ namespace Veltario.NVR.Common.Utility
         }
 
         #region
-        private void CallBackProgreeFromFunction(int diskstatus, int downloadprogress, StringBuilder fileName)
+        private void CallBackProgreeFromFunction(int diskstatus, int downloadprogress, string fileName)
         {
             Veltario.NVR.CommonLibrary.Utility.Outputer.WriteLine("CallBackProgreeFromFunction", "diskstatus{0} downloadprogress{1} fileName{2}", diskstatus, downloadprogress, fileName);
             if (diskstatus == 0)
