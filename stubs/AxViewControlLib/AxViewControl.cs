@@ -128,8 +128,12 @@ namespace AxViewControlLib
                 host = _host;
                 port = _port;
             }
-            Post(() => OnConncetting?.Invoke(this, new _DViewControlEvents_OnConncettingEvent()));
-            new Thread(() => Connect(generation, host, port)) { IsBackground = true }.Start();
+            // The connect starts once OnConncetting is delivered, so that OnConnected can't come first.
+            Post(() =>
+            {
+                OnConncetting?.Invoke(this, new _DViewControlEvents_OnConncettingEvent());
+                new Thread(() => Connect(generation, host, port)) { IsBackground = true }.Start();
+            });
         }
 
         private void Connect(int generation, string host, int port)
@@ -594,7 +598,9 @@ namespace AxViewControlLib
                 {
                     using (Graphics g = Graphics.FromImage(bitmap)) Render(g, new Rectangle(Point.Empty, size), overlays);
                     string ext = Path.GetExtension(fileName).ToLowerInvariant();
-                    bitmap.Save(fileName, ext == ".bmp" ? ImageFormat.Bmp : ext == ".png" ? ImageFormat.Png : ImageFormat.Jpeg);
+                    // Through a managed stream, which takes the Windows paths the client passes.
+                    using (FileStream file = File.Create(fileName))
+                        bitmap.Save(file, ext == ".bmp" ? ImageFormat.Bmp : ext == ".png" ? ImageFormat.Png : ImageFormat.Jpeg);
                 }
                 return 0;
             }

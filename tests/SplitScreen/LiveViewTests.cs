@@ -45,9 +45,11 @@ namespace Tests.SplitScreen
             Ui.Pump(300);
         }
 
+        private const long DEFAULT_VIEW = 12345;
+
         private void Show(string view)
         {
-            Drop(Env.ViewList.Find(v => v.ViewName == view), 0);
+            Drop(Env.ViewList.Find(v => v.ViewName == view || view == null && v.ViewId == DEFAULT_VIEW), 0);
             Ui.PumpUntil(() => Cells.All(v => v.Tag == null || v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS));
         }
 
@@ -65,10 +67,9 @@ namespace Tests.SplitScreen
         [Fact]
         public void ViewIsShownInOneFourNineOrSixteenCellsAndPaged()
         {
-            Drop(Env.ViewList.Find(v => v.ViewName == "All cameras"), 0);
+            Show(null);
             Assert.Equal(16, Cells.Count);
             Assert.Equal(new[] { "Entrance", "Reception", "Gate", "Parking" }, Names.Take(4));
-            Ui.PumpUntil(() => Cells.Take(4).All(v => v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS));
 
             ClickToolBar("ptbLive1");
             Assert.Equal(new[] { "Entrance" }, Names);
@@ -96,22 +97,37 @@ namespace Tests.SplitScreen
         [Fact]
         public void SequenceTurnsToItsNextViewAfterItsInterval()
         {
-            ViewSequenceInfor tour = Env.SequenceList.Find(s => s.SequenceName == "Tour");
-            Drop(tour, 0);
-            Assert.Equal("Lobby", _host.Division.CurrentView.ViewName);
-            Assert.Equal(4, Cells.Count);
-            Ui.PumpUntil(() => _host.Division.CurrentView.ViewName == "All cameras", 5000);
-            Ui.PumpUntil(() => Cells.Count == 16);
+            ViewSequenceInfor tour = new ViewSequenceInfor { SequenceId = 1, SequenceName = "Tour" };
+            foreach (ViewInfor view in new[] { Env.ViewList.Find(v => v.ViewName == "Lobby"), Env.ViewList.Find(v => v.ViewId == DEFAULT_VIEW) })
+            {
+                ViewInfor step = (ViewInfor)view.Clone();
+                step.Interval = 2;
+                step.Index = tour.Views.Count;
+                tour.Views.Add(step);
+            }
+            Env.AddSequence(tour);
+            try
+            {
+                Drop(tour, 0);
+                Assert.Equal("Lobby", _host.Division.CurrentView.ViewName);
+                Assert.Equal(4, Cells.Count);
+                Ui.PumpUntil(() => _host.Division.CurrentView.ViewId == DEFAULT_VIEW, 5000);
+                Ui.PumpUntil(() => Cells.Count == 16);
+            }
+            finally
+            {
+                Env.DeleteSequence(tour);
+            }
         }
     
         [Fact]
         public void CameraDroppedOnACellPlaysThereAndReplacingAsksAgainWhenTold()
         {
-            Show("All cameras");
+            Show(null);
             Drop(Camera("Parking"), 5);
             Assert.Equal("Parking", Names[5]);
             Ui.PumpUntil(() => Cells[5].CurrentConnectState == ConnectStateType.CONNECT_SUCCESS);
-            Assert.Equal(2, Env.ViewList.Find(v => v.ViewName == "All cameras").ViewCells.Find(c => c.Index == 5).CameraId);
+            Assert.Equal(2, Env.ViewList.Find(v => v.ViewId == DEFAULT_VIEW).ViewCells.Find(c => c.Index == 5).CameraId);
 
             Show("Lobby");
             int asked = 0;
@@ -208,7 +224,7 @@ namespace Tests.SplitScreen
         [Fact]
         public void WebPageIsShownInACell()
         {
-            Show("All cameras");
+            Show(null);
             ViewControl cell = Cells[6];
             string page = Path.Combine(_host.Root, "page.html");
             File.WriteAllText(page, "<html><body>Lobby plan</body></html>");
@@ -220,13 +236,13 @@ namespace Tests.SplitScreen
             ClickMenu(cell, Veltario.NVR.I18N.Adapter.GetValue("GF_CONTROL_PLUG_HTML"));
             Assert.True(cell.isHavePlug());
             WebBrowser browser = cell.Controls.OfType<Panel>().Single().Controls.OfType<WebBrowser>().Single();
-            Assert.Equal(page, Env.ViewList.Find(v => v.ViewName == "All cameras").ViewCells.Find(c => c.Index == 6).URL);
+            Assert.Equal(page, Env.ViewList.Find(v => v.ViewId == DEFAULT_VIEW).ViewCells.Find(c => c.Index == 6).URL);
         }
     
         [Fact]
         public void PictureIsShownInACellAndGoesToTheDomain()
         {
-            Show("All cameras");
+            Show(null);
             ViewControl cell = Cells[7];
             string picture = Path.Combine(_host.Root, "plan.png");
             using (Bitmap plan = new Bitmap(64, 48)) plan.Save(picture);

@@ -19,7 +19,7 @@ namespace Tests.SplitScreen
     /// <summary>
     /// The example client's main form (Example/Program.cs) after a login to the stand-in domain: the
     /// login and the domain's files as the login window fetches them; the live view shows the domain's
-    /// first view.
+    /// default view of its cameras.
     /// </summary>
     public class SplitScreenHost : Tests.Environments.EnvironmentsHost, IDisposable
     {
@@ -38,11 +38,9 @@ namespace Tests.SplitScreen
             Main.Show();
 
             Assert.Equal(0, SystemUtil.LoginSystem("127.0.0.1", "admin", "admin", "", false));
-            // TODO(issue 8): the login leaves the NVRs out until it logs in to them; take them as logged in.
-            if (Env.LoginServers.Count == 0)
-                foreach (var server in Env.AllServers) { server.Onlined = true; Env.LoginServers.Add(server); }
+            Assert.Equal(2, Env.LoginServers.Count);
             SystemUtil.GetGlobalConfigFiles();
-            Ui.PumpUntil(() => Division.CurrentView != null && Division.Vcts.TrueForAll(v => v.Tag == null || v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS));
+            Ui.PumpUntil(() => Division.CurrentView != null && Division.Vcts.TrueForAll(v => v.Tag == null || v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS), 30000);
         }
 
         /// <summary>Logs out and leaves the environment as the login found it; the hidden form stays, as its views keep listening.</summary>
