@@ -42,7 +42,8 @@ namespace AxViewControlLib
         private string _host = "", _cameraName = "", _osd = "", _waterMark = "";
         private int _port, _channel, _border, _volume, _frameStep = 1;
         private short _speed, _viewMode;
-        private ushort _fisheyeMode;
+        // A fisheye camera's view (the picture it is dewarped to) and its mount (modes 6 to 8: desktop, ceiling, wall).
+        private ushort _fisheyeMode, _fisheyeMount;
         private uint _floatWindow;
         private TcpClient _link;
         private string _clipFile = "";
@@ -544,7 +545,7 @@ namespace AxViewControlLib
         public void SetBorderColor(int red, int green, int blue) { _borderColor = Color.FromArgb(red, green, blue); Repaint(); }
         public void SetVolume(int volume) { _volume = volume; }
         public void SetResolutionLimit(bool limit) { _resolutionLimit = limit; }
-        public void SetFisheyeMode(ushort mode) { _fisheyeMode = mode; Repaint(); }
+        public void SetFisheyeMode(ushort mode) { if (mode >= 6) _fisheyeMount = mode; else _fisheyeMode = mode; Repaint(); }
         public void KeepAspectRatio(bool keep) { _keepAspect = keep; Repaint(); }
         public uint GetAspectRatioStatus() { return _keepAspect ? 1u : 0u; }
         public void OpenDigitalZoom() { _zoomOpen = true; Repaint(); }

@@ -175,6 +175,8 @@ namespace Tests.Environments
         [Fact]
         public void FontIsPickedForTheLanguage()
         {
+            // FontUtil starts once a process, in the user folder of whichever test used it first: again here.
+            typeof(FontUtil).TypeInitializer.Invoke(null, null);
             using (Form form = new Form())
             {
                 FontUtil.InitFont(form);

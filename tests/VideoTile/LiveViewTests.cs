@@ -21,18 +21,10 @@ namespace Tests.VideoTile
             _host = host;
         }
 
-        private ViewControl LiveTile()
-        {
-            ViewControl vct = Veltario.NVR.Common.Biz.Environments.VctPool.GetViewControlListForLiveview(1, PlayType.Live)[0];
-            vct.IsHighDefinition = true;
-            vct.Tag = _host.Camera;
-            return vct;
-        }
-
         [Fact]
         public void ATileFromThePoolConnectsToTheCameraAndSnapshotsIt()
         {
-            ViewControl vct = LiveTile();
+            ViewControl vct = _host.LiveTile();
             Form form = VideoTileHost.Show(vct);
             try
             {
@@ -65,7 +57,7 @@ namespace Tests.VideoTile
         [Fact]
         public void ATileWhoseNvrDoesNotAnswerShowsTheFailure()
         {
-            ViewControl vct = LiveTile();
+            ViewControl vct = _host.LiveTile();
             Form form = VideoTileHost.Show(vct);
             try
             {

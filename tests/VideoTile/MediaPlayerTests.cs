@@ -68,12 +68,6 @@ namespace Tests.VideoTile
             Assert.True(VideoTileHost.WaitFor(condition), string.Format("file {0} of {1}, {2}, {3}", _vct.PlayIndex, _vct.CurrentFileName, Time, _vct.CurrentPlayState));
         }
 
-        private static void Pump(int ms)
-        {
-            DateTime until = DateTime.Now.AddMilliseconds(ms);
-            VideoTileHost.WaitFor(() => DateTime.Now >= until, ms + 1000);
-        }
-
         [Fact]
         public void PlayPauseReverseAndSpeed()
         {
@@ -83,7 +77,7 @@ namespace Tests.VideoTile
             Click("ptbPlay");
             Assert.Equal("play", Find<PictureButton>("ptbPlay").Tag);
             DateTime paused = Time;
-            Pump(600);
+            VideoTileHost.Pump(600);
             Assert.Equal(paused, Time);
 
             Click("ptbPlay");

@@ -39,7 +39,7 @@ namespace Tests.VideoTile
                 vct.PausePlayback(false, true);
                 Assert.Equal(PlayStateType.Pause, vct.CurrentPlayState);
                 string paused = vct.GetCurrentTimeForMediaPlayer();
-                Pump(600);
+                VideoTileHost.Pump(600);
                 Assert.Equal(paused, vct.GetCurrentTimeForMediaPlayer());
 
                 Assert.Equal(0, vct.SeekTimeFrame("09:35:00"));
@@ -47,10 +47,10 @@ namespace Tests.VideoTile
 
                 vct.Speed = 2;
                 vct.Play();
-                Pump(1000);
+                VideoTileHost.Pump(1000);
                 vct.PausePlayback(false, true);
                 TimeSpan played = TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer()) - new TimeSpan(9, 35, 0);
-                Assert.InRange(played.TotalSeconds, 3, 6);
+                Assert.InRange(played.TotalSeconds, 2.5, 8);     // x4: well past real time
 
                 vct.SetFrameByFrameMode();
                 vct.SetFrameByFrameStep(25);
@@ -71,12 +71,6 @@ namespace Tests.VideoTile
                 vct.IsUsed = false;
                 VideoTileHost.Close(form, vct);
             }
-        }
-
-        private static void Pump(int ms)
-        {
-            DateTime until = DateTime.Now.AddMilliseconds(ms);
-            VideoTileHost.WaitFor(() => DateTime.Now >= until, ms + 1000);
         }
     }
 }

@@ -102,6 +102,26 @@ namespace Tests.VideoTile
         }
 
         /// <summary>
+        /// A live tile of the pool, showing camera 1 in high definition once it is started.
+        /// </summary>
+        public ViewControl LiveTile()
+        {
+            ViewControl vct = Veltario.NVR.Common.Biz.Environments.VctPool.GetViewControlListForLiveview(1, PlayType.Live)[0];
+            vct.IsHighDefinition = true;
+            vct.Tag = Camera;
+            return vct;
+        }
+
+        /// <summary>
+        /// Runs the message loop for a while.
+        /// </summary>
+        public static void Pump(int ms)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(ms);
+            WaitFor(() => DateTime.Now >= until, ms + 1000);
+        }
+
+        /// <summary>
         /// A form on the screen holding the control, as the client's windows hold a tile.
         /// </summary>
         public static Form Show(Control control, int width = 640, int height = 480)
