@@ -988,7 +988,7 @@ namespace Veltario.NVR.Common.Biz
         public void ReconnectLiveview()
         {
             UninitializeLiveView(false);
-            if (Parent != null && Parent.GetType().Name == "FloatWindow")
+            if (Parent is FloatWindow)
             {
                 InitializeLiveViewForFullScreen();
             }
