@@ -23,8 +23,7 @@ namespace Tests.Login
     /// Logging in to the stand-in domain of this machine (stubs/DomainUtility/Domain/Domain.xml: admin/admin,
     /// two NVRs with two cameras each) and the domain's messages, through the client's login window.
     /// </summary>
-    [Collection("Environments")]
-    public class LoginTests
+    public class LoginTests : IClassFixture<EnvironmentsHost>
     {
         private static readonly string DomainFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Domain", "Domain.xml");
 
