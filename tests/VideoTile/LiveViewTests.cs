@@ -32,7 +32,7 @@ namespace Tests.VideoTile
                 Assert.True(VideoTileHost.WaitFor(() => vct.CurrentConnectState == ConnectStateType.Connected && vct.IsConnectStream()));
                 Assert.True(vct.IsUsed);
 
-                string folder = VideoTileHost.TempFolder();
+                string folder = _host.TempFolder();
                 string target = Path.Combine(folder, "C:") + "\\lobby.jpg";
                 Directory.CreateDirectory(Path.Combine(folder, "C:"));
                 using (DialogDriver driver = new DialogDriver()

@@ -24,9 +24,11 @@ namespace Tests.VideoTile
         private readonly Form _owner = new Form();
         private readonly MediaPlayer _player = new MediaPlayer();
         private readonly ViewControl _vct;
+        private readonly VideoTileHost _host;
 
         public MediaPlayerTests(VideoTileHost host)
         {
+            _host = host;
             _owner.Show();
             ReplayFileManager.SetPoolOwner(_owner);
             ReplayFileManager.InitializeDownControlPool();
@@ -131,7 +133,7 @@ namespace Tests.VideoTile
             Wait(() => { DateTime now = Time; back |= now < last; last = now; return back; });
             Assert.InRange(Time, cueIn, cueOut.AddSeconds(1));
 
-            string folder = VideoTileHost.TempFolder();
+            string folder = _host.TempFolder();
             Directory.CreateDirectory(Path.Combine(folder, "C:"));
             using (DialogDriver driver = new DialogDriver()
                 .On<ExportWindow>(window => LiveViewTests.ExportTo(window, Path.Combine(folder, "C:") + "\\lobby.avi"))

@@ -143,9 +143,12 @@ namespace Tests.VideoTile
             form.Dispose();
         }
 
-        public static string TempFolder()
+        /// <summary>
+        /// A new folder inside the environment's, removed with it.
+        /// </summary>
+        public string TempFolder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "tile-" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Root, "export-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
         }
