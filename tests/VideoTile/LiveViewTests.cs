@@ -21,18 +21,10 @@ namespace Tests.VideoTile
             _host = host;
         }
 
-        private ViewControl LiveTile()
-        {
-            ViewControl vct = Veltario.NVR.Common.Biz.Environments.VctPool.GetViewControlListForLiveview(1, PlayType.Live)[0];
-            vct.IsHighDefinition = true;
-            vct.Tag = _host.Camera;
-            return vct;
-        }
-
         [Fact]
         public void ATileFromThePoolConnectsToTheCameraAndSnapshotsIt()
         {
-            ViewControl vct = LiveTile();
+            ViewControl vct = _host.LiveTile();
             Form form = VideoTileHost.Show(vct);
             try
             {
@@ -40,7 +32,7 @@ namespace Tests.VideoTile
                 Assert.True(VideoTileHost.WaitFor(() => vct.CurrentConnectState == ConnectStateType.Connected && vct.IsConnectStream()));
                 Assert.True(vct.IsUsed);
 
-                string folder = VideoTileHost.TempFolder();
+                string folder = _host.TempFolder();
                 string target = Path.Combine(folder, "C:") + "\\lobby.jpg";
                 Directory.CreateDirectory(Path.Combine(folder, "C:"));
                 using (DialogDriver driver = new DialogDriver()
@@ -65,7 +57,7 @@ namespace Tests.VideoTile
         [Fact]
         public void ATileWhoseNvrDoesNotAnswerShowsTheFailure()
         {
-            ViewControl vct = LiveTile();
+            ViewControl vct = _host.LiveTile();
             Form form = VideoTileHost.Show(vct);
             try
             {

@@ -24,9 +24,11 @@ namespace Tests.VideoTile
         private readonly Form _owner = new Form();
         private readonly MediaPlayer _player = new MediaPlayer();
         private readonly ViewControl _vct;
+        private readonly VideoTileHost _host;
 
         public MediaPlayerTests(VideoTileHost host)
         {
+            _host = host;
             _owner.Show();
             ReplayFileManager.SetPoolOwner(_owner);
             ReplayFileManager.InitializeDownControlPool();
@@ -68,12 +70,6 @@ namespace Tests.VideoTile
             Assert.True(VideoTileHost.WaitFor(condition), string.Format("file {0} of {1}, {2}, {3}", _vct.PlayIndex, _vct.CurrentFileName, Time, _vct.CurrentPlayState));
         }
 
-        private static void Pump(int ms)
-        {
-            DateTime until = DateTime.Now.AddMilliseconds(ms);
-            VideoTileHost.WaitFor(() => DateTime.Now >= until, ms + 1000);
-        }
-
         [Fact]
         public void PlayPauseReverseAndSpeed()
         {
@@ -83,7 +79,7 @@ namespace Tests.VideoTile
             Click("ptbPlay");
             Assert.Equal("play", Find<PictureButton>("ptbPlay").Tag);
             DateTime paused = Time;
-            Pump(600);
+            VideoTileHost.Pump(600);
             Assert.Equal(paused, Time);
 
             Click("ptbPlay");
@@ -137,7 +133,7 @@ namespace Tests.VideoTile
             Wait(() => { DateTime now = Time; back |= now < last; last = now; return back; });
             Assert.InRange(Time, cueIn, cueOut.AddSeconds(1));
 
-            string folder = VideoTileHost.TempFolder();
+            string folder = _host.TempFolder();
             Directory.CreateDirectory(Path.Combine(folder, "C:"));
             using (DialogDriver driver = new DialogDriver()
                 .On<ExportWindow>(window => LiveViewTests.ExportTo(window, Path.Combine(folder, "C:") + "\\lobby.avi"))
