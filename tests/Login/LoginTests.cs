@@ -168,15 +168,18 @@ namespace Tests.Login
                     bool done = window != null && LoginDriver.Get<Button>(window, "btnOk").Enabled;
                     if (!done || shown == null) shown = done ? DateTime.Now : (DateTime?)null;
                     if (!done || DateTime.Now - shown.Value < TimeSpan.FromMilliseconds(500)) return;
-                    shown = null;
+                    Thread scan = (Thread)typeof(ScanWindow).GetField("_scanThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                     if (firstScan == null)
                     {
-                        firstScan = (Thread)typeof(ScanWindow).GetField("_scanThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                        firstScan = scan;
+                        shown = null;
                         LoginDriver.Get<Button>(window, "btnTrigger").PerformClick(); // scan again
                         return;
                     }
+                    // A scan's thread ends once its results are shown; the window closes after both have ended.
+                    if ((firstScan.IsAlive || scan.IsAlive) && DateTime.Now - shown.Value < TimeSpan.FromSeconds(3)) return;
                     scanner.Stop();
-                    firstScanEnded = firstScan.Join(2000); // a scan's thread ends once its results are shown
+                    firstScanEnded = !firstScan.IsAlive;
                     if (!firstScanEnded) firstScan.Abort();
                     DataGridView grid = LoginDriver.Get<DataGridView>(window, "dgvDetail");
                     grid.Rows[0].Cells[0].Value = true;
