@@ -102,6 +102,26 @@ namespace Tests.VideoTile
         }
 
         /// <summary>
+        /// A live tile of the pool, showing camera 1 in high definition once it is started.
+        /// </summary>
+        public ViewControl LiveTile()
+        {
+            ViewControl vct = Veltario.NVR.Common.Biz.Environments.VctPool.GetViewControlListForLiveview(1, PlayType.Live)[0];
+            vct.IsHighDefinition = true;
+            vct.Tag = Camera;
+            return vct;
+        }
+
+        /// <summary>
+        /// Runs the message loop for a while.
+        /// </summary>
+        public static void Pump(int ms)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(ms);
+            WaitFor(() => DateTime.Now >= until, ms + 1000);
+        }
+
+        /// <summary>
         /// A form on the screen holding the control, as the client's windows hold a tile.
         /// </summary>
         public static Form Show(Control control, int width = 640, int height = 480)
@@ -123,9 +143,12 @@ namespace Tests.VideoTile
             form.Dispose();
         }
 
-        public static string TempFolder()
+        /// <summary>
+        /// A new folder inside the environment's, removed with it.
+        /// </summary>
+        public string TempFolder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "tile-" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Root, "export-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
         }
