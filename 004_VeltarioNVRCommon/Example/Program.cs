@@ -45,6 +45,8 @@ namespace Veltario.NVR.Example
             Application.DoEvents();
             Environments.InitialViewControlPool(16, 4, 2);
             BizFormBase main = CreateMainForm();
+            // The whole screen, also where no window manager maximizes it (Xvfb).
+            main.Bounds = Screen.PrimaryScreen.WorkingArea;
             main.WindowState = FormWindowState.Maximized;
             splash.Close();
 
