@@ -2360,6 +2360,11 @@ namespace Veltario.NVR.Common.Controls
                                     }
                                 }
                             }
+                            else if (_DoLoopSyncPlayBack != null && vcCurrent.CueIn != "" && vcCurrent.CueOut != "" &&
+                                     DateTimeUtil.SumSecond(temp) > DateTimeUtil.SumSecond(vcCurrent.CueOut))
+                            {
+                                _DoLoopSyncPlayBack();
+                            }
                         }
 
 
