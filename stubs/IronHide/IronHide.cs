@@ -6,11 +6,14 @@
  * thread: the form that last sent a request of that did, or else Receiver.Sender, the form that sent
  * last. Of the stand-in NVRs (the domain's data file Domain/Domain.xml beside this assembly), a
  * camera's preset list (did 10, args { cameraId }) is answered: a PresetListInfor of the camera's
- * Preset elements, or -1 for a camera the NVR doesn't have. The PTZ moves the cameras are sent (9, go
+ * Preset elements, or -1 for a camera the NVR doesn't have; an NVR's alarm rules (did 40, args
+ * { -1 }, all of them) are answered with a RuleInfor for each of its Rule elements (id, name and
+ * the actions, RuleActionType names). The PTZ moves the cameras are sent (9, go
  * to a preset 12) have no device here to act on and no answer; other kinds only register the sender.
  * Receiver.Process takes the joystick's messages that a window gets (FloatWindow's WM_USER + 1); no
  * joystick stands here, so none of them carries a command.
  */
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,25 +22,46 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Veltario.NVR.CoreType.Entity;
+using Veltario.NVR.CoreType.Enums;
 
 namespace Veltario.NVR.IronHide
 {
     public static class Dispatcher
     {
         private const int PRESET_LIST = 10;
+        private const int RULE_LIST = 40;
 
         public static void SendRequest(Form sender, int did, string serverId, bool crossDomain, object[] args)
         {
             Receiver.Register(did, sender);
             if (did == PRESET_LIST)
                 ThreadPool.QueueUserWorkItem(state => Receiver.CallBackLoadDataByReflect(did, Presets(serverId, (int)args[0])));
+            else if (did == RULE_LIST)
+                ThreadPool.QueueUserWorkItem(state => Receiver.CallBackLoadDataByReflect(did, Rules(serverId)));
+        }
+
+        private static IEnumerable<XElement> Server(string serverId)
+        {
+            string data = Path.Combine(Path.GetDirectoryName(typeof(Dispatcher).Assembly.Location), "Domain", "Domain.xml");
+            return XElement.Load(data).Elements("Server").Where(s => (string)s.Attribute("id") == serverId);
+        }
+
+        private static object Rules(string serverId)
+        {
+            var rules = new List<RuleInfor>();
+            foreach (XElement rule in Server(serverId).Elements("Rule"))
+                rules.Add(new RuleInfor
+                {
+                    RuleId = (int)rule.Attribute("id"),
+                    RuleName = (string)rule.Attribute("name"),
+                    ActionList = ((string)rule.Attribute("actions")).Split(' ').Select(a => (RuleActionType)Enum.Parse(typeof(RuleActionType), a)).ToList()
+                });
+            return rules;
         }
 
         private static object Presets(string serverId, int cameraId)
         {
-            string data = Path.Combine(Path.GetDirectoryName(typeof(Dispatcher).Assembly.Location), "Domain", "Domain.xml");
-            XElement camera = XElement.Load(data).Elements("Server").Where(s => (string)s.Attribute("id") == serverId)
-                .Elements("Camera").FirstOrDefault(c => (int)c.Attribute("id") == cameraId);
+            XElement camera = Server(serverId).Elements("Camera").FirstOrDefault(c => (int)c.Attribute("id") == cameraId);
             if (camera == null) return -1;
             var list = new PresetListInfor { CameraId = cameraId };
             foreach (XElement preset in camera.Elements("Preset"))
