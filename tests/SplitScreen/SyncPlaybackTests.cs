@@ -79,8 +79,9 @@ namespace Tests.SplitScreen
                 Assert.True(Env.IsSyncPlay);
                 playback.PlayTick += (sender, e) => ticks.Add(e.PlayTimes);
 
+                // A cell whose file is still being fetched waits paused at the seek time until it is there.
                 seek(new TimeSpan(9, 35, 0));
-                Assert.All(cells.Take(2), c => Assert.InRange(Frame(c), new TimeSpan(9, 35, 0), new TimeSpan(9, 35, 1)));
+                Ui.PumpUntil(() => cells.Take(2).All(c => Frame(c) >= new TimeSpan(9, 35, 0) && Frame(c) <= new TimeSpan(9, 35, 1)));
                 Ui.PumpUntil(() => ticks.Any(t => t[0] == "09:35:01" && t[1] == "09:35:01"));
 
                 playback.SetCuePoint("09:35:00", true);
