@@ -81,6 +81,9 @@ namespace Veltario.NVR.Example
             main.Controls.Add(toolBar);
             Environments.MainForm = main;
             Environments.MainHandle = main.Handle;
+            // The downloaders of recordings live on the main window, as CameraLive's and FloatWindow's processes do it.
+            ReplayFileManager.SetPoolOwner(main);
+            ReplayFileManager.InitializeDownControlPool();
             return main;
         }
     }

@@ -345,6 +345,8 @@ namespace AxViewControlLib
                 }
                 if (_clipFile == "") return 7;
                 wanted = _clipFrom.Date + timeOfDay;
+                // A clip still being fetched may have grown since it was read.
+                if (wanted > _clipTo && !_clipComplete) ReadClip(_clipFile);
                 DateTime slot = _clipFrom.Date.AddHours(_clipFrom.Hour).AddMinutes(_clipFrom.Minute / 10 * 10);
                 if (wanted >= _clipFrom && wanted <= _clipTo)
                 {

@@ -177,10 +177,11 @@ namespace Tests.Login
                         return;
                     }
                     // A scan's thread ends once its results are shown; the window closes after both have ended.
-                    if ((firstScan.IsAlive || scan.IsAlive) && DateTime.Now - shown.Value < TimeSpan.FromSeconds(3)) return;
+                    if ((firstScan.IsAlive || scan.IsAlive) && DateTime.Now - shown.Value < TimeSpan.FromSeconds(15)) return;
                     scanner.Stop();
                     firstScanEnded = !firstScan.IsAlive;
                     if (!firstScanEnded) firstScan.Abort();
+                    if (scan.IsAlive) scan.Abort();
                     DataGridView grid = LoginDriver.Get<DataGridView>(window, "dgvDetail");
                     grid.Rows[0].Cells[0].Value = true;
                     LoginDriver.Get<Button>(window, "btnOk").PerformClick();

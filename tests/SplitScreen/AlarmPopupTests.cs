@@ -25,7 +25,7 @@ namespace Tests.SplitScreen
 
         /// <summary>
         /// Two alarms of a camera reach the tool bar as the NVR sends them; the camera's alarm list, opened
-        /// as CameraLive opens it (which holds the downloaders), lists both, plays the latest with its
+        /// as CameraLive opens it, lists both, plays the latest with its
         /// rule's actions (asked of the NVRs), and plays the earlier one when it is double-clicked.
         /// </summary>
         [Fact]
@@ -36,8 +36,6 @@ namespace Tests.SplitScreen
             {
                 ServerId = "NVR0002", CameraId = 1, CameraName = "Gate", OccurTime = time, EventType = 0, SubType = 1, RId = 1
             }).ToList();
-            ReplayFileManager.SetPoolOwner(_host.Main);
-            ReplayFileManager.InitializeDownControlPool();
             PopupForm1 popup = null;
             try
             {
@@ -63,7 +61,6 @@ namespace Tests.SplitScreen
                 if (popup != null) popup.Close();
                 _host.ToolBar.ClearPopupList();
                 Env.CameraAlarmList.Clear();
-                ReplayFileManager.SetPoolOwner(null);
             }
         }
 

@@ -29,7 +29,6 @@ namespace Tests.SplitScreen
 
         public SplitScreenHost()
         {
-            if (System.Environment.GetEnvironmentVariable("SPLIT_TRACE") != null) { System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener("/tmp/scratch-trace.txt")); System.Diagnostics.Trace.AutoFlush = true; Veltario.NVR.CommonLibrary.Utility.Outputer.InitializeOutputer(true, true, "/tmp/divlog/"); }
             Env.InitialViewControlPool(16, 4, 2);
             Main = Veltario.NVR.Example.Program.CreateMainForm();
             Main.Size = new System.Drawing.Size(1000, 800);

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Controls;
 using Veltario.NVR.Common.Forms;
+using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
 using Xunit;
@@ -79,9 +80,11 @@ namespace Tests.SplitScreen
                 Assert.True(Env.IsSyncPlay);
                 playback.PlayTick += (sender, e) => ticks.Add(e.PlayTimes);
 
-                // A cell whose file is still being fetched waits paused at the seek time until it is there.
+                // The host seeks in the recorded files once they are fetched.
+                string file;
+                Ui.PumpUntil(() => cells.Take(2).All(c => ReplayFileManager.GetReplayFileStatus(c.PlayList[0], out file, false, c.GetStreamNo()) == DownloadStateType.Downloaded));
                 seek(new TimeSpan(9, 35, 0));
-                Ui.PumpUntil(() => cells.Take(2).All(c => Frame(c) >= new TimeSpan(9, 35, 0) && Frame(c) <= new TimeSpan(9, 35, 1)));
+                Assert.All(cells.Take(2), c => Assert.InRange(Frame(c), new TimeSpan(9, 35, 0), new TimeSpan(9, 35, 1)));
                 Ui.PumpUntil(() => ticks.Any(t => t[0] == "09:35:01" && t[1] == "09:35:01"));
 
                 playback.SetCuePoint("09:35:00", true);

@@ -474,7 +474,7 @@ namespace Veltario.NVR.Common.Forms
         /// </summary>
         private void UpdateUIFunction()
         {
-            if (dgvDetail.InvokeRequired)
+            if (InvokeRequired)
             {
                 UpdateUIDelegate ud = new UpdateUIDelegate(UpdateUIFunction);
                 Invoke(ud);
