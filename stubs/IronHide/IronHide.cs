@@ -35,9 +35,9 @@ namespace Veltario.NVR.IronHide
         {
             Receiver.Register(did, sender);
             if (did == PRESET_LIST)
-                ThreadPool.QueueUserWorkItem(state => Receiver.CallBackLoadDataByReflect(did, Presets(serverId, (int)args[0])));
+                ThreadPool.QueueUserWorkItem(state => Receiver.Answer(did, Presets(serverId, (int)args[0])));
             else if (did == RULE_LIST)
-                ThreadPool.QueueUserWorkItem(state => Receiver.CallBackLoadDataByReflect(did, Rules(serverId)));
+                ThreadPool.QueueUserWorkItem(state => Receiver.Answer(did, Rules(serverId)));
         }
 
         private static IEnumerable<XElement> Server(string serverId)
@@ -87,11 +87,29 @@ namespace Veltario.NVR.IronHide
         {
         }
 
-        public static void CallBackLoadDataByReflect(int did, object data)
+        private static Form Target(int did)
         {
             Form target;
             lock (Senders)
                 if (!Senders.TryGetValue(did, out target) || target.IsDisposed) target = Sender;
+            return target;
+        }
+
+        /// <summary>
+        /// An answer from the stand-in's own thread waits for the form's window, so that it reaches the
+        /// form on the form's thread (a form just made sends its request before it is shown).
+        /// </summary>
+        internal static void Answer(int did, object data)
+        {
+            Form target = Target(did);
+            while (target != null && !target.IsHandleCreated && !target.IsDisposed) Thread.Sleep(10);
+            if (target == null || target.IsDisposed) return;
+            try { target.BeginInvoke(new MethodInvoker(() => CallBackLoadDataByReflect(did, data))); } catch (InvalidOperationException) { }
+        }
+
+        public static void CallBackLoadDataByReflect(int did, object data)
+        {
+            Form target = Target(did);
             MethodInfo loadData = target == null ? null : target.GetType().GetMethod("LoadData", new[] { typeof(int), typeof(object) });
             if (loadData == null || target.IsDisposed) return;
             if (target.InvokeRequired)
