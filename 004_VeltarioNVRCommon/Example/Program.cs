@@ -1,10 +1,11 @@
 /*
  * The example host of Veltario.NVR.Common (README, "./run client"): the shortest client that sets the
  * library going as its main program does. It registers its folder as the installer would, initialises
- * Environments, shows the splash window while the video tiles are made, then the login window, and
- * after a login a split-screen view of the logged-in cameras (the login fetches the domain's views; the
+ * Environments, shows the splash window while the video tiles are made, then the login window (filled in
+ * with the saved account, or logging in by itself when Auto Login was ticked), and after a login a
+ * split-screen view of the logged-in cameras (the login fetches the domain's views; the
  * view shows the user's first one) with its tool bar, whose snapshot, volume and alarm buttons the host
- * answers.
+ * answers. The main window is the client's main console, which acts on the domain's messages.
  */
 using System;
 using System.IO;
@@ -15,7 +16,6 @@ using Veltario.NVR.Common.Controls;
 using Veltario.NVR.Common.Forms;
 using Veltario.NVR.Common.Utility;
 using Veltario.NVR.CoreType.Enums;
-using Veltario.NVR.OptimusPrime.Base;
 
 namespace Veltario.NVR.Example
 {
@@ -44,22 +44,37 @@ namespace Veltario.NVR.Example
             splash.UpdateLoadMessage("Loading ...");
             Application.DoEvents();
             Environments.InitialViewControlPool(16, 4, 2);
-            BizFormBase main = CreateMainForm();
+            MainConsoleBase main = CreateMainForm();
             // The whole screen, also where no window manager maximizes it (Xvfb).
             main.Bounds = Screen.PrimaryScreen.WorkingArea;
             main.WindowState = FormWindowState.Maximized;
             splash.Close();
 
-            if (new LoginWindowForSMR(false).ShowDialog() != DialogResult.OK) return;
+            // Shown before the login, so that its views, whose windows are made now, take the login's events on their own thread.
+            main.Show();
+            if (OpenLoginWindow(main).ShowDialog(main) != DialogResult.OK) return;
             Application.Run(main);
+        }
+
+        /// <summary>
+        /// The login window as the saved settings ask (SystemConfig.xml, written by the last login): with
+        /// the saved account, logging in by itself, when Auto Login was ticked; else filled in with it.
+        /// </summary>
+        public static LoginWindowForSMR OpenLoginWindow(Form main)
+        {
+            string config = FileManager.GetUserConfigFileName("SystemConfig.xml");
+            if (Convert.ToBoolean(XmlUtil.GetNode(config, "autoLogin").NodeValue))
+                return new LoginWindowForSMR(XmlUtil.GetNode(config, "clientUserName").NodeValue, XmlUtil.GetNode(config, "clientUserPwd").NodeValue,
+                                             XmlUtil.GetNode(config, "domain").NodeValue, true, main);
+            return new LoginWindowForSMR(true);
         }
 
         /// <summary>
         /// The main window: the live view over its tool bar, set as the environment's main form.
         /// </summary>
-        public static BizFormBase CreateMainForm()
+        public static MainConsoleBase CreateMainForm()
         {
-            BizFormBase main = new BizFormBase { Text = "Veltario" };
+            MainConsoleBase main = new MainConsoleBase { Text = "Veltario" };
             DivisionView division = new DivisionView(PlayType.Liveview) { Dock = DockStyle.Fill };
             DivisionControl toolBar = new DivisionControl();
             toolBar.AsControl();

@@ -4,17 +4,24 @@
  * note labels come from the data file Domain/Domain.xml beside this assembly (its source is
  * stubs/DomainUtility/Domain/), which is read again whenever it changes. Each online NVR listens on
  * its stream port, so that the viewer and downloader stand-ins can connect to it; the connections
- * carry no video. DomainUtility.dll reads the same site.
+ * carry no video, and an NVR that goes offline closes them. On that port an NVR answers a request for
+ * an I-frame ("PLAY /iframe?ch=.. start=.. end=..", StreamUtil) with a 512-byte "VIDEO" line and a
+ * picture of the camera's name and the time asked for. The NVRs of this machine record: see Record.
+ * DomainUtility.dll reads the same site.
  */
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Text;
 using System.Xml.Linq;
+using Microsoft.Win32;
 
 [assembly: InternalsVisibleTo("DomainUtility")]
 
@@ -42,6 +49,12 @@ namespace omnicomLib
 
         private static readonly object Gate = new object();
         private static readonly Dictionary<string, TcpListener> Listeners = new Dictionary<string, TcpListener>();
+        /// <summary>The open connections of each stream port.</summary>
+        private static readonly Dictionary<string, List<TcpClient>> Connections = new Dictionary<string, List<TcpClient>>();
+        /// <summary>The key where the client installed on this machine keeps its folders (Location, ConfigPath, BufferPath).</summary>
+        private const string ClientKey = @"Software\Veltario\VMS-MonitorCenter";
+        private const int RecordMs = 5000;
+        private static Timer _recorder;
         private static Site _current;
         private static DateTime _stamp;
 
@@ -66,6 +79,7 @@ namespace omnicomLib
                         _stamp = stamp;
                         _current = stamp == DateTime.MinValue ? new Site() : new Site(XElement.Load(DataFile));
                         _current.Listen();
+                        if (_recorder == null) _recorder = new Timer(_ => Record(), null, 0, RecordMs);
                     }
                     return _current;
                 }
@@ -178,6 +192,8 @@ namespace omnicomLib
             {
                 Listeners[endpoint].Stop();
                 Listeners.Remove(endpoint);
+                lock (Connections[endpoint])
+                    foreach (TcpClient client in Connections[endpoint]) client.Close();
             }
             foreach (Server server in Servers.Where(s => s.Online && !Listeners.ContainsKey(s.Ip + ":" + s.StreamPort)))
             {
@@ -191,37 +207,118 @@ namespace omnicomLib
                     continue; // the port is taken: another process of this machine serves it
                 }
                 Listeners[server.Ip + ":" + server.StreamPort] = listener;
-                new Thread(() => Accept(listener)) { IsBackground = true }.Start();
+                List<TcpClient> connections = Connections[server.Ip + ":" + server.StreamPort] = new List<TcpClient>();
+                Server serving = server;
+                new Thread(() => Accept(listener, connections, serving)) { IsBackground = true }.Start();
             }
         }
 
-        /// <summary>Keeps each connection open until its client closes it.</summary>
-        private static void Accept(TcpListener listener)
+        /// <summary>Keeps each connection open until its client closes it, or answers its I-frame request.</summary>
+        private static void Accept(TcpListener listener, List<TcpClient> connections, Server server)
         {
             try
             {
                 while (true)
                 {
                     TcpClient client = listener.AcceptTcpClient();
+                    lock (connections) connections.Add(client);
                     new Thread(() =>
                     {
                         using (client)
                         {
                             var buffer = new byte[1024];
+                            int count;
                             try
                             {
-                                while (client.GetStream().Read(buffer, 0, buffer.Length) > 0) { }
+                                while ((count = client.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                                {
+                                    string request = Encoding.ASCII.GetString(buffer, 0, count);
+                                    if (request.StartsWith("PLAY /iframe?")) { SendFrame(client.GetStream(), server, request); break; }
+                                }
                             }
-                            catch (IOException)
+                            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
                             {
                             }
                         }
+                        lock (connections) connections.Remove(client);
                     }) { IsBackground = true }.Start();
                 }
             }
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
                 // stopped
+            }
+        }
+
+        /// <summary>
+        /// Answers "PLAY /iframe?ch=<camera> start=<Unix seconds> ..." with the 512-byte "VIDEO" line and a PNG of
+        /// the camera's name and the start time, as the viewer stand-in paints a frame.
+        /// </summary>
+        private static void SendFrame(Stream stream, Server server, string request)
+        {
+            Dictionary<string, string> fields = request.Substring(request.IndexOf('?') + 1).Split(' ')
+                .Select(f => f.Split('=')).Where(f => f.Length == 2).ToDictionary(f => f[0], f => f[1]);
+            int camera = int.Parse(fields["ch"]);
+            DateTime time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(long.Parse(fields["start"])).ToLocalTime();
+            string name = server.Cameras.Where(c => c.Key == camera).Select(c => c.Value).FirstOrDefault() ?? "CH " + camera;
+            var answer = new byte[512];
+            Encoding.ASCII.GetBytes("VIDEO iframe ch=" + camera).CopyTo(answer, 0);
+            using (var picture = new MemoryStream())
+            {
+                using (var frame = new Bitmap(352, 240))
+                {
+                    using (Graphics g = Graphics.FromImage(frame))
+                    using (var font = new Font(FontFamily.GenericSansSerif, 14))
+                    {
+                        g.Clear(Color.Gray);
+                        var center = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+                        g.DrawString(name + "\n" + time.ToString("yyyy-MM-dd HH:mm:ss"), font, Brushes.White, new RectangleF(0, 0, frame.Width, frame.Height), center);
+                    }
+                    frame.Save(picture, ImageFormat.Png);
+                }
+                stream.Write(answer, 0, answer.Length);
+                picture.WriteTo(stream);
+            }
+        }
+
+        /// <summary>
+        /// The NVRs of this machine record all the time, where a client installed on this machine reads a local
+        /// server's recordings: the BufferPath of its key, &lt;BufferPath&gt;\&lt;server&gt;\CH_nn\yyyy_MM_dd_HH_mm.video, a
+        /// file a 10-minute slot in the form of a fetched clip (AxDownloaderLib). Each online NVR of this machine
+        /// has the last day of every camera; the file of the current slot gains the time every few seconds and
+        /// ends with EOF once its slot is over.
+        /// </summary>
+        private static void Record()
+        {
+            string buffer;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ClientKey))
+                buffer = key == null ? null : key.GetValue("BufferPath") as string;
+            if (string.IsNullOrEmpty(buffer)) return;
+            DateTime now = DateTime.Now, current = now.Date.AddHours(now.Hour).AddMinutes(now.Minute / 10 * 10);
+            try
+            {
+                foreach (Server server in Current.Servers.Where(s => s.Online && SameHost(s.Ip, "127.0.0.1")))
+                    foreach (KeyValuePair<int, string> camera in server.Cameras)
+                    {
+                        string folder = Path.Combine(buffer, server.Id, "CH_" + camera.Key.ToString("00"));
+                        Directory.CreateDirectory(folder);
+                        for (DateTime slot = current.AddDays(-1); slot <= current; slot = slot.AddMinutes(10))
+                        {
+                            string file = Path.Combine(folder, slot.ToString("yyyy_MM_dd_HH_mm") + ".video");
+                            bool exists = File.Exists(file);
+                            if (exists && slot < current.AddMinutes(-10)) continue;
+                            if (!exists)
+                                File.WriteAllText(file, string.Format("VIDEO server={0}:{1} channel={2}\n{3:yyyy-MM-dd HH:mm:ss}\n", server.Ip, server.StreamPort, camera.Key, slot));
+                            if (slot == current)
+                                File.AppendAllText(file, now.ToString("yyyy-MM-dd HH:mm:ss") + "\n");
+                            else if (!File.ReadAllText(file).EndsWith("EOF\n"))
+                                File.AppendAllText(file, slot.AddMinutes(10).ToString("yyyy-MM-dd HH:mm:ss") + "\nEOF\n");
+                        }
+                    }
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                // the folder is gone or not writable: the next round tries again
             }
         }
     }

@@ -123,6 +123,7 @@ namespace Tests.Login
             }
         }
 
+        /// <summary>The next start of the example client, as the saved settings of a login with Auto Login ask.</summary>
         [Fact]
         public void RememberedPasswordAndAutoLogin()
         {
@@ -132,22 +133,25 @@ namespace Tests.Login
                 LoginDriver.Get<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
                 driver.Click(login, "btnLogin");
                 LogOut();
-
-                var remembered = new LoginWindowForSMR(true);
-                remembered.Show();
-                LoginDriver.Pump(100);
-                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbPassword").Text);
-                Assert.True(LoginDriver.Get<CustomCheckbox>(remembered, "chkAutoLogin").Checked);
                 Assert.Equal("admin", XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", ""));
 
-                // The host starts the window with the saved account when autoLogin is on: it logs in by itself.
-                var automatic = new LoginWindowForSMR("admin", "admin", "127.0.0.1", true, driver.Main);
+                // Auto Login on: the window logs in by itself.
+                LoginWindowForSMR automatic = Veltario.NVR.Example.Program.OpenLoginWindow(driver.Main);
                 automatic.Show();
                 LoginDriver.Pump(3000, () => automatic.DialogResult == DialogResult.OK);
                 Assert.Equal(DialogResult.OK, automatic.DialogResult);
                 Assert.Equal(2, Env.LoginServers.Count);
                 LoginDriver.Get<CustomCheckbox>(automatic, "chkAutoLogin").Checked = false;
                 LogOut();
+
+                // Auto Login off: the window waits, filled in with the saved account.
+                LoginWindowForSMR remembered = Veltario.NVR.Example.Program.OpenLoginWindow(driver.Main);
+                remembered.Show();
+                LoginDriver.Pump(500);
+                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbUserName").Text);
+                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbPassword").Text);
+                Assert.NotEqual(DialogResult.OK, remembered.DialogResult);
+                Assert.Null(Env.LoginDomain);
             }
         }
 

@@ -25,7 +25,7 @@ namespace Tests.SplitScreen
 
         /// <summary>
         /// Two alarms of a camera reach the tool bar as the NVR sends them; the camera's alarm list, opened
-        /// as CameraLive opens it, lists both, plays the latest with its
+        /// as CameraLive opens it, lists both with their thumbnails (asked of the NVR), plays the latest with its
         /// rule's actions (asked of the NVRs), and plays the earlier one when it is double-clicked.
         /// </summary>
         [Fact]
@@ -51,6 +51,7 @@ namespace Tests.SplitScreen
                 Assert.Equal(3, detail.Rows.Count);
                 Assert.Equal("Gate motion", detail.Rows[0].Cells[0].Value);
 
+                Assert.All(list.Controls.OfType<OutlineControl>(), c => Assert.NotNull(Ui.Field<PictureBox>(c, "ptbOutline").Image));
                 OutlineControl first = list.Controls.OfType<OutlineControl>().First();
                 Ui.Raise(first, "OnDoubleClick", EventArgs.Empty);
                 Assert.Equal(earlier, Ui.Field<DateTime>(player, "_eventOcTome"));

@@ -260,25 +260,44 @@ namespace Tests.SplitScreen
             File.Delete(uploaded);
         }
     
-        /// <summary>The tile's menu opens the player on the camera's last 20 seconds.</summary>
+        /// <summary>
+        /// The tile's menu opens the player on the camera's last 20 seconds, which play: the camera's NVR is
+        /// this machine, whose recordings the client reads where they lie.
+        /// </summary>
         [Fact]
         public void InstantPlaybackOfALiveCellOpensItsLastSeconds()
         {
             Show("Lobby");
             DateTime asked = DateTime.Now;
             DateTime start = DateTime.MinValue, end = DateTime.MinValue;
+            TimeSpan first = TimeSpan.Zero, later = TimeSpan.Zero;
             string camera = null;
+            Exception failed = null;
             Ui.Answer<MediaPlayer>(player =>
             {
                 camera = Ui.Field<string>(player, "_serverId") + "/" + Ui.Field<int>(player, "_cameraId");
                 start = Ui.Field<DateTime>(player, "_startTime");
                 end = Ui.Field<DateTime>(player, "_endTime");
+                ViewControl vct = Ui.Field<ViewControl>(player, "_vct");
+                Func<TimeSpan> at = () => TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer());
+                try
+                {
+                    Ui.PumpUntil(() => vct.CurrentPlayState == PlayStateType.Play && (first = at()) >= start.TimeOfDay.Add(TimeSpan.FromSeconds(-1)), 20000);
+                    Ui.PumpUntil(() => (later = at()) > first, 20000);
+                }
+                catch (Exception e)
+                {
+                    failed = e;    // the player must close all the same
+                }
                 player.Close();
             });
-            ClickMenu(Cells[2], "20 " + Veltario.NVR.I18N.Adapter.GetValue("GF_UNITS_SECOND"));
-            Assert.Equal("NVR0002/1", camera);
+            ClickMenu(Cells[0], "20 " + Veltario.NVR.I18N.Adapter.GetValue("GF_UNITS_SECOND"));
+            Assert.Null(failed);
+            Assert.Equal("NVR0001/1", camera);
             Assert.Equal(TimeSpan.FromSeconds(20), end - start);
             Assert.InRange(end, asked.AddSeconds(-1), DateTime.Now);
+            Assert.InRange(first, start.TimeOfDay.Add(TimeSpan.FromSeconds(-1)), end.TimeOfDay);
+            Assert.True(later > first);
         }
     
         /// <summary>

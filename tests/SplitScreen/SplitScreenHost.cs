@@ -17,9 +17,8 @@ using Env = Veltario.NVR.Common.Biz.Environments;
 namespace Tests.SplitScreen
 {
     /// <summary>
-    /// The example client's main form (Example/Program.cs) after a login to the stand-in domain: the
-    /// login and the domain's files as the login window fetches them; the live view shows the domain's
-    /// default view of its cameras.
+    /// The example client's main form (Example/Program.cs) after a login to the stand-in domain through its
+    /// login window, which fetches the domain's files; the live view shows the domain's default view of its cameras.
     /// </summary>
     public class SplitScreenHost : Tests.Environments.EnvironmentsHost, IDisposable
     {
@@ -36,9 +35,17 @@ namespace Tests.SplitScreen
             ToolBar = Main.Controls.OfType<DivisionControl>().Single();
             Main.Show();
 
-            Assert.Equal(0, SystemUtil.LoginSystem("127.0.0.1", "admin", "admin", "", false));
+            // The login window as the example opens it at a first start; the login registers the main window for the domain's messages.
+            Form login = Veltario.NVR.Example.Program.OpenLoginWindow(Main);
+            login.Show();
+            Ui.Pump(100);
+            login.Controls.Find("cbbServers", true)[0].Text = "127.0.0.1";
+            login.Controls.Find("txbUserName", true)[0].Text = "admin";
+            login.Controls.Find("txbPassword", true)[0].Text = "admin";
+            ((Button)login.Controls.Find("btnLogin", true)[0]).PerformClick();
+            Assert.Equal(DialogResult.OK, login.DialogResult);
+            login.Close();
             Assert.Equal(2, Env.LoginServers.Count);
-            SystemUtil.GetGlobalConfigFiles();
             Ui.PumpUntil(() => Division.CurrentView != null && Division.Vcts.TrueForAll(v => v.Tag == null || v.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS), 30000);
         }
 

@@ -367,9 +367,9 @@ namespace Veltario.NVR.Common.Biz
                         
                         _floatDIOAreaForm.Size = new Size(Size.Width, Size.Height - 18);
                         
-                        //find form parent
+                        //find the top-level form (under Mono a form owned by an embedded one, such as the split-screen grid, is never shown)
                         var p = Parent;
-                        while (p != null && !(p is Form))
+                        while (p != null && !(p is Form && ((Form)p).TopLevel))
                         {
                             p = p.Parent;
                         }
