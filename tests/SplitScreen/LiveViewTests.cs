@@ -169,7 +169,17 @@ namespace Tests.SplitScreen
             Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
             Ui.Pump(300);
             FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
-            Assert.Equal(Screen.PrimaryScreen.Bounds.Size, window.Size);
+            Rectangle screen = Screen.PrimaryScreen.Bounds;
+            Assert.Equal(screen, window.RectangleToScreen(window.ClientRectangle));
+            // The camera's picture is on the screen (a tile without one is black).
+            Ui.PumpUntil(() =>
+            {
+                using (Bitmap pixel = new Bitmap(1, 1))
+                {
+                    using (Graphics g = Graphics.FromImage(pixel)) g.CopyFromScreen(screen.Width / 4, screen.Height / 4, 0, 0, pixel.Size);
+                    return pixel.GetPixel(0, 0).ToArgb() != Color.Black.ToArgb();
+                }
+            }, 5000);
 
             Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
             Ui.Pump(300);

@@ -803,7 +803,8 @@ namespace Veltario.NVR.Common.Biz
             else
             {
                 #region Initialize LiveVew
-                UninitializeLiveView(true);
+                // Closed before the new stream starts: on a thread of its own, the close could come after it.
+                UninitializeLiveView(false);
                 int streamPort = Environments.LiveStreamPort;
                 if (serverId != "")
                 {

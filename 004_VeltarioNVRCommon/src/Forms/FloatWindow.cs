@@ -242,6 +242,10 @@ namespace Veltario.NVR.Common.Forms
             this._vcts.Clear();
             this._vcts.Add(vct);
 
+            // The screen's bounds, also where no window manager maximizes (Xvfb): there Mono moves a form
+            // of the default start position, and frames one without an icon even when borderless.
+            this.StartPosition = FormStartPosition.Manual;
+            this.ShowIcon = true;
             this.DesktopBounds = Screen.PrimaryScreen.Bounds;
             this.WindowState = FormWindowState.Maximized;
             this.Controls.Add(vct);
