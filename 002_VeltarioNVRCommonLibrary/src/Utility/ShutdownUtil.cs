@@ -1,25 +1,18 @@
-using System;
-
 namespace Veltario.NVR.CommonLibrary.Utility
 {
     /// <summary>
-    /// Restarts or powers off this machine through the system's shutdown command.
+    /// Restarts or powers off this machine through Windows's shutdown command.
     /// </summary>
     public static class ShutdownUtil
     {
-        private static bool IsWindows
-        {
-            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
-        }
-
         public static void Reboot()
         {
-            OSUtil.RunCmd("shutdown", IsWindows ? "/r /t 0" : "-r now");
+            OSUtil.RunCmd("shutdown", "/r /t 0");
         }
 
         public static void PowerOff()
         {
-            OSUtil.RunCmd("shutdown", IsWindows ? "/s /t 0" : "-h now");
+            OSUtil.RunCmd("shutdown", "/s /t 0");
         }
     }
 }
