@@ -18,7 +18,6 @@ typedef void (*save_clip_callback)(int disk_status, int progress, const uint16_t
 
 static save_clip_callback callback;
 static volatile int cancelled;
-static volatile int operating;
 
 /* UTF-16 to a plain string (the paths and times are ASCII); backslashes become slashes. */
 static void narrow(const uint16_t *in, char *out, size_t size)
@@ -50,7 +49,6 @@ static int save(const uint16_t *source_path, const uint16_t *source_name, const 
     FILE *out = fopen(target, "w");
     if (out == NULL) { fclose(in); return 2; }
 
-    operating = 1;
     cancelled = 0;
     fprintf(out, "CLIP %s %s %s%s\n", from, to, file_type == 1 ? "avi" : "video", masked ? " masked" : "");
     long total = 0, done = 0;
@@ -69,7 +67,6 @@ static int save(const uint16_t *source_path, const uint16_t *source_name, const 
     fclose(in);
     fclose(out);
     if (result != 0) remove(target);
-    operating = 0;
     return result;
 }
 
@@ -83,12 +80,6 @@ int SaveVideoClipWithPrivacyMask(const uint16_t *source_path, const uint16_t *so
                                  const uint16_t *in_point, const uint16_t *out_point, int file_type)
 {
     return save(source_path, source_name, target_name, in_point, out_point, file_type, 1);
-}
-
-/* Whether a clip is being written. */
-int OperatingFlaga(void)
-{
-    return operating;
 }
 
 int SaveVideoClipRegisterCallback(save_clip_callback cb)

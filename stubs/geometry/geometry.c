@@ -8,8 +8,8 @@
  * point to either side). An edit (operation) rotates the lines about their centre towards a
  * dragged corner, moves them, moves one line of a double line through a point (spacing) or
  * stretches them along their length from a dragged side (broaden); it is applied once and
- * cleared, and refused (the lines stay) when it would leave the picture. EnableDirection and
- * DisableDirection mark the crossing directions of a tripwire region in a search condition.
+ * cleared, and refused (the lines stay) when it would leave the picture. EnableDirection marks
+ * the crossing directions of a tripwire region in a search condition.
  * Results: 0 done, a negative value refused.
  */
 #include <math.h>
@@ -279,13 +279,5 @@ int EnableDirection(int regionId, int direction, VI_CONDITION *condition)
     if (condition == NULL || regionId < 0 || regionId >= VI_REGIONS || direction < 1 || direction > 2)
         return -1;
     condition->VIConfig.enabled[regionId] |= 1 << direction;
-    return 0;
-}
-
-int DisableDirection(int regionId, int direction, VI_CONDITION *condition)
-{
-    if (condition == NULL || regionId < 0 || regionId >= VI_REGIONS || direction < 1 || direction > 2)
-        return -1;
-    condition->VIConfig.enabled[regionId] &= ~(1 << direction);
     return 0;
 }
