@@ -230,8 +230,8 @@ namespace Tests.Environments
             typeof(FontUtil).TypeInitializer.Invoke(null, null);
             using (MessageFrom box = new MessageFrom("", "", AlarmType.Information))
                 Assert.Equal("Arial", box.Font.OriginalFontName);
-            XmlNodeInfor chinese = XmlUtil.GetNode(file, "Language", new KeyValuePair<string, string>("Language", "zh-CN"));
-            Assert.Equal("SimSun", chinese.Properties["FamilyName"]);
+            XmlNodeInfor english = XmlUtil.GetNode(file, "Language", new KeyValuePair<string, string>("Language", "en-US"));
+            Assert.Equal("Arial", english.Properties["FamilyName"]);
         }
     }
 
