@@ -258,7 +258,6 @@ namespace Veltario.NVR.CommonLibrary.Controls
         private int _firstFileSegmentCount = -1;
         /// <summary>Text of the cue range (its start and end), drawn beside the IN cue.</summary>
         private string _curvePointTimeText = string.Empty;
-        private TkbModeSwitch _playDegree = TkbModeSwitch.PlayMulti;
 
         #endregion
 
@@ -1184,18 +1183,9 @@ namespace Veltario.NVR.CommonLibrary.Controls
             }
         }
 
-        /// <summary>The kind of timeline shown (see PlayDegreeSwitch).</summary>
-        public TkbModeSwitch PlayDegree
-        {
-            get
-            {
-                return _playDegree;
-            }
-        }
-
+        /// <summary>Sets the kind of timeline shown; the control draws each kind alike.</summary>
         public void PlayDegreeSwitch(TkbModeSwitch mode)
         {
-            _playDegree = mode;
             Invalidate();
         }
 
