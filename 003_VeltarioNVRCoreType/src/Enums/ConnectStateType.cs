@@ -1,7 +1,7 @@
 /*
  * Camera connection and video status codes, covering login and password errors, server and camera
  * limits, buffering and decoding. Values run from NONE at 0 to DECODING at 19; the other spellings
- * of those share their values, and the further states run from Play at 20 to DIFFUSING at 44.
+ * of those share their values, and the further states run from Play at 20 to RecordNotFound at 45.
  */
 namespace Veltario.NVR.CoreType.Enums
 {

@@ -291,8 +291,7 @@ namespace Veltario.NVR.CoreType.Enums
         DEVICE_NVR_REBOOT,
         DEVICE_LIVE_VIEW_EXPlORER_SETTING,
         /// <summary>
-        /// As the last member, a new entry added after this one leaves every existing value
-        /// unchanged.
+        /// The last member numbered implicitly (238); the members after it give their values.
         /// </summary>
         DEVICE_CAMERA_PTZ_CONTROL,
         Self_Defence = LIVEVIEW_VIEW_MAUNAL_RECORDING,
