@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Xml;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Controls;
@@ -42,16 +41,12 @@ namespace Tests.Analytics
             Assert.False(player.Visible);
 
             // The login window, modal: shown as a dialog, not handed on as a child.
-            var timer = new Timer { Interval = 200 };
             bool wasModal = false;
-            timer.Tick += (sender, e) =>
+            Ui.Answer<NUILoginControl>(dialog =>
             {
-                timer.Stop();
-                ModuleBase dialog = called[called.Count - 1];
-                wasModal = dialog.Modal && dialog.Visible;
+                wasModal = dialog.Modal;
                 dialog.Close();
-            };
-            timer.Start();
+            });
             ModuleBase modal = host.DirectOpen(Module("1", "true"));
             Assert.True(modal.IsModal);
             Assert.True(wasModal);

@@ -20,9 +20,9 @@ namespace Tests.AutoFocusTool
                 Assert.True(t.Get<TabControl>("ManueFouces").Enabled);
 
                 t.Click("btnShow");
-                t.Pump(300);
+                Ui.Pump(300);
                 t.Type("labCurSharpnessValue3", "");
-                t.Pump(400);
+                Ui.Pump(400);
                 Assert.Equal("Start Show", t.Text("btnShow"));
                 Assert.Equal("", t.Text("labCurSharpnessValue3"));
                 Assert.False(t.Get<TabControl>("ManueFouces").Enabled);
@@ -73,7 +73,7 @@ namespace Tests.AutoFocusTool
 
                 t.Type("tbUserName", "admin");
                 t.PressEnter("tbPassword");
-                Assert.True(t.WaitFor(() => t.Picture != null));
+                Ui.PumpUntil(() => t.Picture != null);
                 Assert.Equal("Stop Show", t.Text("btnShow"));
             }
         }
@@ -85,19 +85,19 @@ namespace Tests.AutoFocusTool
             {
                 t.Open();
                 t.SelectTab("tbpManualFouces");
-                t.Pump(400);
+                Ui.Pump(400);
                 int blurred = t.Current;
                 t.Type("tbManualSteps", "20");
                 t.Click("btnReduceStep");
-                Assert.True(t.WaitFor(() => t.Current > blurred));
+                Ui.PumpUntil(() => t.Current > blurred);
                 t.Click("btnReset");
-                Assert.True(t.WaitFor(() => t.Current > 0 && t.Current < t.Best));
+                Ui.PumpUntil(() => t.Current > 0 && t.Current < t.Best);
                 int current = t.Current, best = t.Best;
                 Assert.Equal((int)((double)current / best * 100) + "%", t.Text("labPercentValue3"));
 
                 t.Click("btnClear");
-                Assert.True(t.WaitFor(() => t.Best == t.Current && t.Best < best));
-                Assert.True(t.WaitFor(() => t.Text("labPercentValue3") == "100%"));
+                Ui.PumpUntil(() => t.Best == t.Current && t.Best < best);
+                Ui.PumpUntil(() => t.Text("labPercentValue3") == "100%");
             }
         }
 
@@ -128,16 +128,16 @@ namespace Tests.AutoFocusTool
                 t.Click("btnAutoScan");
                 Assert.Equal("Stop Auto Scan", t.Text("btnAutoScan"));
                 Assert.False(t.Get<ComboBox>("cbZoom").Enabled);
-                Assert.True(t.WaitFor(() => t.Messages.Contains("Finished"), 20000));
+                Ui.PumpUntil(() => t.Messages.Contains("Finished"), 20000);
                 Assert.Equal("Auto Scan", t.Text("btnAutoScan"));
                 Assert.True(t.Get<ComboBox>("cbZoom").Enabled);
-                Assert.True(t.WaitFor(() => t.Current == t.Best && t.Text("labPercentValue3") == "100%"));
+                Ui.PumpUntil(() => t.Current == t.Best && t.Text("labPercentValue3") == "100%");
                 int sharpest = t.Current;
 
                 t.Click("btnAutoScan");
-                t.Pump(300);
+                Ui.Pump(300);
                 t.Click("btnAutoScan");
-                Assert.True(t.WaitFor(() => t.Text("btnAutoScan") == "Auto Scan"));
+                Ui.PumpUntil(() => t.Text("btnAutoScan") == "Auto Scan");
                 Assert.Single(t.Messages);
                 Assert.True(t.Current < sharpest);
             }

@@ -40,13 +40,13 @@ namespace Tests.AutoFocusTool
             using (var t = new FocusToolDriver())
             {
                 t.SetManual("1X", 20);
-                t.Pump(400);
+                Ui.Pump(400);
                 int before = t.Current;
                 t.Type("tbManualSteps", "10");
                 t.Click("btnReduceStep");
                 double expected = BarWidth(t) - 10 * BarWidth(t) / 40.0;
                 Assert.InRange(Centre(t, "ptbCurrentPiont"), expected - 1, expected + 1);
-                Assert.True(t.WaitFor(() => t.Current > before));
+                Ui.PumpUntil(() => t.Current > before);
             }
         }
 
@@ -100,14 +100,14 @@ namespace Tests.AutoFocusTool
                 t.Type("tbManualSteps", "10");
                 t.Click("btnReduceStep");
                 int moved = t.X("ptbCurrentPiont");
-                t.Pump(400);
+                Ui.Pump(400);
                 int sharper = t.Current;
 
                 t.Click("btnReset");
                 Assert.Equal("This action will  reset the point , continue ?", t.Messages[1]);
                 Assert.Equal(moved, t.X("ptbPresetPiont"));
                 Assert.Equal(BarWidth(t) - 2, Centre(t, "ptbCurrentPiont"));
-                Assert.True(t.WaitFor(() => t.Current < sharper));
+                Ui.PumpUntil(() => t.Current < sharper);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
@@ -31,10 +30,10 @@ namespace Tests.Login
         {
             var login = new LoginWindowForSMR(false);
             login.Show();
-            LoginDriver.Pump(100);
-            LoginDriver.Get<CustomComboBox>(login, "cbbServers").Text = server;
-            LoginDriver.Get<CustomTextBox>(login, "txbUserName").Text = user;
-            LoginDriver.Get<CustomTextBox>(login, "txbPassword").Text = password;
+            Ui.Pump(100);
+            Ui.Find<CustomComboBox>(login, "cbbServers").Text = server;
+            Ui.Find<CustomTextBox>(login, "txbUserName").Text = user;
+            Ui.Find<CustomTextBox>(login, "txbPassword").Text = password;
             return login;
         }
 
@@ -48,8 +47,8 @@ namespace Tests.Login
         /// <summary>The host's log out: the NVR connections, then the domain (once the domain's files are in).</summary>
         private static void LogOut()
         {
-            LoginDriver.Pump(5000, () => Env.JudgeWorkThreadCompleted(WorkThreadType.Download_Camera_Icon, WorkThreadType.Download_View_Config, WorkThreadType.Download_PlugIn_File,
-                                                                       WorkThreadType.Download_ServerLog_File, WorkThreadType.Download_AlarmMonitor_File));
+            Ui.PumpUntil(() => Env.JudgeWorkThreadCompleted(WorkThreadType.Download_Camera_Icon, WorkThreadType.Download_View_Config, WorkThreadType.Download_PlugIn_File,
+                                                            WorkThreadType.Download_ServerLog_File, WorkThreadType.Download_AlarmMonitor_File));
             SystemUtil.LogoutNVRServer();
             Env.RemoveLoginDomain();
         }
@@ -66,7 +65,7 @@ namespace Tests.Login
             finally
             {
                 File.WriteAllText(DomainFile, original);
-                LoginDriver.Pump(1500); // the domain tells the change back while this test's window still listens
+                Ui.Pump(1500); // the domain tells the change back while this test's window still listens
             }
         }
 
@@ -93,7 +92,7 @@ namespace Tests.Login
             {
                 LoginWindowForSMR login = Open("127.0.0.1", "admin", "wrong");
                 driver.Click(login, "btnLogin");
-                LoginDriver.Get<CustomTextBox>(login, "txbPassword").Text = "";
+                Ui.Find<CustomTextBox>(login, "txbPassword").Text = "";
                 driver.Click(login, "btnLogin");
                 Assert.Equal(new[] { "The user name or the password of admin is wrong.", "Please enter the user name and the password." }, driver.Messages);
                 Assert.Null(Env.LoginDomain);
@@ -113,9 +112,7 @@ namespace Tests.Login
                 string images = FileManager.UserConfigPath + @"Images\Camera\1.png";
                 string plugImage = Env.ConfigPath + @"Config\ImagePlug\Door.png";
                 string emap = FileManager.GetUserConfigFileName("XmlEmap.xml");
-                LoginDriver.Pump(5000, () => File.Exists(images) && File.Exists(plugImage) && File.Exists(emap) && Env.ViewList.Any(v => v.ViewName == "Lobby"));
-                Assert.True(File.Exists(images));
-                Assert.True(File.Exists(plugImage));
+                Ui.PumpUntil(() => File.Exists(images) && File.Exists(plugImage) && File.Exists(emap) && Env.ViewList.Any(v => v.ViewName == "Lobby"));
                 Assert.Contains("Ground floor", File.ReadAllText(emap));
                 Assert.Equal(4, Env.ViewList.Single(v => v.ViewName == "Lobby").DivisionNum);
                 Assert.True(Env.LoginAccount.IsHasPermission(PermissionType.SNAPSHOT, PermissionType.DEVICE_NVR_STORAGE)); // the domain's Permission.db
@@ -129,24 +126,23 @@ namespace Tests.Login
             using (var driver = new LoginDriver())
             {
                 LoginWindowForSMR login = Open("127.0.0.1", "admin", "admin");
-                LoginDriver.Get<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
+                Ui.Find<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
                 driver.Click(login, "btnLogin");
                 LogOut();
 
                 var remembered = new LoginWindowForSMR(true);
                 remembered.Show();
-                LoginDriver.Pump(100);
-                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbPassword").Text);
-                Assert.True(LoginDriver.Get<CustomCheckbox>(remembered, "chkAutoLogin").Checked);
+                Ui.Pump(100);
+                Assert.Equal("admin", Ui.Find<CustomTextBox>(remembered, "txbPassword").Text);
+                Assert.True(Ui.Find<CustomCheckbox>(remembered, "chkAutoLogin").Checked);
                 Assert.Equal("admin", XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", ""));
 
                 // The host starts the window with the saved account when autoLogin is on: it logs in by itself.
                 var automatic = new LoginWindowForSMR("admin", "admin", "127.0.0.1", true, driver.Main);
                 automatic.Show();
-                LoginDriver.Pump(3000, () => automatic.DialogResult == DialogResult.OK);
-                Assert.Equal(DialogResult.OK, automatic.DialogResult);
+                Ui.PumpUntil(() => automatic.DialogResult == DialogResult.OK);
                 Assert.Equal(2, Env.LoginServers.Count);
-                LoginDriver.Get<CustomCheckbox>(automatic, "chkAutoLogin").Checked = false;
+                Ui.Find<CustomCheckbox>(automatic, "chkAutoLogin").Checked = false;
                 LogOut();
             }
         }
@@ -165,15 +161,15 @@ namespace Tests.Login
                 {
                     // Acts as a person would, a moment after the scan's results are shown.
                     ScanWindow window = Application.OpenForms.OfType<ScanWindow>().FirstOrDefault(w => w.Visible);
-                    bool done = window != null && LoginDriver.Get<Button>(window, "btnOk").Enabled;
+                    bool done = window != null && Ui.Find<Button>(window, "btnOk").Enabled;
                     if (!done || shown == null) shown = done ? DateTime.Now : (DateTime?)null;
                     if (!done || DateTime.Now - shown.Value < TimeSpan.FromMilliseconds(500)) return;
-                    Thread scan = (Thread)typeof(ScanWindow).GetField("_scanThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    Thread scan = Ui.Field<Thread>(window, "_scanThread");
                     if (firstScan == null)
                     {
                         firstScan = scan;
                         shown = null;
-                        LoginDriver.Get<Button>(window, "btnTrigger").PerformClick(); // scan again
+                        Ui.Find<Button>(window, "btnTrigger").PerformClick(); // scan again
                         return;
                     }
                     // A scan's thread ends once its results are shown; the window closes after both have ended.
@@ -182,15 +178,15 @@ namespace Tests.Login
                     firstScanEnded = !firstScan.IsAlive;
                     if (!firstScanEnded) firstScan.Abort();
                     if (scan.IsAlive) scan.Abort();
-                    DataGridView grid = LoginDriver.Get<DataGridView>(window, "dgvDetail");
+                    DataGridView grid = Ui.Find<DataGridView>(window, "dgvDetail");
                     grid.Rows[0].Cells[0].Value = true;
-                    LoginDriver.Get<Button>(window, "btnOk").PerformClick();
+                    Ui.Find<Button>(window, "btnOk").PerformClick();
                 };
                 scanner.Start();
                 driver.Click(login, "btnSearch");
                 scanner.Dispose();
 
-                DomainInfor selected = (DomainInfor)LoginDriver.Get<CustomComboBox>(login, "cbbServers").SelectedItem;
+                DomainInfor selected = (DomainInfor)Ui.Find<CustomComboBox>(login, "cbbServers").SelectedItem;
                 Assert.Equal("127.0.0.1", selected.DomainIp);
                 Assert.Contains(XmlUtil.GetNode(FileManager.GetUserConfigFileName("ServerConfig.xml"), "Domain").ChildNodes, n => n.Properties["ip"] == "127.0.0.1");
                 Assert.Equal("Stand-in Domain", selected.DomainName);
@@ -225,8 +221,7 @@ namespace Tests.Login
                 WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"true\"",
                                                  "ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"false\""), () =>
                 {
-                    LoginDriver.Pump(3000, () => Env.GetLoginServer("NVR0002") == null);
-                    Assert.Null(Env.GetLoginServer("NVR0002"));
+                    Ui.PumpUntil(() => Env.GetLoginServer("NVR0002") == null);
                     Assert.NotNull(Env.GetLoginServer("NVR0001"));
                     Assert.False(Env.GetServerInfor("NVR0002").Onlined);
                 });
@@ -242,8 +237,7 @@ namespace Tests.Login
                 LogIn(driver);
                 WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\"", "ip=\"127.0.0.3\""), () =>
                 {
-                    LoginDriver.Pump(3000, () => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.3");
-                    Assert.Equal("127.0.0.3", Env.GetServerInfor("NVR0002").ServerIp);
+                    Ui.PumpUntil(() => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.3");
                     Assert.NotNull(Env.GetLoginServer("NVR0002"));
                 });
                 LogOut();
@@ -258,10 +252,9 @@ namespace Tests.Login
                 driver.Answer = DialogResult.Yes;
                 LogIn(driver);
                 WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"), () =>
-                    LoginDriver.Pump(3000, () => Env.NoteLabelList.Any(l => l.LabelName == "Night")));
+                    Ui.PumpUntil(() => Env.NoteLabelList.Any(l => l.LabelName == "Night")));
                 Assert.Contains(driver.Messages, m => m.StartsWith("Note label"));
-                LoginDriver.Pump(3000, () => !Env.NoteLabelList.Any(l => l.LabelName == "Night")); // put back: deleted on the domain
-                Assert.DoesNotContain(Env.NoteLabelList, l => l.LabelName == "Night");
+                Ui.PumpUntil(() => !Env.NoteLabelList.Any(l => l.LabelName == "Night")); // put back: deleted on the domain
                 LogOut();
             }
         }
@@ -281,7 +274,7 @@ namespace Tests.Login
                     // Another client of the domain connects and logs in.
                     ReflectionUtil.InvokeStaticMethod(Env.DLL_DOMAIN_UTILITY, Env.CLASS_DOMAIN_UTIL, "InitializeConnection", elsewhere.Handle, "127.0.0.1");
                     ReflectionUtil.InvokeStaticMethod(Env.DLL_DOMAIN_UTILITY, Env.CLASS_DOMAIN_UTIL, "LoginDomainServer", "127.0.0.1", "operator", "operator");
-                    LoginDriver.Pump(2000, () => told != null);
+                    Ui.PumpUntil(() => told != null);
                     Assert.Equal("operator", told);
                 }
                 finally
@@ -324,9 +317,9 @@ namespace Tests.Login
             {
                 splash.Show();
                 splash.UpdateLoadMessage("Loading the video tiles ...");
-                LoginDriver.Pump(100);
-                Assert.Equal("Loading the video tiles ...", LoginDriver.Get<Label>(splash, "lblBuffer").Text);
-                Assert.Equal(Env.VersionNum + Env.ProductBuildDate, LoginDriver.Get<Label>(splash, "lblVersionNum").Text);
+                Ui.Pump(100);
+                Assert.Equal("Loading the video tiles ...", Ui.Find<Label>(splash, "lblBuffer").Text);
+                Assert.Equal(Env.VersionNum + Env.ProductBuildDate, Ui.Find<Label>(splash, "lblVersionNum").Text);
             }
         }
 

@@ -41,7 +41,7 @@ namespace Tests.SplitScreen
             Control grid = Ui.Field<Control>(_host.Division.DvtMain, "tlpMain");
             Rectangle bounds = Cells[cell].Bounds;
             Point at = grid.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
-            Tests.CommonLibrary.Ui.Raise(grid, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Ui.Raise(grid, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
             Ui.Pump(300);
         }
 
@@ -165,13 +165,13 @@ namespace Tests.SplitScreen
         {
             Show("Lobby");
             ViewControl cell = Cells[3];
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
             Ui.Pump(300);
             FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
             Assert.Equal(Screen.PrimaryScreen.Bounds.Size, window.Size);
 
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
             Ui.Pump(300);
             Assert.Same(Ui.Field<Control>(_host.Division.DvtMain, "tlpMain"), cell.Parent);
             Assert.Equal(3, Cells.IndexOf(cell));
@@ -182,7 +182,7 @@ namespace Tests.SplitScreen
         {
             Show("Lobby");
             ViewControl cell = Cells[1];
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
             ClickToolBar("ptbVolum");
             VolumeControl volume = Application.OpenForms.OfType<VolumeControl>().Single();
             TrackBar slider = Ui.Field<TrackBar>(volume, "tkbVolume");
@@ -204,7 +204,7 @@ namespace Tests.SplitScreen
         /// <summary>Opens the cell's menu as a right click does and clicks the item of that name.</summary>
         private static void ClickMenu(ViewControl cell, string text)
         {
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
             cell.viewMouseDown(true);
             ToolStripMenuItem item = Items(cell._cms.Items).First(i => i.Text == text);
             cell._cms.Close();
@@ -290,8 +290,8 @@ namespace Tests.SplitScreen
         {
             Show("Lobby");
             ViewControl cell = Cells[0];
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", EventArgs.Empty);
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
             FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
             FullScreenPtzControl pad = Ui.Field<FullScreenPtzControl>(window, "fullScreenPtzControl");
             Assert.True(pad.Visible);
@@ -316,7 +316,7 @@ namespace Tests.SplitScreen
                 Assert.Equal(DialogResult.OK, delete.ShowDialog());
                 Assert.Equal("Desk", delete.DeletePreset.PresetName);
             }
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
             Ui.Pump(300);
         }
     }

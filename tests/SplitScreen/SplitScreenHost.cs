@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Controls;
 using Veltario.NVR.Common.Utility;
@@ -69,74 +67,6 @@ namespace Tests.SplitScreen
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
         {
             return collections.OrderBy(c => c.DisplayName == "SplitScreen" ? 1 : 0);
-        }
-    }
-
-    /// <summary>Runs the message loop while a test waits, and answers the modal windows that a step opens.</summary>
-    public static class Ui
-    {
-        public static void Pump(int ms)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        public static void PumpUntil(Func<bool> done, int ms = 10000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        /// <summary>Once a form of type T (and of that type name, when given) opens, hands it to answer (which closes it).</summary>
-        public static void Answer<T>(Action<T> answer, string typeName = null) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                    if (form is T && form.Visible && (typeName == null || form.GetType().Name == typeName))
-                    {
-                        timer.Dispose();
-                        answer((T)form);
-                        return;
-                    }
-            };
-            timer.Start();
-        }
-
-        /// <summary>The control's children and theirs.</summary>
-        public static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in All(child)) yield return inner;
-            }
-        }
-
-        public static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        /// <summary>Raises a protected On* handler of the control's own type, as the user's action would.</summary>
-        public static void Raise(Control control, string handler, EventArgs e)
-        {
-            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-        }
-
-        public static void Click(Control control)
-        {
-            Tests.CommonLibrary.Ui.Click(control);
         }
     }
 }

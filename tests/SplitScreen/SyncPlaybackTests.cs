@@ -75,7 +75,7 @@ namespace Tests.SplitScreen
                 }
                 Ui.PumpUntil(() => cells.Take(2).All(c => c.DisplayStateType == PlayStateType.Play));
 
-                Tests.CommonLibrary.Ui.Raise(cells[1], "OnClick", EventArgs.Empty);
+                Ui.Raise(cells[1], "OnClick", EventArgs.Empty);
                 Ui.Click(_host.ToolBar.Controls.Find("ptbSync", true)[0]);
                 Assert.True(Env.IsSyncPlay);
                 playback.PlayTick += (sender, e) => ticks.Add(e.PlayTimes);
@@ -122,10 +122,10 @@ namespace Tests.SplitScreen
         {
             ViewControl cell = _host.Division.DvtMain.GetViewControlList()[2];
             Ui.PumpUntil(() => cell.CurrentConnectState == ConnectStateType.CONNECT_SUCCESS);
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", EventArgs.Empty);
             string folder = Path.Combine(_host.Root, "C:");
             Directory.CreateDirectory(folder);
-            using (Tests.VideoTile.DialogDriver driver = new Tests.VideoTile.DialogDriver()
+            using (DialogDriver driver = new DialogDriver()
                 .On<ExportWindow>(window => Tests.VideoTile.LiveViewTests.ExportTo(window, folder + "\\gate.jpg"))
                 .On<MessageFrom>(message => message.DialogResult = DialogResult.OK))
             {

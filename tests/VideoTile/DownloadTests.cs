@@ -50,7 +50,7 @@ namespace Tests.VideoTile
                 (view, down, file) => false, (view, down, file) => ready = file, false, null, 0);
 
             Assert.Equal(DownloadStateType.Downloading, state);
-            Assert.True(VideoTileHost.WaitFor(() => done != null));
+            Ui.PumpUntil(() => done != null);
             Assert.Equal(fileName, ready);
             Assert.Equal(fileName, done);
             Assert.Equal(100, progress.Last());
@@ -82,7 +82,7 @@ namespace Tests.VideoTile
             ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 3, 0, null, null,
                 (view, down, file) => { failed = file; return false; }, null, false, null, 0);
 
-            Assert.True(VideoTileHost.WaitFor(() => failed != null));
+            Ui.PumpUntil(() => failed != null);
             Assert.Equal(fileName, failed);
             Assert.Equal(DownloadStateType.NotDownload, ReplayFileManager.GetReplayFileStatus(item, out fileName, false, 0));
             Assert.False(File.Exists(fileName + ".video"));

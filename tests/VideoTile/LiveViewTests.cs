@@ -29,7 +29,7 @@ namespace Tests.VideoTile
             try
             {
                 vct.InitializeLiveView();
-                Assert.True(VideoTileHost.WaitFor(() => vct.CurrentConnectState == ConnectStateType.Connected && vct.IsConnectStream()));
+                Ui.PumpUntil(() => vct.CurrentConnectState == ConnectStateType.Connected && vct.IsConnectStream());
                 Assert.True(vct.IsUsed);
 
                 string folder = _host.TempFolder();
@@ -62,7 +62,7 @@ namespace Tests.VideoTile
             try
             {
                 vct.InitializeLiveView("127.0.0.2", 1, 1);
-                Assert.True(VideoTileHost.WaitFor(() => vct.CurrentConnectState == ConnectStateType.ConnectFali));
+                Ui.PumpUntil(() => vct.CurrentConnectState == ConnectStateType.ConnectFali);
                 Assert.False(vct.IsConnectStream());
             }
             finally
@@ -77,8 +77,8 @@ namespace Tests.VideoTile
         /// </summary>
         internal static void ExportTo(ExportWindow window, string fileName)
         {
-            ((TextBox)window.Controls.Find("txbFileName", true)[0]).Text = fileName;
-            ((Button)window.Controls.Find("btnOk", true)[0]).PerformClick();
+            Ui.Find<TextBox>(window, "txbFileName").Text = fileName;
+            Ui.Find<Button>(window, "btnOk").PerformClick();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Controls;
@@ -34,8 +33,8 @@ namespace Tests.VideoTile
             ReplayFileManager.InitializeDownControlPool();
             _player.InitializePlayFile(VideoTileHost.SERVER_ID, 1, _start.AddMinutes(20), 1200, PlayType.Playback);
             _player.Show();
-            _vct = (ViewControl)typeof(MediaPlayer).GetField("_vct", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_player);
-            Assert.True(VideoTileHost.WaitFor(() => _vct.CurrentPlayState == PlayStateType.Play && Time > _start));
+            _vct = Ui.Field<ViewControl>(_player, "_vct");
+            Ui.PumpUntil(() => _vct.CurrentPlayState == PlayStateType.Play && Time > _start);
         }
 
         public void Dispose()
@@ -56,18 +55,13 @@ namespace Tests.VideoTile
 
         private T Find<T>(string name) where T : Control
         {
-            return (T)_player.Controls.Find(name, true)[0];
+            return Ui.Find<T>(_player, name);
         }
 
         private void Click(string button)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Control>(button), new object[] { EventArgs.Empty });
+            Ui.Click(Find<Control>(button));
             Application.DoEvents();
-        }
-
-        private void Wait(Func<bool> condition)
-        {
-            Assert.True(VideoTileHost.WaitFor(condition), string.Format("file {0} of {1}, {2}, {3}", _vct.PlayIndex, _vct.CurrentFileName, Time, _vct.CurrentPlayState));
         }
 
         [Fact]
@@ -79,11 +73,11 @@ namespace Tests.VideoTile
             Click("ptbPlay");
             Assert.Equal("play", Find<PictureButton>("ptbPlay").Tag);
             DateTime paused = Time;
-            VideoTileHost.Pump(600);
+            Ui.Pump(600);
             Assert.Equal(paused, Time);
 
             Click("ptbPlay");
-            Wait((() => Time > paused));
+            Ui.PumpUntil(() => Time > paused);
 
             Click("ptbAsc");
             Assert.Equal(1, _vct.Speed);
@@ -97,19 +91,19 @@ namespace Tests.VideoTile
             Click("ptbBackPlay");
             Assert.True(_vct.IsBackPlay);
             DateTime backward = Time;
-            Wait((() => Time < backward));
+            Ui.PumpUntil(() => Time < backward);
         }
 
         [Fact]
         public void NextAndPreviousFile()
         {
             Click("ptbNext");
-            Wait((() => _vct.CurrentFileName.EndsWith("09_40.video") && Time > _start.AddMinutes(10)));
+            Ui.PumpUntil(() => _vct.CurrentFileName.EndsWith("09_40.video") && Time > _start.AddMinutes(10));
             Assert.Equal(1, _vct.PlayIndex);
             Assert.InRange(Find<EnhancedTrackBar>("tkbPlay").Value, 600, 605);
 
             Click("ptbPre");
-            Wait((() => _vct.CurrentFileName.EndsWith("09_30.video") && Time < _start.AddMinutes(10)));
+            Ui.PumpUntil(() => _vct.CurrentFileName.EndsWith("09_30.video") && Time < _start.AddMinutes(10));
             Assert.Equal(0, _vct.PlayIndex);
         }
     
@@ -117,11 +111,11 @@ namespace Tests.VideoTile
         [Fact]
         public void CueInAndOutLoopSaveTheClipAndSnapshot()
         {
-            Wait(() => Time >= _start.AddSeconds(2));
+            Ui.PumpUntil(() => Time >= _start.AddSeconds(2));
             Click("ptbIn");
             Assert.NotEqual("", _vct.CueIn);
             DateTime cueIn = _start.Date + TimeSpan.Parse(_vct.CueIn);
-            Wait(() => Time >= cueIn.AddSeconds(3));
+            Ui.PumpUntil(() => Time >= cueIn.AddSeconds(3));
             Click("ptbOut");
             DateTime cueOut = _start.Date + TimeSpan.Parse(_vct.CueOut);
             Assert.True(cueOut > cueIn);
@@ -130,7 +124,7 @@ namespace Tests.VideoTile
             Assert.True(_vct.Looped);
             DateTime last = Time;
             bool back = false;
-            Wait(() => { DateTime now = Time; back |= now < last; last = now; return back; });
+            Ui.PumpUntil(() => { DateTime now = Time; back |= now < last; last = now; return back; });
             Assert.InRange(Time, cueIn, cueOut.AddSeconds(1));
 
             string folder = _host.TempFolder();
@@ -140,7 +134,7 @@ namespace Tests.VideoTile
                 .On<MessageFrom>(message => message.DialogResult = DialogResult.Yes))
             {
                 Click("ptbSave");
-                Wait(() => driver.Seen.Count == 4 && !Application.OpenForms.OfType<ProgressForm>().Any());
+                Ui.PumpUntil(() => driver.Seen.Count == 4 && !Application.OpenForms.OfType<ProgressForm>().Any());
                 Assert.Contains("ProgressForm", driver.Opened);
                 Assert.Equal(new[] { "MessageFrom", "ExportWindow", "MessageFrom", "MessageFrom" }, driver.Seen);
                 Assert.Equal(0, driver.Stuck);

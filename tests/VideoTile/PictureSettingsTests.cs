@@ -27,11 +27,6 @@ namespace Tests.VideoTile
             return typeof(AxViewControlLib.AxViewControl).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vct);
         }
 
-        private static void Raise(Control control, string handler)
-        {
-            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         [Fact]
         public void FisheyeViewAndMountGoToTheViewer()
         {
@@ -42,20 +37,20 @@ namespace Tests.VideoTile
             try
             {
                 vct.InitializeLiveView();
-                Assert.True(VideoTileHost.WaitFor(() => vct.IsConnectStream()));
+                Ui.PumpUntil(() => vct.IsConnectStream());
                 Assert.Same(fisheye, vct.Parent);
 
-                Raise(fisheye.Controls.Find("ptb1Spot", true)[0], "OnClick");
+                Ui.Click(Ui.Find<Control>(fisheye, "ptb1Spot"));
                 Assert.Equal((ushort)2, Viewer(vct, "_fisheyeMode"));      // 360 degrees
                 Assert.Equal((ushort)7, Viewer(vct, "_fisheyeMount"));     // ceiling, the first layout
 
-                ((ComboBox)fisheye.Controls.Find("cbbLayout", true)[0]).SelectedIndex = 2;
+                Ui.Find<ComboBox>(fisheye, "cbbLayout").SelectedIndex = 2;
                 Assert.Equal((ushort)8, Viewer(vct, "_fisheyeMount"));     // wall
                 Assert.Equal((ushort)2, Viewer(vct, "_fisheyeMode"));
 
-                Control select = fisheye.Controls.Find("ptbSelected", true)[0];
-                Raise(select, "OnClick");
-                Raise(select, "OnClick");
+                Control select = Ui.Find<Control>(fisheye, "ptbSelected");
+                Ui.Click(select);
+                Ui.Click(select);
                 Assert.Equal((ushort)4, Viewer(vct, "_fisheyeMode"));      // angle selection, both ways
 
                 vct.DisableFisyeye();
@@ -78,14 +73,14 @@ namespace Tests.VideoTile
             try
             {
                 vct.InitializeLiveView();
-                Assert.True(VideoTileHost.WaitFor(() => vct.IsConnectStream()));
+                Ui.PumpUntil(() => vct.IsConnectStream());
 
                 using (new DialogDriver().On<VideoWindow>(window =>
                 {
-                    TrackBar bright = (TrackBar)window.Controls.Find("tkbBright", true)[0];
+                    TrackBar bright = Ui.Find<TrackBar>(window, "tkbBright");
                     bright.Value = 80;
-                    Raise(bright, "OnScroll");
-                    ((Button)window.Controls.Find("btnOk", true)[0]).PerformClick();
+                    Ui.Raise(bright, "OnScroll", EventArgs.Empty);
+                    Ui.Find<Button>(window, "btnOk").PerformClick();
                 }))
                     Assert.Equal(DialogResult.OK, new VideoWindow(vct).ShowDialog(form));
                 float brightness = 0;
@@ -94,10 +89,10 @@ namespace Tests.VideoTile
 
                 using (new DialogDriver().On<VideoWindow>(window =>
                 {
-                    TrackBar hue = (TrackBar)window.Controls.Find("tkbHue", true)[0];
+                    TrackBar hue = Ui.Find<TrackBar>(window, "tkbHue");
                     hue.Value = 10;
-                    Raise(hue, "OnScroll");
-                    ((Button)window.Controls.Find("btnCancel", true)[0]).PerformClick();
+                    Ui.Raise(hue, "OnScroll", EventArgs.Empty);
+                    Ui.Find<Button>(window, "btnCancel").PerformClick();
                 }))
                     Assert.Equal(DialogResult.Cancel, new VideoWindow(vct).ShowDialog(form));
                 float hueValue = 0;

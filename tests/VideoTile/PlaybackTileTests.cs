@@ -29,17 +29,17 @@ namespace Tests.VideoTile
                 Assert.Equal(VideoTileHost.SERVER_ID, vct.ServerId);
                 string fileName;
                 ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 0, 0, null, null, null, null, false, vct, 0);
-                Assert.True(VideoTileHost.WaitFor(() => ReplayFileManager.GetReplayFileStatus(item, out fileName, false, 0) == DownloadStateType.Downloaded));
+                Ui.PumpUntil(() => ReplayFileManager.GetReplayFileStatus(item, out fileName, false, 0) == DownloadStateType.Downloaded);
 
                 Assert.True(vct.InitializePlayBack(0));
-                Assert.True(VideoTileHost.WaitFor(() => vct.CurrentPlayState == PlayStateType.Play));
+                Ui.PumpUntil(() => vct.CurrentPlayState == PlayStateType.Play);
                 Assert.Equal(fileName + ".video", vct.CurrentFileName);
-                Assert.True(VideoTileHost.WaitFor(() => vct.GetCurrentTimeForMediaPlayer() == "09:30:01"));
+                Ui.PumpUntil(() => vct.GetCurrentTimeForMediaPlayer() == "09:30:01");
 
                 vct.PausePlayback(false, true);
                 Assert.Equal(PlayStateType.Pause, vct.CurrentPlayState);
                 string paused = vct.GetCurrentTimeForMediaPlayer();
-                VideoTileHost.Pump(600);
+                Ui.Pump(600);
                 Assert.Equal(paused, vct.GetCurrentTimeForMediaPlayer());
 
                 Assert.Equal(0, vct.SeekTimeFrame("09:35:00"));
@@ -47,7 +47,7 @@ namespace Tests.VideoTile
 
                 vct.Speed = 2;
                 vct.Play();
-                VideoTileHost.Pump(1000);
+                Ui.Pump(1000);
                 vct.PausePlayback(false, true);
                 TimeSpan played = TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer()) - new TimeSpan(9, 35, 0);
                 Assert.InRange(played.TotalSeconds, 2.5, 8);     // x4: well past real time

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -87,21 +85,6 @@ namespace Tests.VideoTile
         }
 
         /// <summary>
-        /// Runs the message loop until the condition holds; false when it still doesn't after the time.
-        /// </summary>
-        public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.ElapsedMilliseconds > timeoutMs) return false;
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
-        }
-
-        /// <summary>
         /// A live tile of the pool, showing camera 1 in high definition once it is started.
         /// </summary>
         public ViewControl LiveTile()
@@ -110,15 +93,6 @@ namespace Tests.VideoTile
             vct.IsHighDefinition = true;
             vct.Tag = Camera;
             return vct;
-        }
-
-        /// <summary>
-        /// Runs the message loop for a while.
-        /// </summary>
-        public static void Pump(int ms)
-        {
-            DateTime until = DateTime.Now.AddMilliseconds(ms);
-            WaitFor(() => DateTime.Now >= until, ms + 1000);
         }
 
         /// <summary>
@@ -151,66 +125,6 @@ namespace Tests.VideoTile
             string folder = Path.Combine(Root, "export-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
-        }
-    }
-
-    /// <summary>
-    /// Answers the modal dialogs that the code under test opens, as a user would: while it lives, a timer notes the
-    /// forms it sees open (Opened) and gives each open dialog to the first handler of its type, posted so that the dialog's own loop runs it. A dialog
-    /// still open 5 s after its answer is cancelled and counted in Stuck, so that a test fails instead of hanging.
-    /// </summary>
-    public sealed class DialogDriver : IDisposable
-    {
-        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
-        private readonly List<KeyValuePair<Type, Action<Form>>> _handlers = new List<KeyValuePair<Type, Action<Form>>>();
-        private readonly Dictionary<Form, DateTime> _answered = new Dictionary<Form, DateTime>();
-        public readonly List<string> Seen = new List<string>();
-        public readonly HashSet<string> Opened = new HashSet<string>();
-        public int Stuck;
-
-        public DialogDriver()
-        {
-            _timer.Tick += Tick;
-            _timer.Start();
-        }
-
-        public DialogDriver On<T>(Action<T> answer) where T : Form
-        {
-            _handlers.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), form => answer((T)form)));
-            return this;
-        }
-
-        private void Tick(object sender, EventArgs e)
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-            {
-                Opened.Add(form.GetType().Name);
-                if (!form.Modal || !form.Visible) continue;
-                DateTime answeredAt;
-                if (_answered.TryGetValue(form, out answeredAt))
-                {
-                    if ((DateTime.Now - answeredAt).TotalSeconds > 5)
-                    {
-                        Stuck++;
-                        _answered[form] = DateTime.MaxValue;
-                        form.DialogResult = DialogResult.Cancel;
-                    }
-                    continue;
-                }
-                foreach (KeyValuePair<Type, Action<Form>> handler in _handlers)
-                {
-                    if (!handler.Key.IsInstanceOfType(form)) continue;
-                    _answered[form] = DateTime.Now;
-                    Seen.Add(form.GetType().Name);
-                    form.BeginInvoke(handler.Value, form);
-                    break;
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            _timer.Dispose();
         }
     }
 }
