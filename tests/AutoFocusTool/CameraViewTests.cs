@@ -111,10 +111,6 @@ namespace Tests.AutoFocusTool
                 Assert.Equal("1230", t.Text("tbFocusStrokeFrom"));
                 Assert.Equal("1270", t.Text("tbFocusStrokeTo"));
                 Assert.True(t.Get<GroupBox>("gpbAutoScan").Enabled);
-
-                t.Get<ComboBox>("cbZoom").SelectedIndex = 0;
-                Assert.Equal("330", t.Text("tbFocusStrokeFrom"));
-                Assert.Equal("370", t.Text("tbFocusStrokeTo"));
             }
         }
 

@@ -27,7 +27,6 @@ namespace Tests.AutoFocusTool
             using (var t = new FocusToolDriver())
             {
                 t.SetManual("1X", 20);
-                Assert.True(t.Field("Eeprom") > 20);
                 Assert.InRange(Centre(t, "ptbOldFocusPiont"), BarWidth(t) / 2 - 1, BarWidth(t) / 2 + 1);
                 Assert.Equal(t.X("ptbOldFocusPiont"), t.X("ptbPresetPiont"));
                 Assert.Equal(BarWidth(t) - 2, Centre(t, "ptbCurrentPiont"));

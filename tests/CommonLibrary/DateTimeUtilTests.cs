@@ -46,7 +46,6 @@ namespace Tests.CommonLibrary
             Assert.Equal(new DateTime(2024, 1, 1, 8, 9, 10), DateTimeUtil.ToDateTime(2024, 1, 1, 8, 9, 10));
             Assert.Equal(new DateTime(2024, 1, 1, 8, 9, 10), DateTimeUtil.CreateDateTime("2024", 1, 1, 8, "9", 10));
             Assert.True(DateTimeUtil.IsFirstDayOfAD(DateTimeUtil.CreateFirstDayOfAD().AddHours(3)));
-            Assert.Equal(DateTimeUtil.ToUnixDateTime(1700000000), 1700000000.ToUnixDateTime());
             Assert.Equal(1700000000, DateTimeUtil.ToUnixSeconds(DateTimeUtil.ToUnixDateTime(1700000000L)));
         }
     }

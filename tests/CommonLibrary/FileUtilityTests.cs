@@ -37,7 +37,8 @@ namespace Tests.CommonLibrary
 
             System.IO.File.WriteAllText(path, System.IO.File.ReadAllText(path).Replace("1", "2"));
             Assert.False(MD5Util.Check(path, "secret"));
-            Assert.Equal("admin:1234", MD5Util.DecryptString(MD5Util.EncryptString("admin:1234")));
+            Assert.Equal("YWRtaW46MTIzNA==", MD5Util.EncryptString("admin:1234"));
+            Assert.Equal("admin:1234", MD5Util.DecryptString("YWRtaW46MTIzNA=="));
         }
 
         [Fact]

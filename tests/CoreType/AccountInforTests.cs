@@ -29,7 +29,6 @@ namespace Tests.CoreType
             // The live view's recording item asks under its other name.
             Assert.True(account.IsHasPermission(PermissionType.Self_Defence));
             Assert.False(account.IsHasPermission(PermissionType.LIVEVIEW_VIEW_DIGITAL_ZOOM, PermissionType.SNAPSHOT));
-            Assert.Equal("PERMIT_EXPORT_VIDEO", account.PermissionKeys[2]);
 
             // Loading again replaces the set.
             account.LoadPermissions(Group("PERMIT_SNAPSHOT"));

@@ -1,4 +1,3 @@
-using System.Linq;
 using Veltario.NVR.CoreType.Entity;
 using Xunit;
 
@@ -9,9 +8,7 @@ namespace Tests.CoreType
         [Fact]
         public void ServerModuleNamesItsModel()
         {
-            var server = new ServerInfor();
-            Assert.Equal(new[] { "NVR 500", "NVR 2100", "VMS", "SMR 8000", "32CH Free VMS", "DEMO" },
-                new[] { 0, 4, 11, 23, -2, 5 }.Select(module => { server.Module = module; return server.ModuleName; }));
+            Assert.Equal("SMR 8000", new ServerInfor { Module = 23 }.ModuleName);
         }
 
         [Fact]

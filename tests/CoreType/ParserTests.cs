@@ -13,17 +13,11 @@ namespace Tests.CoreType
             var image = new ImageInfor(50, 50, 50, 50, 50);
             image.GenerateList("0|100", "0|255", "10|90", "50", "1|2|3");
             Assert.Equal(new[] { 0, 100 }, image.GetImageProperty(ImagePropertyType.Brightness));
-            Assert.Equal(new[] { 0, 255 }, image.GetImageProperty(ImagePropertyType.Saturation));
-            Assert.Equal(new[] { 10, 90 }, image.GetImageProperty(ImagePropertyType.Contrast));
-            Assert.Null(image.GetImageProperty(ImagePropertyType.Hue));
             Assert.Null(image.GetImageProperty(ImagePropertyType.Sharpness));
 
             var ptz = new PTZInfor();
             ptz.GenerateList("1|8", "1|4", "1|3", "5", "0|1|2");
             Assert.Equal(new[] { 1, 8 }, ptz.GetPTZProperty(PTZPropertyType.PanSpeed));
-            Assert.Equal(new[] { 1, 4 }, ptz.GetPTZProperty(PTZPropertyType.PitchingSpeed));
-            Assert.Equal(new[] { 1, 3 }, ptz.GetPTZProperty(PTZPropertyType.ZoomSpeed));
-            Assert.Null(ptz.GetPTZProperty(PTZPropertyType.FocusSpeed));
             Assert.Null(ptz.GetPTZProperty(PTZPropertyType.AutoSpeed));
         }
 

@@ -41,6 +41,7 @@ namespace Tests.Login
             closer.Dispose();
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 form.Dispose();
+            Main.Dispose();
             Env.MainForm = null;
         }
     }

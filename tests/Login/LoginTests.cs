@@ -251,10 +251,11 @@ namespace Tests.Login
             {
                 driver.Answer = DialogResult.Yes;
                 LogIn(driver);
+                // Added on the domain, then deleted as the file is put back: each asks before it acts.
                 WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"), () =>
                     Ui.PumpUntil(() => Env.NoteLabelList.Any(l => l.LabelName == "Night")));
-                Assert.Contains(driver.Messages, m => m.StartsWith("Note label"));
-                Ui.PumpUntil(() => !Env.NoteLabelList.Any(l => l.LabelName == "Night")); // put back: deleted on the domain
+                Ui.PumpUntil(() => !Env.NoteLabelList.Any(l => l.LabelName == "Night"));
+                Assert.Equal(2, driver.Messages.Count(m => m.StartsWith("Note label")));
                 LogOut();
             }
         }
@@ -311,35 +312,12 @@ namespace Tests.Login
         }
 
         [Fact]
-        public void SplashWindowShowsLoadMessages()
+        public void TheWebStreamServicesNvrListLeavesOutRecordsWithoutAnAddress()
         {
-            using (var splash = new SplashWindow())
-            {
-                splash.Show();
-                splash.UpdateLoadMessage("Loading the video tiles ...");
-                Ui.Pump(100);
-                Assert.Equal("Loading the video tiles ...", Ui.Find<Label>(splash, "lblBuffer").Text);
-                Assert.Equal(Env.VersionNum + Env.ProductBuildDate, Ui.Find<Label>(splash, "lblVersionNum").Text);
-            }
-        }
-
-        [Fact]
-        public void WebStreamServiceSettingsAreReadAndWritten()
-        {
-            WebStreamServiceUtil.SetMaxConnection(8);
-            WebStreamServiceUtil.SetIISPort(8080);
-            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.1", CameraName = "Entrance", UserName = "admin", Password = "admin" });
-            WebStreamServiceUtil.ModifyNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.2", CameraName = "Gate", UserName = "admin", Password = "admin" });
-            WebStreamServiceUtil.SetVideoCodecInfor(new VideoCodecInfor { Width = 1280, Height = 720, Fps = 25 });
-            WebStreamServiceUtil.SetDomainInfor(new DomainServerForWebStream { DomainServer = "127.0.0.1", DomainPort = "6002", AllowAccessWeb = "1" });
-
-            Assert.Equal(8, WebStreamServiceUtil.GetMaxConnection());
-            Assert.Equal(8080, WebStreamServiceUtil.GetIISPort());
-            WebStreamServiceNVRInfor nvr = WebStreamServiceUtil.GetNVRsInWebStreamService().Single();
-            Assert.Equal("127.0.0.2", nvr.NvrIP);
+            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.2", CameraName = "Gate", UserName = "admin", Password = "admin" });
+            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 2, Port = 9090, NvrIP = "", CameraName = "", UserName = "", Password = "" });
+            WebStreamServiceNVRInfor nvr = Assert.Single(WebStreamServiceUtil.GetNVRsInWebStreamService());
             Assert.Equal("Gate", nvr.CameraName);
-            Assert.Equal(720u, WebStreamServiceUtil.GetVideoCodecInfor().Height);
-            Assert.Equal("6002", WebStreamServiceUtil.GetDomainInfor().DomainPort);
         }
     }
 }

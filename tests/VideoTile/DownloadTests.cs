@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -45,12 +46,14 @@ namespace Tests.VideoTile
             string item = Item(VideoTileHost.SERVER_ID);
             var progress = new List<int>();
             string ready = null, done = null, fileName;
+            Stopwatch fetch = Stopwatch.StartNew();
             DownloadStateType state = ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 3, 0,
                 (view, down, position, time) => progress.Add(position), (view, down, file) => done = file,
                 (view, down, file) => false, (view, down, file) => ready = file, false, null, 0);
 
             Assert.Equal(DownloadStateType.Downloading, state);
             Ui.PumpUntil(() => done != null);
+            fetch.Stop();
             Assert.Equal(fileName, ready);
             Assert.Equal(fileName, done);
             Assert.Equal(100, progress.Last());
@@ -61,10 +64,13 @@ namespace Tests.VideoTile
             Assert.Equal("EOF", clip.Last());
 
             string again;
+            bool fetchedAgain = false;
             Assert.Equal(DownloadStateType.Downloaded, ReplayFileManager.GetReplayFileStatus(item, out again, false, 0));
             Assert.Equal(DownloadStateType.Cached, ReplayFileManager.GetReplayFileStatusForVideoClip(item, out again, false, 0));
             Assert.Equal(DownloadStateType.Downloaded, ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out again, 3, 0,
-                null, (view, down, file) => Assert.True(false, "fetched twice"), null, null, false, null, 0));
+                null, (view, down, file) => fetchedAgain = true, null, null, false, null, 0));
+            Ui.Pump(2 * (int)fetch.ElapsedMilliseconds);    // twice the time the first fetch took
+            Assert.False(fetchedAgain);
         }
 
         [Fact]
