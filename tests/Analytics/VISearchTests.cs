@@ -166,18 +166,18 @@ namespace Tests.Analytics
             VIConditionInfor condition = Condition(VISearchType.Intrusion, 1, day, day.AddDays(1));
             var search = new Search();
             Assert.Equal(0, VISearchUtil.StartVISearch(condition, Outline, search.OnResult, search.OnJudge));
-            Thread.Sleep(500);
+            Ui.PumpUntil(() => search.AskedCount > 0);
 
+            // A file already begun may still be asked about; a running search asks about one every 0.1 s.
             Assert.Equal(0, VISearchUtil.PauseVISearch());
-            Thread.Sleep(300);
             int paused = search.AskedCount;
-            Thread.Sleep(500);
-            Assert.Equal(paused, search.AskedCount);
+            Thread.Sleep(1000);
+            Assert.InRange(search.AskedCount, paused, paused + 1);
 
             Assert.Equal(0, VISearchUtil.ContinueVISearch(condition, Outline));
-            Thread.Sleep(500);
-            Assert.True(search.AskedCount > paused);
+            Ui.PumpUntil(() => search.AskedCount > paused + 1);
 
+            // Stop returns once the search has ended: nothing more is asked, and its end is never reported.
             Assert.Equal(0, VISearchUtil.StopVISearch());
             int stopped = search.AskedCount;
             Thread.Sleep(500);

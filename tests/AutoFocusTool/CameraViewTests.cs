@@ -85,8 +85,7 @@ namespace Tests.AutoFocusTool
             {
                 t.Open();
                 t.SelectTab("tbpManualFouces");
-                Ui.Pump(400);
-                int blurred = t.Current;
+                int blurred = t.Reading();
                 t.Type("tbManualSteps", "20");
                 t.Click("btnReduceStep");
                 Ui.PumpUntil(() => t.Current > blurred);
@@ -135,7 +134,7 @@ namespace Tests.AutoFocusTool
                 t.Click("btnAutoScan");
                 Ui.PumpUntil(() => t.Text("btnAutoScan") == "Auto Scan");
                 Assert.Single(t.Messages);
-                Assert.True(t.Current < sharpest);
+                Ui.PumpUntil(() => t.Current < sharpest);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -85,6 +86,22 @@ namespace Tests.AutoFocusTool
         public int Field(string name)
         {
             return Ui.Field<int>(Form, name);
+        }
+
+        /// <summary>
+        /// The readout of a frame taken after this call. A frame's picture is drawn, then its readout shown, before
+        /// the next frame's picture: once the third picture from now is drawn, the readout is of the second at least.
+        /// </summary>
+        public int Reading()
+        {
+            Image last = Picture.Image;
+            int frames = 0;
+            Ui.PumpUntil(() =>
+            {
+                if (Picture.Image != last) { last = Picture.Image; frames++; }
+                return frames == 3;
+            });
+            return Current;
         }
 
         /// <summary>Starts the view and waits for its first frame and sharpness reading.</summary>

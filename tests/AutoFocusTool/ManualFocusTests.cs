@@ -39,8 +39,7 @@ namespace Tests.AutoFocusTool
             using (var t = new FocusToolDriver())
             {
                 t.SetManual("1X", 20);
-                Ui.Pump(400);
-                int before = t.Current;
+                int before = t.Reading();
                 t.Type("tbManualSteps", "10");
                 t.Click("btnReduceStep");
                 double expected = BarWidth(t) - 10 * BarWidth(t) / 40.0;
@@ -99,8 +98,7 @@ namespace Tests.AutoFocusTool
                 t.Type("tbManualSteps", "10");
                 t.Click("btnReduceStep");
                 int moved = t.X("ptbCurrentPiont");
-                Ui.Pump(400);
-                int sharper = t.Current;
+                int sharper = t.Reading();
 
                 t.Click("btnReset");
                 Assert.Equal("This action will  reset the point , continue ?", t.Messages[1]);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
 using Veltario.NVR.CommonLibrary.Utility;
 using Xunit;
@@ -79,9 +78,9 @@ namespace Tests.CommonLibrary
         [Fact]
         public void ComparersSortFilesAndFoldersByTime()
         {
-            FileInfo older = new FileInfo(File("b.log", "b"));
-            Thread.Sleep(20);
-            FileInfo newer = new FileInfo(File("a.log", "a"));
+            FileInfo older = new FileInfo(File("b.log", "b")), newer = null;
+            // Written again until the file system's clock has moved on.
+            Ui.PumpUntil(() => (newer = new FileInfo(File("a.log", "a"))).CreationTime > older.CreationTime);
             FileInfo[] files = { newer, older };
             Array.Sort(files, new FileComparerByCreationTime());
             Assert.Equal(new[] { older.Name, newer.Name }, files.Select(f => f.Name));

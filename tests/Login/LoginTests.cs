@@ -53,8 +53,11 @@ namespace Tests.Login
             Env.RemoveLoginDomain();
         }
 
-        /// <summary>Changes the domain's data file as its administrator would, runs the test, and puts the file back.</summary>
-        private static void WithDomainChanged(Func<string, string> change, Action test)
+        /// <summary>
+        /// Changes the domain's data file as its administrator would, runs the test, puts the file back and waits
+        /// until the client is told so (while this test's window still listens).
+        /// </summary>
+        private static void WithDomainChanged(Func<string, string> change, Action test, Func<bool> restored)
         {
             string original = File.ReadAllText(DomainFile);
             try
@@ -65,8 +68,8 @@ namespace Tests.Login
             finally
             {
                 File.WriteAllText(DomainFile, original);
-                Ui.Pump(1500); // the domain tells the change back while this test's window still listens
             }
+            Ui.PumpUntil(restored);
         }
 
         [Fact]
@@ -224,7 +227,7 @@ namespace Tests.Login
                     Ui.PumpUntil(() => Env.GetLoginServer("NVR0002") == null);
                     Assert.NotNull(Env.GetLoginServer("NVR0001"));
                     Assert.False(Env.GetServerInfor("NVR0002").Onlined);
-                });
+                }, () => Env.GetLoginServer("NVR0002") != null);
                 LogOut();
             }
         }
@@ -239,7 +242,7 @@ namespace Tests.Login
                 {
                     Ui.PumpUntil(() => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.3");
                     Assert.NotNull(Env.GetLoginServer("NVR0002"));
-                });
+                }, () => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.2");
                 LogOut();
             }
         }
@@ -252,9 +255,9 @@ namespace Tests.Login
                 driver.Answer = DialogResult.Yes;
                 LogIn(driver);
                 // Added on the domain, then deleted as the file is put back: each asks before it acts.
-                WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"), () =>
-                    Ui.PumpUntil(() => Env.NoteLabelList.Any(l => l.LabelName == "Night")));
-                Ui.PumpUntil(() => !Env.NoteLabelList.Any(l => l.LabelName == "Night"));
+                WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"),
+                                  () => Ui.PumpUntil(() => Env.NoteLabelList.Any(l => l.LabelName == "Night")),
+                                  () => !Env.NoteLabelList.Any(l => l.LabelName == "Night"));
                 Assert.Equal(2, driver.Messages.Count(m => m.StartsWith("Note label")));
                 LogOut();
             }

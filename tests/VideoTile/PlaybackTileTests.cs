@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
+using System.Diagnostics;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Utility;
@@ -46,11 +46,12 @@ namespace Tests.VideoTile
                 Assert.Equal("09:35:00", vct.GetCurrentTimeForMediaPlayer());
 
                 vct.Speed = 2;
+                Func<double> played = () => (TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer()) - new TimeSpan(9, 35, 0)).TotalSeconds;
+                Stopwatch watch = Stopwatch.StartNew();
                 vct.Play();
-                Ui.Pump(1000);
+                Ui.PumpUntil(() => played() >= 4);
                 vct.PausePlayback(false, true);
-                TimeSpan played = TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer()) - new TimeSpan(9, 35, 0);
-                Assert.InRange(played.TotalSeconds, 2.5, 8);     // x4: well past real time
+                Assert.InRange(played() / watch.Elapsed.TotalSeconds, 2.5, 6);     // x4: well past the time it really took
 
                 vct.SetFrameByFrameMode();
                 vct.SetFrameByFrameStep(25);
