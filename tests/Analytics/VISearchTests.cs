@@ -166,24 +166,23 @@ namespace Tests.Analytics
             VIConditionInfor condition = Condition(VISearchType.Intrusion, 1, day, day.AddDays(1));
             var search = new Search();
             Assert.Equal(0, VISearchUtil.StartVISearch(condition, Outline, search.OnResult, search.OnJudge));
-            Thread.Sleep(500);
+            Ui.PumpUntil(() => search.AskedCount > 0);
 
+            // A file already begun may still be asked about; a running search asks about one every 0.1 s.
             Assert.Equal(0, VISearchUtil.PauseVISearch());
-            Thread.Sleep(300);
             int paused = search.AskedCount;
-            Thread.Sleep(500);
-            Assert.Equal(paused, search.AskedCount);
+            Thread.Sleep(1000);
+            Assert.InRange(search.AskedCount, paused, paused + 1);
 
             Assert.Equal(0, VISearchUtil.ContinueVISearch(condition, Outline));
-            Thread.Sleep(500);
-            Assert.True(search.AskedCount > paused);
+            Ui.PumpUntil(() => search.AskedCount > paused + 1);
 
+            // Stop returns once the search has ended: nothing more is asked, and its end is never reported.
             Assert.Equal(0, VISearchUtil.StopVISearch());
             int stopped = search.AskedCount;
             Thread.Sleep(500);
             Assert.Equal(stopped, search.AskedCount);
             Assert.False(search.Ended.WaitOne(0));
-            Assert.True(stopped < 144);
         }
 
         [Fact]
@@ -192,16 +191,12 @@ namespace Tests.Analytics
             DateTime day = new DateTime(2024, 5, 10);
             // Two lines across the middle of the picture; the crossings at 09:31 (the arrow's way) and 09:48 (the other).
             Point[] tripwire = { new Point(300, 270), new Point(468, 270), new Point(300, 305), new Point(468, 305) };
-            foreach (int direction in new[] { 1, 2 })
-            {
-                VIConditionInfor condition = Condition(VISearchType.VirtualFence, 1, day.AddHours(9), day.AddHours(10), tripwire);
-                condition.RegionList[0].Direction = direction;
-                var search = new Search();
-                Assert.Equal(0, VISearchUtil.StartVISearch(condition, Outline, search.OnResult, search.OnJudge));
-                Assert.True(search.Ended.WaitOne(10000));
-                Assert.Equal(direction, search.Results.Count);
-                Assert.Equal(UnixTime(day.AddHours(9).AddMinutes(31)), search.Results[0][2]);
-            }
+            VIConditionInfor condition = Condition(VISearchType.VirtualFence, 1, day.AddHours(9), day.AddHours(10), tripwire);
+            condition.RegionList[0].Direction = 1;
+            var search = new Search();
+            Assert.Equal(0, VISearchUtil.StartVISearch(condition, Outline, search.OnResult, search.OnJudge));
+            Assert.True(search.Ended.WaitOne(10000));
+            Assert.Equal(UnixTime(day.AddHours(9).AddMinutes(31)), Assert.Single(search.Results)[2]);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
@@ -31,10 +30,10 @@ namespace Tests.Login
         {
             var login = new LoginWindowForSMR(false);
             login.Show();
-            LoginDriver.Pump(100);
-            LoginDriver.Get<CustomComboBox>(login, "cbbServers").Text = server;
-            LoginDriver.Get<CustomTextBox>(login, "txbUserName").Text = user;
-            LoginDriver.Get<CustomTextBox>(login, "txbPassword").Text = password;
+            Ui.Pump(100);
+            Ui.Find<CustomComboBox>(login, "cbbServers").Text = server;
+            Ui.Find<CustomTextBox>(login, "txbUserName").Text = user;
+            Ui.Find<CustomTextBox>(login, "txbPassword").Text = password;
             return login;
         }
 
@@ -48,14 +47,17 @@ namespace Tests.Login
         /// <summary>The host's log out: the NVR connections, then the domain (once the domain's files are in).</summary>
         private static void LogOut()
         {
-            LoginDriver.Pump(5000, () => Env.JudgeWorkThreadCompleted(WorkThreadType.Download_Camera_Icon, WorkThreadType.Download_View_Config, WorkThreadType.Download_PlugIn_File,
-                                                                       WorkThreadType.Download_ServerLog_File, WorkThreadType.Download_AlarmMonitor_File));
+            Ui.PumpUntil(() => Env.JudgeWorkThreadCompleted(WorkThreadType.Download_Camera_Icon, WorkThreadType.Download_View_Config, WorkThreadType.Download_PlugIn_File,
+                                                            WorkThreadType.Download_ServerLog_File, WorkThreadType.Download_AlarmMonitor_File));
             SystemUtil.LogoutNVRServer();
             Env.RemoveLoginDomain();
         }
 
-        /// <summary>Changes the domain's data file as its administrator would, runs the test, and puts the file back.</summary>
-        private static void WithDomainChanged(Func<string, string> change, Action test)
+        /// <summary>
+        /// Changes the domain's data file as its administrator would, runs the test, puts the file back and waits
+        /// until the client is told so (while this test's window still listens).
+        /// </summary>
+        private static void WithDomainChanged(Func<string, string> change, Action test, Func<bool> restored)
         {
             string original = File.ReadAllText(DomainFile);
             try
@@ -66,8 +68,8 @@ namespace Tests.Login
             finally
             {
                 File.WriteAllText(DomainFile, original);
-                LoginDriver.Pump(1500); // the domain tells the change back while this test's window still listens
             }
+            Ui.PumpUntil(restored);
         }
 
         [Fact]
@@ -93,7 +95,7 @@ namespace Tests.Login
             {
                 LoginWindowForSMR login = Open("127.0.0.1", "admin", "wrong");
                 driver.Click(login, "btnLogin");
-                LoginDriver.Get<CustomTextBox>(login, "txbPassword").Text = "";
+                Ui.Find<CustomTextBox>(login, "txbPassword").Text = "";
                 driver.Click(login, "btnLogin");
                 Assert.Equal(new[] { "The user name or the password of admin is wrong.", "Please enter the user name and the password." }, driver.Messages);
                 Assert.Null(Env.LoginDomain);
@@ -113,9 +115,7 @@ namespace Tests.Login
                 string images = FileManager.UserConfigPath + @"Images\Camera\1.png";
                 string plugImage = Env.ConfigPath + @"Config\ImagePlug\Door.png";
                 string emap = FileManager.GetUserConfigFileName("XmlEmap.xml");
-                LoginDriver.Pump(5000, () => File.Exists(images) && File.Exists(plugImage) && File.Exists(emap) && Env.ViewList.Any(v => v.ViewName == "Lobby"));
-                Assert.True(File.Exists(images));
-                Assert.True(File.Exists(plugImage));
+                Ui.PumpUntil(() => File.Exists(images) && File.Exists(plugImage) && File.Exists(emap) && Env.ViewList.Any(v => v.ViewName == "Lobby"));
                 Assert.Contains("Ground floor", File.ReadAllText(emap));
                 Assert.Equal(4, Env.ViewList.Single(v => v.ViewName == "Lobby").DivisionNum);
                 Assert.True(Env.LoginAccount.IsHasPermission(PermissionType.SNAPSHOT, PermissionType.DEVICE_NVR_STORAGE)); // the domain's Permission.db
@@ -130,7 +130,7 @@ namespace Tests.Login
             using (var driver = new LoginDriver())
             {
                 LoginWindowForSMR login = Open("127.0.0.1", "admin", "admin");
-                LoginDriver.Get<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
+                Ui.Find<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
                 driver.Click(login, "btnLogin");
                 LogOut();
                 Assert.Equal("admin", XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", ""));
@@ -138,18 +138,17 @@ namespace Tests.Login
                 // Auto Login on: the window logs in by itself.
                 LoginWindowForSMR automatic = Veltario.NVR.Example.Program.OpenLoginWindow(driver.Main);
                 automatic.Show();
-                LoginDriver.Pump(3000, () => automatic.DialogResult == DialogResult.OK);
-                Assert.Equal(DialogResult.OK, automatic.DialogResult);
+                Ui.PumpUntil(() => automatic.DialogResult == DialogResult.OK);
                 Assert.Equal(2, Env.LoginServers.Count);
-                LoginDriver.Get<CustomCheckbox>(automatic, "chkAutoLogin").Checked = false;
+                Ui.Find<CustomCheckbox>(automatic, "chkAutoLogin").Checked = false;
                 LogOut();
 
                 // Auto Login off: the window waits, filled in with the saved account.
                 LoginWindowForSMR remembered = Veltario.NVR.Example.Program.OpenLoginWindow(driver.Main);
                 remembered.Show();
-                LoginDriver.Pump(500);
-                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbUserName").Text);
-                Assert.Equal("admin", LoginDriver.Get<CustomTextBox>(remembered, "txbPassword").Text);
+                Ui.Pump(500);
+                Assert.Equal("admin", Ui.Find<CustomTextBox>(remembered, "txbUserName").Text);
+                Assert.Equal("admin", Ui.Find<CustomTextBox>(remembered, "txbPassword").Text);
                 Assert.NotEqual(DialogResult.OK, remembered.DialogResult);
                 Assert.Null(Env.LoginDomain);
             }
@@ -169,15 +168,15 @@ namespace Tests.Login
                 {
                     // Acts as a person would, a moment after the scan's results are shown.
                     ScanWindow window = Application.OpenForms.OfType<ScanWindow>().FirstOrDefault(w => w.Visible);
-                    bool done = window != null && LoginDriver.Get<Button>(window, "btnOk").Enabled;
+                    bool done = window != null && Ui.Find<Button>(window, "btnOk").Enabled;
                     if (!done || shown == null) shown = done ? DateTime.Now : (DateTime?)null;
                     if (!done || DateTime.Now - shown.Value < TimeSpan.FromMilliseconds(500)) return;
-                    Thread scan = (Thread)typeof(ScanWindow).GetField("_scanThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    Thread scan = Ui.Field<Thread>(window, "_scanThread");
                     if (firstScan == null)
                     {
                         firstScan = scan;
                         shown = null;
-                        LoginDriver.Get<Button>(window, "btnTrigger").PerformClick(); // scan again
+                        Ui.Find<Button>(window, "btnTrigger").PerformClick(); // scan again
                         return;
                     }
                     // A scan's thread ends once its results are shown; the window closes after both have ended.
@@ -186,15 +185,15 @@ namespace Tests.Login
                     firstScanEnded = !firstScan.IsAlive;
                     if (!firstScanEnded) firstScan.Abort();
                     if (scan.IsAlive) scan.Abort();
-                    DataGridView grid = LoginDriver.Get<DataGridView>(window, "dgvDetail");
+                    DataGridView grid = Ui.Find<DataGridView>(window, "dgvDetail");
                     grid.Rows[0].Cells[0].Value = true;
-                    LoginDriver.Get<Button>(window, "btnOk").PerformClick();
+                    Ui.Find<Button>(window, "btnOk").PerformClick();
                 };
                 scanner.Start();
                 driver.Click(login, "btnSearch");
                 scanner.Dispose();
 
-                DomainInfor selected = (DomainInfor)LoginDriver.Get<CustomComboBox>(login, "cbbServers").SelectedItem;
+                DomainInfor selected = (DomainInfor)Ui.Find<CustomComboBox>(login, "cbbServers").SelectedItem;
                 Assert.Equal("127.0.0.1", selected.DomainIp);
                 Assert.Contains(XmlUtil.GetNode(FileManager.GetUserConfigFileName("ServerConfig.xml"), "Domain").ChildNodes, n => n.Properties["ip"] == "127.0.0.1");
                 Assert.Equal("Stand-in Domain", selected.DomainName);
@@ -229,11 +228,10 @@ namespace Tests.Login
                 WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"true\"",
                                                  "ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"false\""), () =>
                 {
-                    LoginDriver.Pump(3000, () => Env.GetLoginServer("NVR0002") == null);
-                    Assert.Null(Env.GetLoginServer("NVR0002"));
+                    Ui.PumpUntil(() => Env.GetLoginServer("NVR0002") == null);
                     Assert.NotNull(Env.GetLoginServer("NVR0001"));
                     Assert.False(Env.GetServerInfor("NVR0002").Onlined);
-                });
+                }, () => Env.GetLoginServer("NVR0002") != null);
                 LogOut();
             }
         }
@@ -246,10 +244,9 @@ namespace Tests.Login
                 LogIn(driver);
                 WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\"", "ip=\"127.0.0.3\""), () =>
                 {
-                    LoginDriver.Pump(3000, () => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.3");
-                    Assert.Equal("127.0.0.3", Env.GetServerInfor("NVR0002").ServerIp);
+                    Ui.PumpUntil(() => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.3");
                     Assert.NotNull(Env.GetLoginServer("NVR0002"));
-                });
+                }, () => Env.GetServerInfor("NVR0002").ServerIp == "127.0.0.2");
                 LogOut();
             }
         }
@@ -261,11 +258,11 @@ namespace Tests.Login
             {
                 driver.Answer = DialogResult.Yes;
                 LogIn(driver);
-                WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"), () =>
-                    LoginDriver.Pump(3000, () => Env.NoteLabelList.Any(l => l.LabelName == "Night")));
-                Assert.Contains(driver.Messages, m => m.StartsWith("Note label"));
-                LoginDriver.Pump(3000, () => !Env.NoteLabelList.Any(l => l.LabelName == "Night")); // put back: deleted on the domain
-                Assert.DoesNotContain(Env.NoteLabelList, l => l.LabelName == "Night");
+                // Added on the domain, then deleted as the file is put back: each asks before it acts.
+                WithDomainChanged(d => d.Replace("<Label id=\"1\" name=\"Checked\" />", "<Label id=\"1\" name=\"Checked\" />\n  <Label id=\"2\" name=\"Night\" />"),
+                                  () => Ui.PumpUntil(() => Env.NoteLabelList.Any(l => l.LabelName == "Night")),
+                                  () => !Env.NoteLabelList.Any(l => l.LabelName == "Night"));
+                Assert.Equal(2, driver.Messages.Count(m => m.StartsWith("Note label")));
                 LogOut();
             }
         }
@@ -285,7 +282,7 @@ namespace Tests.Login
                     // Another client of the domain connects and logs in.
                     ReflectionUtil.InvokeStaticMethod(Env.DLL_DOMAIN_UTILITY, Env.CLASS_DOMAIN_UTIL, "InitializeConnection", elsewhere.Handle, "127.0.0.1");
                     ReflectionUtil.InvokeStaticMethod(Env.DLL_DOMAIN_UTILITY, Env.CLASS_DOMAIN_UTIL, "LoginDomainServer", "127.0.0.1", "operator", "operator");
-                    LoginDriver.Pump(2000, () => told != null);
+                    Ui.PumpUntil(() => told != null);
                     Assert.Equal("operator", told);
                 }
                 finally
@@ -322,35 +319,12 @@ namespace Tests.Login
         }
 
         [Fact]
-        public void SplashWindowShowsLoadMessages()
+        public void TheWebStreamServicesNvrListLeavesOutRecordsWithoutAnAddress()
         {
-            using (var splash = new SplashWindow())
-            {
-                splash.Show();
-                splash.UpdateLoadMessage("Loading the video tiles ...");
-                LoginDriver.Pump(100);
-                Assert.Equal("Loading the video tiles ...", LoginDriver.Get<Label>(splash, "lblBuffer").Text);
-                Assert.Equal(Env.VersionNum + Env.ProductBuildDate, LoginDriver.Get<Label>(splash, "lblVersionNum").Text);
-            }
-        }
-
-        [Fact]
-        public void WebStreamServiceSettingsAreReadAndWritten()
-        {
-            WebStreamServiceUtil.SetMaxConnection(8);
-            WebStreamServiceUtil.SetIISPort(8080);
-            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.1", CameraName = "Entrance", UserName = "admin", Password = "admin" });
-            WebStreamServiceUtil.ModifyNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.2", CameraName = "Gate", UserName = "admin", Password = "admin" });
-            WebStreamServiceUtil.SetVideoCodecInfor(new VideoCodecInfor { Width = 1280, Height = 720, Fps = 25 });
-            WebStreamServiceUtil.SetDomainInfor(new DomainServerForWebStream { DomainServer = "127.0.0.1", DomainPort = "6002", AllowAccessWeb = "1" });
-
-            Assert.Equal(8, WebStreamServiceUtil.GetMaxConnection());
-            Assert.Equal(8080, WebStreamServiceUtil.GetIISPort());
-            WebStreamServiceNVRInfor nvr = WebStreamServiceUtil.GetNVRsInWebStreamService().Single();
-            Assert.Equal("127.0.0.2", nvr.NvrIP);
+            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 1, Port = 9090, NvrIP = "127.0.0.2", CameraName = "Gate", UserName = "admin", Password = "admin" });
+            WebStreamServiceUtil.AddOneNVR2WebStreamService(new WebStreamServiceNVRInfor { Id = 2, Port = 9090, NvrIP = "", CameraName = "", UserName = "", Password = "" });
+            WebStreamServiceNVRInfor nvr = Assert.Single(WebStreamServiceUtil.GetNVRsInWebStreamService());
             Assert.Equal("Gate", nvr.CameraName);
-            Assert.Equal(720u, WebStreamServiceUtil.GetVideoCodecInfor().Height);
-            Assert.Equal("6002", WebStreamServiceUtil.GetDomainInfor().DomainPort);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Tests.SplitScreen
                 bar.Value = brightness;
                 Ui.All(form).OfType<Button>().First(b => b.Text == button).PerformClick();
             }, "ImageForm");
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", EventArgs.Empty);
             cell.viewMouseDown(true);
             cell._cms.Close();
             Ui.Field<ToolStripMenuItem>(cell, "tmiImageSettings").PerformClick();

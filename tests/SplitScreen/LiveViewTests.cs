@@ -41,7 +41,7 @@ namespace Tests.SplitScreen
             Control grid = Ui.Field<Control>(_host.Division.DvtMain, "tlpMain");
             Rectangle bounds = Cells[cell].Bounds;
             Point at = grid.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
-            Tests.CommonLibrary.Ui.Raise(grid, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Ui.Raise(grid, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
             Ui.Pump(300);
         }
 
@@ -165,8 +165,8 @@ namespace Tests.SplitScreen
         {
             Show("Lobby");
             ViewControl cell = Cells[3];
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
             Ui.Pump(300);
             FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
             Rectangle screen = Screen.PrimaryScreen.Bounds;
@@ -181,7 +181,7 @@ namespace Tests.SplitScreen
                 }
             }, 5000);
 
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
             Ui.Pump(300);
             Assert.Same(Ui.Field<Control>(_host.Division.DvtMain, "tlpMain"), cell.Parent);
             Assert.Equal(3, Cells.IndexOf(cell));
@@ -192,7 +192,7 @@ namespace Tests.SplitScreen
         {
             Show("Lobby");
             ViewControl cell = Cells[1];
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
             ClickToolBar("ptbVolum");
             VolumeControl volume = Application.OpenForms.OfType<VolumeControl>().Single();
             TrackBar slider = Ui.Field<TrackBar>(volume, "tkbVolume");
@@ -214,7 +214,7 @@ namespace Tests.SplitScreen
         /// <summary>Opens the cell's menu as a right click does and clicks the item of that name.</summary>
         private static void ClickMenu(ViewControl cell, string text)
         {
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", System.EventArgs.Empty);
             cell.viewMouseDown(true);
             ToolStripMenuItem item = Items(cell._cms.Items).First(i => i.Text == text);
             cell._cms.Close();
@@ -319,8 +319,8 @@ namespace Tests.SplitScreen
         {
             Show("Lobby");
             ViewControl cell = Cells[0];
-            Tests.CommonLibrary.Ui.Raise(cell, "OnClick", EventArgs.Empty);
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
             FloatWindow window = Assert.IsType<FloatWindow>(cell.Parent);
             FullScreenPtzControl pad = Ui.Field<FullScreenPtzControl>(window, "fullScreenPtzControl");
             Assert.True(pad.Visible);
@@ -345,7 +345,7 @@ namespace Tests.SplitScreen
                 Assert.Equal(DialogResult.OK, delete.ShowDialog());
                 Assert.Equal("Desk", delete.DeletePreset.PresetName);
             }
-            Tests.CommonLibrary.Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
+            Ui.Raise(cell, "OnDoubleClick", EventArgs.Empty);
             Ui.Pump(300);
         }
     }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
+using System.Diagnostics;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Utility;
@@ -29,28 +29,29 @@ namespace Tests.VideoTile
                 Assert.Equal(VideoTileHost.SERVER_ID, vct.ServerId);
                 string fileName;
                 ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 0, 0, null, null, null, null, false, vct, 0);
-                Assert.True(VideoTileHost.WaitFor(() => ReplayFileManager.GetReplayFileStatus(item, out fileName, false, 0) == DownloadStateType.Downloaded));
+                Ui.PumpUntil(() => ReplayFileManager.GetReplayFileStatus(item, out fileName, false, 0) == DownloadStateType.Downloaded);
 
                 Assert.True(vct.InitializePlayBack(0));
-                Assert.True(VideoTileHost.WaitFor(() => vct.CurrentPlayState == PlayStateType.Play));
+                Ui.PumpUntil(() => vct.CurrentPlayState == PlayStateType.Play);
                 Assert.Equal(fileName + ".video", vct.CurrentFileName);
-                Assert.True(VideoTileHost.WaitFor(() => vct.GetCurrentTimeForMediaPlayer() == "09:30:01"));
+                Ui.PumpUntil(() => vct.GetCurrentTimeForMediaPlayer() == "09:30:01");
 
                 vct.PausePlayback(false, true);
                 Assert.Equal(PlayStateType.Pause, vct.CurrentPlayState);
                 string paused = vct.GetCurrentTimeForMediaPlayer();
-                VideoTileHost.Pump(600);
+                Ui.Pump(600);
                 Assert.Equal(paused, vct.GetCurrentTimeForMediaPlayer());
 
                 Assert.Equal(0, vct.SeekTimeFrame("09:35:00"));
                 Assert.Equal("09:35:00", vct.GetCurrentTimeForMediaPlayer());
 
                 vct.Speed = 2;
+                Func<double> played = () => (TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer()) - new TimeSpan(9, 35, 0)).TotalSeconds;
+                Stopwatch watch = Stopwatch.StartNew();
                 vct.Play();
-                VideoTileHost.Pump(1000);
+                Ui.PumpUntil(() => played() >= 4);
                 vct.PausePlayback(false, true);
-                TimeSpan played = TimeSpan.Parse(vct.GetCurrentTimeForMediaPlayer()) - new TimeSpan(9, 35, 0);
-                Assert.InRange(played.TotalSeconds, 2.5, 8);     // x4: well past real time
+                Assert.InRange(played() / watch.Elapsed.TotalSeconds, 2.5, 6);     // x4: well past the time it really took
 
                 vct.SetFrameByFrameMode();
                 vct.SetFrameByFrameStep(25);
