@@ -3,6 +3,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Forms;
+using Veltario.NVR.MetaDraw.Controls;
 using Veltario.NVR.CoreType.Entity;
 using Xunit;
 using Env = Veltario.NVR.Common.Biz.Environments;
@@ -25,7 +27,10 @@ namespace Tests.SplitScreen
             return _host.Division.Vcts.First(v => v.Tag is CameraInfor && ((CameraInfor)v.Tag).CameraName == camera);
         }
 
-        /// <summary>The domain's DIO area of Entrance, fetched at login, is drawn over its tile (its red border is on the screen) once the tile is focused.</summary>
+        /// <summary>
+        /// The domain's DIO area of Entrance, fetched at login, is drawn over its tile (its red border is on the screen) once
+        /// the tile is focused, and the tile still gets the clicks on the window of its areas.
+        /// </summary>
         [Fact]
         public void TheDomainsDioAreaIsShownOverItsCamera()
         {
@@ -45,6 +50,10 @@ namespace Tests.SplitScreen
                     return false;
                 }
             });
+            bool clicked = false;
+            entrance.OnViewClick += (sender, e) => clicked = true;
+            Ui.Raise(Ui.Field<MetaContainer>(Ui.Field<FloatMetaAreaForm>(entrance, "_floatDIOAreaForm"), "_ccDraw"), "OnClick", EventArgs.Empty);
+            Assert.True(clicked);
         }
 
         /// <summary>

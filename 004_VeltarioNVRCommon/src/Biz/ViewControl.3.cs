@@ -280,6 +280,7 @@ namespace Veltario.NVR.Common.Biz
                                 _floatDIOAreaForm.AreaMouseDown += DIOAreaForm_AreaMouseDown;
                                 _floatDIOAreaForm.Show(this);
                             }
+                            else _floatDIOAreaForm.Show();
 
                             LocationFloatDIOAreaForm();
                             _floatDIOAreaForm.Clear();
@@ -414,6 +415,7 @@ namespace Veltario.NVR.Common.Biz
                 if (_floatDIOAreaForm != null)
                 {
                     _floatDIOAreaForm.Clear();
+                    _floatDIOAreaForm.Hide();   // an empty window is not see-through under Mono: it would hide the tile
                 }
             }
             catch (Exception e)

@@ -197,6 +197,7 @@ namespace Veltario.NVR.Common.Forms
             _ccDraw = new MetaContainer();
             _ccDraw.Dock = DockStyle.Fill;
             _ccDraw.Transparent = true;
+            _ccDraw.Beneath = _vct;
 
             if (_type == 0)  // normal
             {

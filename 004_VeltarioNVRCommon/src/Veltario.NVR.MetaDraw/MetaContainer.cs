@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Veltario.NVR.MetaDraw.Biz;
 using Veltario.NVR.MetaDraw.Enums;
@@ -12,7 +14,7 @@ namespace Veltario.NVR.MetaDraw.Controls
     /// handed (DoMouseDown/Move/Up): a press on a rectangle makes it current and raises
     /// MetaObjectHit and MetaObjectMouseDown; in Normal mode a drag then moves it, or resizes it
     /// when pressed on its lower-right corner, raising MetaObjectChanging on each move and
-    /// MetaObjectChanged on release.
+    /// MetaObjectChanged on release. A transparent one lets the mouse through to the control beneath it.
     /// </summary>
     public class MetaContainer : Control
     {
@@ -37,6 +39,9 @@ namespace Veltario.NVR.MetaDraw.Controls
         }
 
         public EditMode EditMode { get; set; }
+
+        /// <summary>The control the container lies over, which gets the mouse through a transparent one.</summary>
+        public Control Beneath { get; set; }
 
         public List<MetaObject> ObjectList
         {
@@ -185,6 +190,30 @@ namespace Veltario.NVR.MetaDraw.Controls
         private void OnMetaObjectChanged(MetaObject metaObject)
         {
             if (MetaObjectChanged != null) MetaObjectChanged(metaObject, new MetaObjectChangedArgs());
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); PassThrough("OnMouseDown", e); }
+        protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); PassThrough("OnMouseUp", e); }
+        protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); PassThrough("OnMouseMove", e); }
+        protected override void OnClick(EventArgs e) { base.OnClick(e); PassThrough("OnClick", e); }
+        protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); PassThrough("OnDoubleClick", e); }
+
+        /// <summary>
+        /// Hands a mouse event of a transparent container on to the control it lies over: under Mono the
+        /// window it lies in is not see-through (X has no such windows without a compositor), so it takes
+        /// the presses that a see-through one lets pass.
+        /// </summary>
+        private void PassThrough(string handler, EventArgs e)
+        {
+            if (!_transparent || Beneath == null) return;
+            MouseEventArgs mouse = e as MouseEventArgs;
+            if (mouse != null)
+            {
+                Point at = Beneath.PointToClient(PointToScreen(mouse.Location));
+                e = new MouseEventArgs(mouse.Button, mouse.Clicks, at.X, at.Y, mouse.Delta);
+            }
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { mouse == null ? typeof(EventArgs) : typeof(MouseEventArgs) }, null)
+                .Invoke(Beneath, new object[] { e });
         }
 
         protected override void OnPaint(PaintEventArgs e)
