@@ -96,6 +96,14 @@ namespace Tests
             control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
             return bitmap;
         }
+
+        /// <summary>What the screen shows in the area.</summary>
+        public static Bitmap Screen(Rectangle area)
+        {
+            Bitmap bitmap = new Bitmap(area.Width, area.Height);
+            using (Graphics g = Graphics.FromImage(bitmap)) g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+            return bitmap;
+        }
     }
 
     /// <summary>

@@ -41,9 +41,8 @@ namespace Tests.SplitScreen
             Rectangle tile = entrance.RectangleToScreen(entrance.ClientRectangle);
             Ui.PumpUntil(() =>
             {
-                using (Bitmap shot = new Bitmap(tile.Width, tile.Height))
+                using (Bitmap shot = Ui.Screen(tile))
                 {
-                    using (Graphics g = Graphics.FromImage(shot)) g.CopyFromScreen(tile.Location, Point.Empty, tile.Size);
                     for (int x = 0; x < shot.Width; x++)
                         for (int y = 0; y < shot.Height; y++)
                             if (shot.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()) return true;

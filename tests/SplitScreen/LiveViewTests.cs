@@ -174,11 +174,8 @@ namespace Tests.SplitScreen
             // The camera's picture is on the screen (a tile without one is black).
             Ui.PumpUntil(() =>
             {
-                using (Bitmap pixel = new Bitmap(1, 1))
-                {
-                    using (Graphics g = Graphics.FromImage(pixel)) g.CopyFromScreen(screen.Width / 4, screen.Height / 4, 0, 0, pixel.Size);
+                using (Bitmap pixel = Ui.Screen(new Rectangle(screen.Width / 4, screen.Height / 4, 1, 1)))
                     return pixel.GetPixel(0, 0).ToArgb() != Color.Black.ToArgb();
-                }
             }, 5000);
 
             Ui.Raise(cell, "OnDoubleClick", System.EventArgs.Empty);
