@@ -7,7 +7,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using Veltario.NVR.Common.Biz;
+using Veltario.NVR.Common.Forms;
 using Veltario.NVR.Common.Utility;
+using Veltario.NVR.CommonLibrary.Controls;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Xunit;
@@ -16,15 +18,18 @@ namespace Tests.VideoTile
 {
     /// <summary>
     /// A recorded clip is fetched from the NVR by a downloader of ReplayFileManager's pool (DownControl), which
-    /// reports progress, data ready and done; an NVR that doesn't answer fails the download.
+    /// reports progress, data ready and done; an NVR that doesn't answer fails the download; a clip save waiting
+    /// for a download is cancelled from its progress window.
     /// </summary>
     public class DownloadTests : IClassFixture<VideoTileHost>, IDisposable
     {
         private readonly Form _owner = new Form();
         private readonly DateTime _slot = DateTime.Today.AddDays(-1).AddHours(9).AddMinutes(30);
+        private readonly VideoTileHost _host;
 
         public DownloadTests(VideoTileHost host)
         {
+            _host = host;
             _owner.Show();
             ReplayFileManager.SetPoolOwner(_owner);
             ReplayFileManager.InitializeDownControlPool();
@@ -94,6 +99,47 @@ namespace Tests.VideoTile
             Assert.False(File.Exists(fileName + ".video"));
             Veltario.NVR.Common.Biz.Environments.RemoveLoginServer(off);
             Veltario.NVR.Common.Biz.Environments.RemoveServer(off.ServerId);
+        }
+
+        [Fact]
+        public void AClipSaveWaitingForItsDownloadIsCancelledWithYes()
+        {
+            DateTime slot = _slot.AddDays(-1);
+            string item = FileManager.GenerateReplayFileItem(VideoTileHost.SERVER_ID, 1, slot.Year, slot.Month, slot.Day, slot.Hour, slot.Minute);
+            string partial = ReplayFileManager.GenerateReplayFileName(item, 0) + ".video";
+            Directory.CreateDirectory(Path.GetDirectoryName(partial));
+            File.WriteAllText(partial, "VIDEO\n");     // the download has begun and not ended
+            VideoClipUtil clip = new VideoClipUtil { FileList = new List<string> { item } };
+            clip.RegisterCallBack(file => { }, file => false);
+            bool completed = false, ended = false;
+            clip.SaveVideoClipCompleted += (sender, e) => completed = ended = true;
+            clip.SaveVideoClipFailure += (sender, e) => ended = true;
+            string target = Path.Combine(_host.TempFolder(), "clip.avi");
+            clip.StartSaveVideoClip(VideoTileHost.SERVER_ID, 1, Veltario.NVR.Common.Biz.Environments.DownloadPath, target,
+                "09:30:10", "09:30:40", false, slot.Date, false, 0);
+
+            bool yesShown = false;
+            try
+            {
+                using (new DialogDriver().On<MessageFrom>(box =>
+                {
+                    CustomButton yes = Ui.Find<CustomButton>(box, "btnYes");
+                    yesShown = yes.Visible;
+                    if (yesShown) Ui.Click(yes); else box.DialogResult = DialogResult.Cancel;
+                }))
+                {
+                    Ui.Click(Ui.Find<CustomButton>(clip.ProForm, "btnCanel"));
+                }
+                Assert.True(yesShown);
+            }
+            finally
+            {
+                if (!yesShown) clip.IsCancel = true;     // a save left waiting would hang the tests' end
+                Ui.PumpUntil(() => ended);   // the save saw the cancel and stopped waiting
+            }
+            Assert.False(Application.OpenForms.OfType<ProgressForm>().Any());
+            Assert.False(completed);
+            Assert.False(File.Exists(target));
         }
     }
 }

@@ -1,5 +1,6 @@
 /*
  * Message kinds, default Warning. None is -1: MediaPlayer's alarm type when it is opened for no alarm.
+ * The names 004's callers use share the value of the box they show: a message with OK, or a question.
  */
 namespace Veltario.NVR.CoreType.Enums
 {
@@ -16,14 +17,10 @@ namespace Veltario.NVR.CoreType.Enums
         ERROR = Error,
         NONE = None,
         Information = 5, MSG_INFORMATION = Information,
-        Confirm = 6,
-        OK = 7,
-        Alert = 8,
-        AlertContinue = 9,
-        Critical = 10,
-        Ignore = 11,
-        InformationOKCancel = 12,
-        NORMAL_ALARM = 13,
+        Confirm = 6, OK = Confirm,
+        Alert = Warning, AlertContinue = Warning, Ignore = Warning,
+        Critical = Error,
+        InformationOKCancel = Question, NORMAL_ALARM = Question,
         PreEvent = 14
     }
 }
