@@ -53,11 +53,18 @@ namespace Tests.Login
             Env.RemoveLoginDomain();
         }
 
+        /// <summary>The domain's data with NVR0002 (127.0.0.2) set offline.</summary>
+        internal static string Nvr0002Offline(string domain)
+        {
+            return domain.Replace("ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"true\"",
+                                  "ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"false\"");
+        }
+
         /// <summary>
         /// Changes the domain's data file as its administrator would, runs the test, puts the file back and waits
         /// until the client is told so (while this test's window still listens).
         /// </summary>
-        private static void WithDomainChanged(Func<string, string> change, Action test, Func<bool> restored)
+        internal static void WithDomainChanged(Func<string, string> change, Action test, Func<bool> restored)
         {
             string original = File.ReadAllText(DomainFile);
             try
@@ -225,8 +232,7 @@ namespace Tests.Login
             using (var driver = new LoginDriver())
             {
                 LogIn(driver);
-                WithDomainChanged(d => d.Replace("ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"true\"",
-                                                 "ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"false\""), () =>
+                WithDomainChanged(Nvr0002Offline, () =>
                 {
                     Ui.PumpUntil(() => Env.GetLoginServer("NVR0002") == null);
                     Assert.NotNull(Env.GetLoginServer("NVR0001"));

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using Veltario.NVR.Common.Biz;
 using Veltario.NVR.Common.Forms;
@@ -63,19 +62,11 @@ namespace Tests.SplitScreen
         public void AnNvrGoingOfflineLogsItOutAndBreaksItsTiles()
         {
             Assert.IsAssignableFrom<MainConsoleBase>(_host.Main);
-            string domain = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Domain", "Domain.xml"), original = File.ReadAllText(domain);
-            try
+            Tests.Login.LoginTests.WithDomainChanged(Tests.Login.LoginTests.Nvr0002Offline, () =>
             {
-                File.WriteAllText(domain, original.Replace("ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"true\"",
-                                                           "ip=\"127.0.0.2\" omnicomPort=\"2809\" streamPort=\"9090\" module=\"2\" channels=\"16\" version=\"3.1.0\" online=\"false\""));
                 Ui.PumpUntil(() => Env.GetLoginServer("NVR0002") == null && !Cell("Gate").IsConnectStream() && !Cell("Parking").IsConnectStream());
                 Assert.True(Cell("Entrance").IsConnectStream());
-            }
-            finally
-            {
-                File.WriteAllText(domain, original);
-            }
-            Ui.PumpUntil(() => Env.GetLoginServer("NVR0002") != null);
+            }, () => Env.GetLoginServer("NVR0002") != null);
         }
     }
 }

@@ -40,15 +40,15 @@ namespace Tests.VideoTile
             _owner.Dispose();
         }
 
-        private string Item(string serverId)
+        private static string Item(string serverId, DateTime slot)
         {
-            return FileManager.GenerateReplayFileItem(serverId, 1, _slot.Year, _slot.Month, _slot.Day, _slot.Hour, _slot.Minute);
+            return FileManager.GenerateReplayFileItem(serverId, 1, slot.Year, slot.Month, slot.Day, slot.Hour, slot.Minute);
         }
 
         [Fact]
         public void AClipIsFetchedOnceAndReportedToTheCallbacks()
         {
-            string item = Item(VideoTileHost.SERVER_ID);
+            string item = Item(VideoTileHost.SERVER_ID, _slot);
             var progress = new List<int>();
             string ready = null, done = null, fileName;
             Stopwatch fetch = Stopwatch.StartNew();
@@ -89,7 +89,7 @@ namespace Tests.VideoTile
             Veltario.NVR.Common.Biz.Environments.AddServer(off);
             Veltario.NVR.Common.Biz.Environments.AddLoginServer(off, false);
 
-            string item = Item("nvr-off"), failed = null, fileName;
+            string item = Item("nvr-off", _slot), failed = null, fileName;
             ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, item, out fileName, 3, 0, null, null,
                 (view, down, file) => { failed = file; return false; }, null, false, null, 0);
 
@@ -105,7 +105,7 @@ namespace Tests.VideoTile
         public void AClipSaveWaitingForItsDownloadIsCancelledWithYes()
         {
             DateTime slot = _slot.AddDays(-1);
-            string item = FileManager.GenerateReplayFileItem(VideoTileHost.SERVER_ID, 1, slot.Year, slot.Month, slot.Day, slot.Hour, slot.Minute);
+            string item = Item(VideoTileHost.SERVER_ID, slot);
             string partial = ReplayFileManager.GenerateReplayFileName(item, 0) + ".video";
             Directory.CreateDirectory(Path.GetDirectoryName(partial));
             File.WriteAllText(partial, "VIDEO\n");     // the download has begun and not ended
