@@ -118,6 +118,7 @@ namespace Veltario.NVR.CommonLibrary.Biz
                     Outputer.WriteLine("[Alex.Doe@DiskActiveTime@Close]", "PdhCloseQuery Start");
                     int ret = DiskActiveTime.PdhCloseQuery(_queryData);
                     Outputer.WriteLine("[Alex.Doe@DiskActiveTime@Close]", "PdhCloseQuery Ret {0}", ret);
+                    _queryData = new Query();
                 }
             }
             catch (Exception e)
