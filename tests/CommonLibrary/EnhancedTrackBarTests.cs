@@ -123,6 +123,15 @@ namespace Tests.CommonLibrary
 
             timeline.ResetDataGuage();
             Assert.Equal(timeline.TrackLineColor.ToArgb(), Ui.Paint(timeline).GetPixel(101, 6).ToArgb());
+
+            // A first file of a tenth of the track (28 pixels) is followed by segment 3 at 28 + 2 * 2.
+            timeline.FirstFileSegmentCount = 10;
+            timeline.UpdateDataGuage(0, 100);
+            timeline.UpdateDataGuage(3, 100);
+            picture = Ui.Paint(timeline);
+            Assert.Equal(timeline.GuageColor.ToArgb(), picture.GetPixel(20, 6).ToArgb());
+            Assert.Equal(timeline.GuageColor.ToArgb(), picture.GetPixel(33, 6).ToArgb());
+            Assert.Equal(timeline.TrackLineColor.ToArgb(), picture.GetPixel(30, 6).ToArgb());
         }
     }
 }

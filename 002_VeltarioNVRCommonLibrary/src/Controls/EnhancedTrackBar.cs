@@ -519,7 +519,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
         /// 获取或设置滑块轨道高度。
         /// </summary>
         [Category("Appearance")]
-        [DefaultValue(4)]
+        [DefaultValue(3)]
         [Description("获取或设置滑块轨道高度。")]
         public int TrackLineHeight
         {
@@ -594,7 +594,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
         /// 获取或设置刻度线高度。
         /// </summary>
         [Category("Appearance")]
-        [DefaultValue(6)]
+        [DefaultValue(4)]
         [Description("获取或设置刻度线高度。")]
         public int TickHeight
         {
@@ -621,7 +621,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
         /// 获取或设置缩进高度。
         /// </summary>
         [Category("Appearance")]
-        [DefaultValue(2)]
+        [DefaultValue(6)]
         [Description("获取或设置缩进高度。")]
         public int IndentHeight
         {
@@ -1157,7 +1157,6 @@ namespace Veltario.NVR.CommonLibrary.Controls
             }
             set
             {
-                _flags.Clear();
                 _flags = value;
                 Invalidate();
             }
@@ -1926,8 +1925,10 @@ namespace Veltario.NVR.CommonLibrary.Controls
                         }
                         else
                         {
-                            _0ffset.Add(0, 0);
-                            _0ffset.Add(item.Key + 1, _0ffset[item.Key] + (int)segmentWidth);
+                            _0ffset[0] = 0;
+                            if (!_0ffset.ContainsKey(item.Key))
+                                _0ffset[item.Key] = Width / _firstFileSegmentCount + (item.Key - 1) * (int)segmentWidth;
+                            _0ffset[item.Key + 1] = _0ffset[item.Key] + (int)segmentWidth;
                         }
 
                         // The product is computed in integers, then divided as a float; for
