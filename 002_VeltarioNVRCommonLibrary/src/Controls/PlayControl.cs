@@ -133,7 +133,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
                 {
                     if (value == 0)
                     {
-                        if (ControlStatus != ControlStatus.BackPlay && ControlStatus != ControlStatus.BackPlayPause)
+                        if (ControlStatus != ControlStatus.BackPlayPause)
                         {
                             // Can't BackPlay
                             ChangeBackPlayStatus(ControlStatus.Reset);
@@ -509,9 +509,9 @@ namespace Veltario.NVR.CommonLibrary.Controls
             }
             else if (status == ControlStatus.Disable)
             {
+                TkbValue = 0;
                 ChangePlayStatus(status);
                 ChangeBackPlayStatus(status);
-                TkbValue = 0;
             }
             else if (status == ControlStatus.BackPlay)
             {
@@ -565,7 +565,8 @@ namespace Veltario.NVR.CommonLibrary.Controls
                     ChangeCueStatus(ControlStatus.Reset);
                 }
 
-                ChangeLoopStatus(LoopStatus.Enable);
+                if (_loopStatus == LoopStatus.Disable && _cueIn != -1 && _cueOut > _cueIn)
+                    ChangeLoopStatus(LoopStatus.Enable);
                 ChangeSnapshotStatus(SnapShotStatus.Enable);
                 ChangePlayFrameStatus(FrameStatus.Enable);
 
@@ -937,6 +938,8 @@ namespace Veltario.NVR.CommonLibrary.Controls
 
 
             ChangePlayFrameStatus(FrameStatus.RealTime);
+            if (_controlStatus == ControlStatus.Disable)
+                ChangePlayFrameStatus(FrameStatus.Disable);
             _speed = 0;
             StartTime = -1;
             EndTime = -1;
