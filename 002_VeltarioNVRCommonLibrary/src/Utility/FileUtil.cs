@@ -67,10 +67,11 @@ namespace Veltario.NVR.CommonLibrary.Utility
            
             FileStream oFileStream = null;
             Bitmap oBitmap = null ;
+            Image oImage = null;
             try
             {
                 oFileStream = new FileStream(picPath, FileMode.Open);
-                Image oImage = System.Drawing.Image.FromStream(oFileStream);
+                oImage = System.Drawing.Image.FromStream(oFileStream);
                 oBitmap = new Bitmap(oImage);                            
 
             }
@@ -80,6 +81,11 @@ namespace Veltario.NVR.CommonLibrary.Utility
             }
             finally
             {
+                if (oImage != null)
+                {
+                    oImage.Dispose();
+                    oImage = null;
+                }
                 if (oFileStream != null)
                 {
                     oFileStream.Close();
