@@ -25,10 +25,12 @@ namespace Veltario.NVR.CommonLibrary.Utility
                 result = MD5String(result + key);
                 byte[] HashByte = System.Text.Encoding.UTF8.GetBytes(result);
                 //把获取到的数据加密后追加到原来数据的末尾
-                FileStream fsw = new FileStream(filePath, System.IO.FileMode.Open, FileAccess.ReadWrite);
-                fsw.Write(buffer, 0, buffer.Length); //原来文档里的信息
-                fsw.Write(HashByte, 0, HashByte.Length); //加密后的信息
-                fsw.Close();
+                using (FileStream fsw = new FileStream(filePath, System.IO.FileMode.Open, FileAccess.ReadWrite))
+                {
+                    fsw.Write(buffer, 0, buffer.Length); //原来文档里的信息
+                    fsw.Write(HashByte, 0, HashByte.Length); //加密后的信息
+                    fsw.Close();
+                }
                 return result;
             }
             catch (Exception err)
@@ -46,8 +48,8 @@ namespace Veltario.NVR.CommonLibrary.Utility
                 byte[] buffer = new byte[fs.Length];
                 fs.Read(buffer, 0, (int)fs.Length);
                 fs.Close();
-                string text = System.Text.Encoding.UTF8.GetString(buffer);
-                text = text.Replace(text.Substring(text.Length - 32), "");
+                byte[] bA = new byte[buffer.Length - 32];
+                Array.Copy(buffer, bA, bA.Length);
                 string fileName = path.Substring(path.LastIndexOf("\\") + 1);
                 if (!Directory.Exists(tempPath)) {
                     Directory.CreateDirectory(tempPath);
@@ -58,7 +60,6 @@ namespace Veltario.NVR.CommonLibrary.Utility
                     System.IO.File.Delete(fPath);
                 }
                 FileStream f = System.IO.File.Create(fPath);
-                byte[] bA = System.Text.Encoding.UTF8.GetBytes(text);
                 f.Write(bA, 0, bA.Length);
                 f.Close();
                 return fPath;
