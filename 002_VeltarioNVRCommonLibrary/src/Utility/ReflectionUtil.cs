@@ -35,7 +35,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
             object _target = CreateInstance(dllName, className);
             Type type = _target.GetType();
 
-            object ret = type.InvokeMember(methodName, BindingFlags.InvokeMethod, null, target, args);
+            object ret = type.InvokeMember(methodName, BindingFlags.InvokeMethod, null, target ?? _target, args);
             return ret;
         }
 
