@@ -9,12 +9,14 @@ namespace Veltario.NVR.CommonLibrary.Utility
         public static string GetPropertyValue(RegistryMainKeyType mainKeyType, string subKeyName, string propertyName)
         {
             RegistryKey mainKey = GetMainKey(mainKeyType);
-            RegistryKey subKey = mainKey.OpenSubKey(subKeyName);
-            if (subKey != null)
+            using (RegistryKey subKey = mainKey.OpenSubKey(subKeyName))
             {
-                object value = subKey.GetValue(propertyName);
-                if (value != null)
-                    return value.ToString();
+                if (subKey != null)
+                {
+                    object value = subKey.GetValue(propertyName);
+                    if (value != null)
+                        return value.ToString();
+                }
             }
             throw new KeyNotFoundException("Assigned rgistry key not found.");
         }
@@ -25,17 +27,18 @@ namespace Veltario.NVR.CommonLibrary.Utility
             try
             {
                 RegistryKey mainKey = GetMainKey(mainKeyType);
-                RegistryKey subKey = mainKey.OpenSubKey(subKeyName);
-
-                string[] valueNames = subKey.GetValueNames();
-                object value;
-                string valueName;
-                foreach (string valueName_loopVariable in valueNames)
+                using (RegistryKey subKey = mainKey.OpenSubKey(subKeyName))
                 {
-                    valueName = valueName_loopVariable;
-                    value = subKey.GetValue(valueName);
-                    if (value != null)
-                        results.Add(valueName, value.ToString());
+                    string[] valueNames = subKey.GetValueNames();
+                    object value;
+                    string valueName;
+                    foreach (string valueName_loopVariable in valueNames)
+                    {
+                        valueName = valueName_loopVariable;
+                        value = subKey.GetValue(valueName);
+                        if (value != null)
+                            results.Add(valueName, value.ToString());
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -50,11 +53,13 @@ namespace Veltario.NVR.CommonLibrary.Utility
         public static void SetPropertyValue(RegistryMainKeyType mainKeyType, string subKeyName, string propertyName, object value)
         {
             RegistryKey mainKey = GetMainKey(mainKeyType);
-            RegistryKey subKey = mainKey.OpenSubKey(subKeyName, true);
-            if (subKey != null)
+            using (RegistryKey subKey = mainKey.OpenSubKey(subKeyName, true))
             {
-                subKey.SetValue(propertyName, value);
-                return;
+                if (subKey != null)
+                {
+                    subKey.SetValue(propertyName, value);
+                    return;
+                }
             }
             throw new KeyNotFoundException("Assigned rgistry key not found.");
         }
