@@ -473,7 +473,7 @@ namespace Veltario.NVR.CoreType.Entity
 		/// Walks the source's public properties and sets each same-named property here. Lists and
 		/// Owner are references, so afterwards both cameras share the same DioAreaList,
 		/// StreamURLList and owner. The source's runtime type decides the property set. Cloning an
-		/// IODeviceInfor into a plain CameraInfor finds no IoBoxDiCount here and throws. Cloning a
+		/// IODeviceInfor into a plain CameraInfor finds no IoBoxDiCount here and skips it. Cloning a
 		/// CameraInfor into an IODeviceInfor copies only the base properties and leaves the I/O
 		/// counts untouched. A null source throws at GetType.
 		/// </summary>
@@ -489,7 +489,8 @@ namespace Veltario.NVR.CoreType.Entity
 
 				Type currentType = this.GetType();
 				PropertyInfo currentPropertyInfo = currentType.GetProperty(name);
-				currentPropertyInfo.SetValue(this, value, null);
+				if (currentPropertyInfo != null)
+					currentPropertyInfo.SetValue(this, value, null);
 			}
 		}
 	}
