@@ -90,7 +90,7 @@ namespace Veltario.NVR.CoreType.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (_type * 397) ^ _dhcp;
         }
     }
 }
