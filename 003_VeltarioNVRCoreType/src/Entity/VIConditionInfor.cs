@@ -193,7 +193,7 @@ namespace Veltario.NVR.CoreType.Entity
         /// <summary>
         /// Matches only objects of exactly the same runtime type, so a subclass instance never
         /// equals a base instance. Fields are checked one at a time and the first difference
-        /// returns false. StartTime, Init, DefaultInOutWay and the lists SenstivityList,
+        /// returns false. Init, DefaultInOutWay and the lists SenstivityList,
         /// TrigerThrdList, ObjPositionList, ObjSizeList and InOutWayList are not compared, so two
         /// conditions that differ only there compare equal.
         /// </summary>
@@ -220,6 +220,8 @@ namespace Veltario.NVR.CoreType.Entity
                 return false;
             // Comparing Ticks ignores DateTime.Kind: a local and a UTC value with the same tick
             // count are treated as equal.
+            if (other.StartTime.Ticks != this.StartTime.Ticks)
+                return false;
             if (other.StopTime.Ticks != this.StopTime.Ticks)
                 return false;
 
