@@ -67,5 +67,18 @@ namespace Veltario.NVR.CoreType.Entity
             return true;
         }
 
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + Enabled.GetHashCode();
+                hash = hash * 31 + Direction;
+                foreach (Point p in Points)
+                    hash = hash * 31 + p.GetHashCode();
+                return hash;
+            }
+        }
+
     }   
 }
