@@ -218,7 +218,17 @@ namespace Veltario.NVR.CoreType.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + _decodeType;
+                hash = hash * 31 + (_bitrate == null ? 0 : _bitrate.GetHashCode());
+                hash = hash * 31 + (_fps == null ? 0 : _fps.GetHashCode());
+                hash = hash * 31 + (_quality == null ? 0 : _quality.GetHashCode());
+                hash = hash * 31 + _qualityFlag;
+                hash = hash * 31 + (_resolution == null ? 0 : _resolution.GetHashCode());
+                return hash;
+            }
         }
 
         public override string ToString()
@@ -232,11 +242,10 @@ namespace Veltario.NVR.CoreType.Entity
             _sb.Append(string.Format("BoolManualBitrate ->{0}\n", _boolManualBitrate));
             _sb.Append(string.Format("Bitrate -> {0}\n",_bitrate));
             _sb.Append(string.Format("ManualBitrate ->{0}\n", _manualBitrate));
-            // This calls ToString on all three codec objects, so each must be set before logging;
-            // a null one throws NullReferenceException.
-            _sb.Append("MPEG4"+_mpeg4.ToString());
-            _sb.Append("MJPEG" + _mjpeg.ToString());
-            _sb.Append("H264" + _h264.ToString());
+            // This appends all three codec objects; a null one adds only its label.
+            _sb.Append("MPEG4"+_mpeg4);
+            _sb.Append("MJPEG" + _mjpeg);
+            _sb.Append("H264" + _h264);
 
             return _sb.ToString();
         }
