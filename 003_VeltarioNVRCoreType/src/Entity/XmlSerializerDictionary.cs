@@ -31,7 +31,8 @@ namespace Veltario.NVR.CoreType.Entity
             var valueSerializer = new XmlSerializer(typeof(TValue));
 
             // An empty element, or the end of input, leaves the dictionary unchanged.
-            if (reader.IsEmptyElement || !reader.Read())
+            bool wasEmpty = reader.IsEmptyElement;
+            if (!reader.Read() || wasEmpty)
                 return;
             while (reader.NodeType != XmlNodeType.EndElement)
             {
