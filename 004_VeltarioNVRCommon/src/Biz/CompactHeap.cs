@@ -38,13 +38,13 @@ namespace Veltario.NVR.Common.Biz
         public void Add(T t)
         {
             Marshal.StructureToPtr(t, _ptrTemp, false);
-            _ptrTemp = new IntPtr(_ptrTemp.ToInt32() + _typeSize);
+            _ptrTemp = new IntPtr(_ptrTemp.ToInt64() + _typeSize);
             _count++;
         }
 
         public T Get(int index)
         {
-            IntPtr ptr = new IntPtr(_ptrHeap.ToInt32() + _typeSize * index);
+            IntPtr ptr = new IntPtr(_ptrHeap.ToInt64() + _typeSize * index);
             object t = Marshal.PtrToStructure(ptr, _type);
 
             return (T)t;
