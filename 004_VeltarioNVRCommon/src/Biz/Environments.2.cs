@@ -187,7 +187,7 @@ namespace Veltario.NVR.Common.Biz
         #region Audio
         public static string DefaultAudioServerId { get { return _defaultAudioServerId; } set { _defaultAudioServerId = value; } }
 
-        public static bool DefaultAudioEnabled { get { return _defaultAudioServerId != String.Empty; } }
+        public static bool DefaultAudioEnabled { get { return !String.IsNullOrEmpty(_defaultAudioServerId); } }
 
         public static int DefaultAudioCameraId { get { return _defaultAudioCameraId; } }
         #endregion
