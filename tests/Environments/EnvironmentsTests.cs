@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Veltario.NVR.Common.Biz;
@@ -12,6 +13,7 @@ using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
+using Veltario.NVR.OptimusPrime.Base;
 using Veltario.NVR.Sidewipe.DAO;
 using Xunit;
 
@@ -210,6 +212,28 @@ namespace Tests.Environments
             Assert.Equal(new[] { video, video }, stopped);
             Assert.Empty(dao.GetAll(DownloadStateType.Downloading.ToString()));
             Assert.Equal(video, dao.GetAll(DownloadStateType.Downloaded.ToString())[0].Path);
+        }
+
+        [Fact]
+        public void ALoadingWindowOfAnotherThreadIsClosedFromTheMainFormsThread()
+        {
+            BizFormBase main = new BizFormBase();
+            IntPtr handle = main.Handle;
+            Veltario.NVR.Common.Biz.Environments.MainForm = main;
+            Thread loader = new Thread(() => Veltario.NVR.Common.Biz.Environments.StartLoad(null, 20000));
+            loader.SetApartmentState(ApartmentState.STA);
+            loader.Start();
+            try
+            {
+                Ui.PumpUntil(Veltario.NVR.Common.Biz.Environments.CheckWaitFormStatus);
+                Veltario.NVR.Common.Biz.Environments.StopLoad(ProcessResultType.Success, 0);
+                Assert.True(loader.Join(5000));
+            }
+            finally
+            {
+                Veltario.NVR.Common.Biz.Environments.MainForm = null;
+                main.Dispose();
+            }
         }
 
         [Fact]

@@ -637,8 +637,8 @@ namespace Veltario.NVR.Common.Biz
                     {
                         if (_loadWindow.InvokeRequired)
                         {
-                            Stop invoker = new Stop(StopLoad);
-                            _mainForm.Invoke(invoker, retVal, errorCode);
+                            Stop invoker = new Stop(StopLoadWindow);
+                            _loadWindow.Invoke(invoker, retVal, errorCode);
                         }
                         else
                         {
@@ -663,7 +663,7 @@ namespace Veltario.NVR.Common.Biz
             {
                 if (_mainForm.InvokeRequired)
                 {
-                    Stop invoker = new Stop(StopLoad);
+                    Stop invoker = new Stop(StopLoadForGetRule);
                     _mainForm.Invoke(invoker, retVal, errorCode);
                 }
                 else
@@ -674,8 +674,8 @@ namespace Veltario.NVR.Common.Biz
                     {
                         if (_loadWindow.InvokeRequired)
                         {
-                            Stop invoker = new Stop(StopLoad);
-                            _mainForm.Invoke(invoker, retVal, errorCode);
+                            Stop invoker = new Stop(StopLoadWindow);
+                            _loadWindow.Invoke(invoker, retVal, errorCode);
                         }
                         else
                         {
@@ -703,6 +703,12 @@ namespace Veltario.NVR.Common.Biz
             }
 
             #endregion
+        }
+
+        private static void StopLoadWindow(ProcessResultType retVal, int errorCode)
+        {
+            _loadWindow.ErrorCode = errorCode;
+            _loadWindow.Stop(retVal);
         }
 
         public static void InitializeRequestQueue(int did)
