@@ -452,8 +452,9 @@ namespace Veltario.NVR.Common.Biz
 
                 Directory.Delete("D:\\VMS Client\\Config\\Special", true);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Outputer.WriteLog("[Tom.Hale@Environments@RecoverSpecialFile]", e);
             }
         }
 
