@@ -237,7 +237,7 @@ namespace Veltario.NVR.Common.Biz
                 }
                 else
                 {
-                    sourcePath = FileManager.GenerateAbsolutePath("db\\Camera.db");
+                    sourcePath = FileManager.GenerateAbsolutePath("db\\" + fileName);
                     if (File.Exists(sourcePath))
                     {
                         File.Copy(sourcePath, file, true);
