@@ -377,7 +377,7 @@ namespace Veltario.NVR.Common.Biz
                                             StringUtil.PadLeft(month),
                                             StringUtil.PadLeft(day),
                                             StringUtil.PadLeft(hour),
-                                            StringUtil.PadLeft(Convert.ToInt32(minute) / 10d * 10d));
+                                            StringUtil.PadLeft(Convert.ToInt32(minute) / 10 * 10));
             
             return fileName;
         }
