@@ -92,6 +92,7 @@ namespace Veltario.NVR.Common.Biz
             base.TopLevel = false;
             base.FormBorderStyle = FormBorderStyle.None;
             this.Dock = DockStyle.Fill;
+            base.Visible = isVisible;
         }
 
         public void AsForm()
