@@ -18,6 +18,7 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using System.Linq;
+using System.Globalization;
 using Veltario.NVR.CommonLibrary.DsBase;
 
 #endregion
@@ -56,10 +57,10 @@ namespace Veltario.NVR.Common.Biz
                 string[] percents = cntrl.AccessibleDescription.Split(new char[] { ',' });
                 if (percents.Length >= 4)
                 {
-                    float xPercent = Convert.ToSingle(percents[0]);
-                    float yPercent = Convert.ToSingle(percents[1]);
-                    float widthPercent = Convert.ToSingle(percents[2]);
-                    float heightPercent = Convert.ToSingle(percents[3]);
+                    float xPercent = Convert.ToSingle(percents[0], CultureInfo.InvariantCulture);
+                    float yPercent = Convert.ToSingle(percents[1], CultureInfo.InvariantCulture);
+                    float widthPercent = Convert.ToSingle(percents[2], CultureInfo.InvariantCulture);
+                    float heightPercent = Convert.ToSingle(percents[3], CultureInfo.InvariantCulture);
 
                     SetVideoOutput(handle, xPercent, yPercent, widthPercent, heightPercent, 1);
                 }
@@ -79,7 +80,7 @@ namespace Veltario.NVR.Common.Biz
                 Control cntrl = Control.FromHandle(new IntPtr((int)handle));
                 if (cntrl != null)
                 {
-                    cntrl.AccessibleDescription = xPercent + "," + yPercent + "," + widthPercent + "," + heightPercent;
+                    cntrl.AccessibleDescription = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", xPercent, yPercent, widthPercent, heightPercent);
                     cntrl.SizeChanged -= new EventHandler(OutputControl_SizeChanged);
                     cntrl.SizeChanged += new EventHandler(OutputControl_SizeChanged);
                 }
@@ -333,7 +334,7 @@ namespace Veltario.NVR.Common.Biz
         public void JumpPlayTime(System.DateTime starTtime, DateTime scrollTime)
         {
             System.TimeSpan dif1 = starTtime.Subtract(Convert.ToDateTime(scrollTime));
-            int interval = -(dif1.Minutes * 60 + dif1.Seconds);
+            int interval = -(int)dif1.TotalSeconds;
             int fileIndex = interval / 600;
             if (fileIndex >= 0 && fileIndex < _playList.Count)
             {
@@ -569,6 +570,9 @@ namespace Veltario.NVR.Common.Biz
                 if (_playList != null)
                 {
                     _playList.Clear();
+                    _daysList.Clear();
+                    _yearsList.Clear();
+                    _monthsList.Clear();
                     for (int i = start; i < stop; i++)
                     {
                         DateTime newReplayDate = replayDate;
@@ -745,6 +749,7 @@ namespace Veltario.NVR.Common.Biz
                             AlarmBox.Show(1539);
                         }
                     }
+                    wnd.Dispose();
                 }
             }
             else
@@ -767,6 +772,7 @@ namespace Veltario.NVR.Common.Biz
                                 AlarmBox.Show(1539);
                             }
                         }
+                        wnd.Dispose();
                     }
                 }
                 else
