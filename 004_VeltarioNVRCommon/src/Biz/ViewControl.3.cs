@@ -20,6 +20,8 @@ namespace Veltario.NVR.Common.Biz
 {
     public partial class ViewControl : AxViewControl
     {
+        private Thread _closeThread;
+
         #region public method
 
         public void InitializeLiveView(string serverIp, int cameraId, string serverId)
@@ -56,6 +58,8 @@ namespace Veltario.NVR.Common.Biz
         private void InitializeLiveViewInSubThread(string serverIp, int streamPort, int channelNo)
         {
             CurrentConnectState = ConnectStateType.Connecting;
+            var closeThread = _closeThread;
+            if (closeThread != null) closeThread.Join();
             while (_closeingForLiveview)
             {
                 Thread.Sleep(200);
@@ -135,6 +139,7 @@ namespace Veltario.NVR.Common.Biz
             {
                 IsUsed = false;
                 var t = new Thread(() => UninitializeLiveView());
+                _closeThread = t;
                 t.Start();
             }
         }
@@ -208,7 +213,7 @@ namespace Veltario.NVR.Common.Biz
         {
             if (_floatForm != null)
             {
-                _floatForm.Location = PointToScreen(Location);
+                _floatForm.Location = PointToScreen(Point.Empty);
                 _floatForm.Size = Size;
             }
         }
