@@ -154,7 +154,7 @@ namespace Veltario.NVR.Common.Biz
                     _floatPNPAreaForm.BeforeAreaDrawEventHandler -= new BeforeFloatMetaAreaDrawEventHandler(PNPAreaForm_BeforeAreaDrawEventHandler);
                     _floatPNPAreaForm.AreaChanging -= new FloatMetaAreaChangingEventHandler(PNPAreaForm_AreaChanging);
                     _floatPNPAreaForm.AreaChanged -= new FloatMetaAreaChangedEventHandler(PNPAreaForm_AreaChanged);
-                    _floatPNPAreaForm.AreaDeleted += new FloatMetaAreaDeletedEventHandler(PNPAreaForm_AreaDeleted);
+                    _floatPNPAreaForm.AreaDeleted -= new FloatMetaAreaDeletedEventHandler(PNPAreaForm_AreaDeleted);
 
                     _floatPNPAreaForm.CloseThis();
                     _floatPNPAreaForm.Close();
@@ -943,7 +943,7 @@ namespace Veltario.NVR.Common.Biz
 
         public void removePlug()
         {
-            foreach (Control i in this.Controls)
+            foreach (Control i in this.Controls.Cast<Control>().ToList())
             {
                 if (i is Panel && i.Tag != null && i.Tag.ToString() == "plug")
                 {
