@@ -148,6 +148,7 @@ namespace Veltario.NVR.Common.Biz
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 if (!issuccess)
                     break;
@@ -188,6 +189,8 @@ namespace Veltario.NVR.Common.Biz
                         Outputer.WriteLog("[Sam.Lee@XmlObjectEx]", "Bake SetupControl.xml File {0} to {1}", xmlFilePath, bakFilePath);
                         Outputer.WriteLog("[Sam.Lee@XmlObjectEx]", "Bake SetupControl.xml File {0} to {1}", xmlFilePath, bakFileBakPath);
 
+                        Directory.CreateDirectory(soureceDir);
+                        Directory.CreateDirectory(bakedir);
                         File.Copy(xmlFilePath, bakFilePath, true);
                         File.Copy(xmlFilePath, bakFileBakPath, true);
                     }
@@ -308,7 +311,7 @@ namespace Veltario.NVR.Common.Biz
             if (parentNode != null)
             {
                 System.Xml.XmlElement element = ConvertXmlNode(xmlNodeInfor, doc, true);
-                if (isRepeat)
+                if (isRepeat || FindXmlNode(doc, xmlNodeInfor) == null)
                     parentNode.AppendChild(element);
                 this.SaveXmlFile(ref doc, xmlFilePath);
             }
@@ -443,6 +446,7 @@ namespace Veltario.NVR.Common.Biz
         {
             XmlDocument doc = LoadXmlFile(xmlFilePath);
             System.Xml.XmlNode nodeToUpdate = FindXmlNode(doc, nodeName);
+            if (nodeToUpdate == null) return;
             System.Xml.XmlNodeList nodes = nodeToUpdate.ChildNodes;
             bool found;
             foreach (XmlNodeInfor p in childNodes)
@@ -486,6 +490,11 @@ namespace Veltario.NVR.Common.Biz
                 XmlElement element;
                 foreach (XmlNode node in nodeToUpdates)
                 {
+                    XmlNode ancestor = node.ParentNode;
+                    while (ancestor != null && ancestor != parentNode)
+                        ancestor = ancestor.ParentNode;
+                    if (ancestor == null)
+                        continue;
                     element = (XmlElement)node;
                     element.InnerText = nodeValue;
                 }
@@ -498,6 +507,7 @@ namespace Veltario.NVR.Common.Biz
         {
             XmlDocument doc = LoadXmlFile(xmlFilePath);
             System.Xml.XmlNode parentNode = FindXmlNode(doc, parentName);
+            if (parentNode == null) return;
 
             if (parentNode.ChildNodes != null)
             {
@@ -805,9 +815,9 @@ namespace Veltario.NVR.Common.Biz
 
         public new void ReplaceXmlNode(XmlDocument doc, XmlElement xmlEl, XmlNodeInfor xmlNodeInfor)
         {
+            xmlEl.RemoveAll();
             if (xmlEl.InnerText != xmlNodeInfor.NodeValue)
                 xmlEl.InnerText = xmlNodeInfor.NodeValue;
-            xmlEl.RemoveAll();
 
 
             foreach (KeyValuePair<string, string> kvpair in xmlNodeInfor.Properties)
