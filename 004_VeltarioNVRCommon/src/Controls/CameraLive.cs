@@ -105,7 +105,7 @@ namespace Veltario.NVR.Common.Controls
 				{
 					if (arg.Contains("="))
 					{
-						var sp = arg.Split(new[] { '=' });
+						var sp = arg.Split(new[] { '=' }, 2);
 
 						var sLeft = sp[0].ToUpper();
 						var sRight = sp[1];
@@ -517,6 +517,7 @@ namespace Veltario.NVR.Common.Controls
 				tmiInstantPlayBackSecond20.Click -= new System.EventHandler(this.InstantPlayBack_Click);
 				tmiInstantPlayBackMinute1.Click -= new System.EventHandler(this.InstantPlayBack_Click);
 				tmiInstantPlayBackMinute5.Click -= new System.EventHandler(this.InstantPlayBack_Click);
+				tmiInstantPlayBackMinute15.Click -= new System.EventHandler(this.InstantPlayBack_Click);
 				tmiInstantPlayBackMinute30.Click -= new System.EventHandler(this.InstantPlayBack_Click);
 				tmiInstantPlayBackMinute40.Click -= new System.EventHandler(this.InstantPlayBack_Click);
 				vc.itemSnapShot.Click -= new System.EventHandler(this.SnapShot_Click);
@@ -948,7 +949,13 @@ namespace Veltario.NVR.Common.Controls
 							if (server.ServerConnect != null)
 								ConnectFactory.DestroyConnect(server.ServerConnect);
 							Environments.MainHandle = this.Handle;
-							nvrServer nvr = ConnectFactory.CreateConnect(server.ServerIp, Environments.MainHandle);
+							nvrServer nvr = null;
+							if (Environments.AccessServerType == AccessServerType.DIRECT)
+								nvr = ConnectFactory.CreateConnect(server.ServerIp, Environments.MainHandle);
+							else
+								nvr = ConnectFactory.CreateConnect(Environments.LoginDomain.DomainIp, Environments.MainHandle, server.OmnicomPort);
+							if (nvr == null)
+								continue;
 							int ipAddress = ConvertDataTypeUtil.IpToInts(server.ServerIp);
 							byte[] userName = StringUtil.PadEnd(_userName);
 							byte[] password = StringUtil.PadEnd(_password);
@@ -1200,6 +1207,8 @@ namespace Veltario.NVR.Common.Controls
 			{
 				try
 				{
+					this.BeginInvoke(new MethodInvoker(() =>
+					{
 					if (_shiningList.Count > 0)
 					{
 						for (int i = 0; i < _shiningList.Count; i++)
@@ -1226,6 +1235,7 @@ namespace Veltario.NVR.Common.Controls
 						}
 						tbcPlay.Refresh();
 					}
+					}));
 				}
 				catch (Exception ex)
 				{
