@@ -148,6 +148,7 @@ namespace Veltario.NVR.Common.Controls
                 {
                     this.tkb.Maximum = value;
                     this.lblMaximum.Text = value.ToString();
+                    this.lblMinimum.Text = this.tkb.Minimum.ToString();
                     // Keeps the value label within the new limit: if it shows 80 and Maximum
                     // becomes 50, it reads "50". An empty label, shown while disabled, is skipped
                     // so Convert.ToInt32 never receives an empty string.
@@ -171,6 +172,7 @@ namespace Veltario.NVR.Common.Controls
                 {
                     this.tkb.Minimum = value;
                     this.lblMinimum.Text = value.ToString();
+                    this.lblMaximum.Text = this.tkb.Maximum.ToString();
                     // The same adjustment against the lower limit: a shown 2 becomes "5" when
                     // Minimum is set to 5.
                     if (this.lblValue.Text != "" && Convert.ToInt32(this.lblValue.Text) < value)
