@@ -753,6 +753,7 @@ namespace Veltario.NVR.Common.Controls
         private Dictionary<string, int> _alarmVideoIntervalList = new Dictionary<string, int>();
         private Dictionary<string, int> _alarmVideoDurationTimeList = new Dictionary<string, int>();
         Thread _alarmMonitorThread = null;
+        private readonly object _alarmMonitorLock = new object();
 
         private bool _allCmeraVoice = false;
 
@@ -870,6 +871,7 @@ namespace Veltario.NVR.Common.Controls
                 Environments.UpdateAlarmMonitorConfig += new EventHandler(Environments_UpdateAlarmMonitorConfig);
                 Environments.DownloadDomainFileComplete += Environments_DownloadDomainFileComplete;
                 _alarmMonitorThread = new Thread(() => { ThreadAlarmMonitor(); });
+                _alarmMonitorThread.IsBackground = true;
                 _alarmMonitorThread.Start();
             }
             else
@@ -1339,6 +1341,7 @@ namespace Veltario.NVR.Common.Controls
                 SpotControl choseSpot = new SpotControl(this);
                 choseSpot.Location = ptbSpot.PointToScreen(e.Location);
                 choseSpot.ShowDialog(this);
+                choseSpot.Dispose();
             }
             else
             {
@@ -1538,7 +1541,7 @@ namespace Veltario.NVR.Common.Controls
         private void ptbReplay_Click(object sender, EventArgs e)
         {
             OnDivisionChange(new DivisionChangeEventArgs(null, PlayType.Media));
-            ptbLiveFull.ReloadToolTip();
+            ptbReplay.ReloadToolTip();
         }
         #endregion
 
@@ -1586,6 +1589,7 @@ namespace Veltario.NVR.Common.Controls
                             else this._alarmVideoIntervalList.Add(key, intervalTime);
                         }
                     }
+                    lock (_alarmMonitorLock)
                     for (int i = 0; i < _monitorAlarmPopupList.Count; i++)
                     {
                         PopupInfor popupInfor = (PopupInfor)_monitorAlarmPopupList[i];
@@ -1734,7 +1738,7 @@ namespace Veltario.NVR.Common.Controls
         {
             if (_divisionViewPlayback != null)
             {
-                _divisionViewLiveview.LoadLiveViewComplete += new EventHandlerOfObject(DivisionView_LoadLiveViewComplete);
+                _divisionViewPlayback.LoadLiveViewComplete += new EventHandlerOfObject(DivisionView_LoadLiveViewComplete);
                 _divisionViewPlayback.EnableSyncPlayBack += new EventHandlerOfBoolean(DivisionView_EnableSyncPlayBack);
                 if (_divisionViewPlayback.DvtMain != null)
                 {
@@ -2211,7 +2215,7 @@ namespace Veltario.NVR.Common.Controls
                         popupInfor.MonitorIndex = monitorIndex;
                         popupInfor.AlarmVideoIntervalTime = intervalTime;
                         popupInfor.AlarmVideoDurationTime = lastTime;
-                        this._monitorAlarmPopupList.Add(popupInfor);
+                        lock (_alarmMonitorLock) this._monitorAlarmPopupList.Add(popupInfor);
                         break;
                     }
 
@@ -2308,6 +2312,7 @@ namespace Veltario.NVR.Common.Controls
                 if (processId != 0)
                 {
                     popupInfor.ProcessId = processId;
+                    lock (_alarmMonitorLock)
                     if (!this._monitorAlarmProcessIdList.ContainsKey(popupInfor.MonitorIndex))
                         this._monitorAlarmProcessIdList.Add(popupInfor.MonitorIndex, popupInfor);
                     else this._monitorAlarmProcessIdList[popupInfor.MonitorIndex] = popupInfor;
@@ -2337,24 +2342,45 @@ namespace Veltario.NVR.Common.Controls
 
         }
 
+        private PopupInfor GetMonitorProcessInfor(string monitorIndex)
+        {
+            PopupInfor popupInfor;
+            lock (_alarmMonitorLock)
+            {
+                return this._monitorAlarmProcessIdList.TryGetValue(monitorIndex, out popupInfor) ? popupInfor : null;
+            }
+        }
+
+        private bool IsMonitorAlarmPending(PopupInfor popupInfor)
+        {
+            lock (_alarmMonitorLock)
+            {
+                return this._monitorAlarmPopupList.Contains(popupInfor);
+            }
+        }
+
         private void ThreadAlarmMonitor()
         {
             while (true)
             {
-                if (this._monitorAlarmPopupList.Count != 0)
+                PopupInfor popupInfor = null;
+                lock (_alarmMonitorLock)
                 {
-                    PopupInfor popupInfor = (PopupInfor)this._monitorAlarmPopupList[0];
+                    if (this._monitorAlarmPopupList.Count != 0) popupInfor = (PopupInfor)this._monitorAlarmPopupList[0];
+                }
+                if (popupInfor != null)
+                {
                     SetPopupAlarmInfor(popupInfor);
-                    if (this._monitorAlarmProcessIdList.ContainsKey(popupInfor.MonitorIndex))
+                    if (GetMonitorProcessInfor(popupInfor.MonitorIndex) != null)
                     {
-                        PopupInfor tempPopupInfor = this._monitorAlarmProcessIdList[popupInfor.MonitorIndex];
+                        PopupInfor tempPopupInfor = GetMonitorProcessInfor(popupInfor.MonitorIndex);
                         if (tempPopupInfor != null)
                         {
                             int tick = Environment.TickCount;
                             while (tick - tempPopupInfor.LastAlarmVideoTick <= tempPopupInfor.AlarmVideoIntervalTime * 1000 +
                                 tempPopupInfor.AlarmVideoDurationTime * 1000)
                             {
-                                if (!this._monitorAlarmPopupList.Contains(popupInfor))
+                                if (!IsMonitorAlarmPending(popupInfor))
                                 {
                                     break;
                                 }
@@ -2366,17 +2392,17 @@ namespace Veltario.NVR.Common.Controls
                     while (true)
                     {
                         bool goOn = false;
-                        if (!this._monitorAlarmPopupList.Contains(popupInfor))
+                        if (!IsMonitorAlarmPending(popupInfor))
                         {
                             break;
                         }
-                        if (!this._monitorAlarmProcessIdList.ContainsKey(popupInfor.MonitorIndex)) //go on
+                        if (GetMonitorProcessInfor(popupInfor.MonitorIndex) == null) //go on
                         {
                             goOn = true;
                         }
                         else
                         {
-                            PopupInfor tempPopupInfor = this._monitorAlarmProcessIdList[popupInfor.MonitorIndex];
+                            PopupInfor tempPopupInfor = GetMonitorProcessInfor(popupInfor.MonitorIndex);
                             if (tempPopupInfor != null)
                             {
                                 int processId = tempPopupInfor.ProcessId;
@@ -2400,7 +2426,7 @@ namespace Veltario.NVR.Common.Controls
                         if (goOn)
                         {
                             this.PlayPopupCameraLive(popupInfor);
-                            if (this._monitorAlarmPopupList.Contains(popupInfor))
+                            lock (_alarmMonitorLock)
                             {
                                 this._monitorAlarmPopupList.Remove(popupInfor);
                             }
