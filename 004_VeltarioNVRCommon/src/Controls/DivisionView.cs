@@ -1832,12 +1832,12 @@ namespace Veltario.NVR.Common.Controls
             }
 
             Boolean loopStarted = false;
-            for (Int32 i = 0; i < tempPlayList.Count && !loopStarted; i++)
+            for (Int32 i = 0; i < tempPlayList.Count && !loopStarted && !this.IsDisposed; i++)
             {
                 if (!this._getFileStatus(tempPlayList[i]))
                     this._downloadFile(tempPlayList[i]);
 
-                while (true)
+                while (!this.IsDisposed)
                 {
                     if (this._getFileStatus(tempPlayList[i]))
                     {
@@ -2090,6 +2090,7 @@ namespace Veltario.NVR.Common.Controls
                                       I18N.Adapter.GetValue("AB_CAP_QUESTION"), AlarmType.YesNo, 10000);
 
                         DialogResult result = frm.ShowDialog(this);
+                        frm.Dispose();
                         if (result == DialogResult.Yes)
                         {
                             return;
@@ -2308,6 +2309,7 @@ namespace Veltario.NVR.Common.Controls
                                                 temp = String.Empty;
                                                 ParameterizedThreadStart threadStart = new ParameterizedThreadStart(LoopThreadFunction);
                                                 Thread th = new Thread(threadStart);
+                                                th.IsBackground = true;
                                                 LoopThread[viewIndex] = th;
 
                                                 th.Start(viewIndex);
@@ -3022,6 +3024,23 @@ namespace Veltario.NVR.Common.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _playType == PlayType.Liveview)
+            {
+                Environments.LogoutNVRServer -= new EventHandlerOfServerInfor(Environments_LogoutNVRServer);
+                Environments.LoginServerAdded -= new EventHandlerOfServerInfor(Environments_LoginServerAdded);
+                Environments.ViewAdded -= new EventHandlerOfViewInfor(Environments_ViewAdded);
+                Environments.LoadViewConfigSuccess -= new EventHandlerOfInt(Environments_LoadViewConfigSuccess);
+                Environments.ViewDeleted -= new EventHandlerOfViewInfor(Environments_ViewDeleted);
+                Environments.SequenceDeleted -= new EventHandlerOfSequenceInfor(Environments_SequenceDeleted);
+                Environments.SequenceUpdated -= new EventHandlerOfSequenceInfor(Environments_SequenceUpdated);
+                Environments.isContinueSSTimer -= new EventHandlerOfBoolean(Environments_isContinueSSTimer);
+                Environments.stopDeleteCamera -= new EventHandlerOfCameraInfor(Environments_stopDeleteCamera);
+                Environments.DefaultAudioUpdated -= new EventHandler(Environments_DefaultAudioUpdated);
+                Environments.LogoutDomainServer -= new EventHandler(Environments_LogoutDomainServer);
+                Environments.ViewUpdated -= new ViewUpdateEventHandler(Environments_ViewUpdated);
+                Environments.CameraDeleted -= new EventHandlerOfCameraInfor(Environments_CameraDeleted);
+                Environments.ServerOnlineStatusChanged -= new EventHandlerOfServerInfor(Environments_ServerOnlineStatusChanged);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -3336,7 +3355,7 @@ namespace Veltario.NVR.Common.Controls
                     Outputer.WriteLog("[JORDAN.LEE]", "File name is exists-->{0}", File.Exists(fileName + ".video"));
                     result = AlarmBox.Show(1541, 10000, AlarmType.YesNo,
                               (viewIndex + 1).ToString());
-                    if (result == DialogResult.OK)
+                    if (result == DialogResult.Yes)
                     {
                         OnUpdateServerFileList(viewIndex);
                         System.Threading.Thread.Sleep(500);
@@ -3497,7 +3516,7 @@ namespace Veltario.NVR.Common.Controls
                         if (itemVc.CurrentSeekTime != "" || TempPauseState[viewIndex])
                         {
                             String[] temp = itemVc.CurrentSeekTime.Split(new char[] { ':' });
-                            if (downFileTime.Hour == Int32.Parse(temp[0]) && downFileTime.Minute / 10 * 10 == Int32.Parse(temp[1]) / 10 * 10)
+                            if (temp.Length > 1 && downFileTime.Hour == Int32.Parse(temp[0]) && downFileTime.Minute / 10 * 10 == Int32.Parse(temp[1]) / 10 * 10)
                             {
                                 _vcts[viewIndex].ShowOSDMessage(ConnectStateType.downloadingVideoData);
                             }

@@ -1,3 +1,5 @@
+using Veltario.NVR.Common.Biz;
+
 namespace Veltario.NVR.Common.Controls
 {
     partial class DivisionViewTableLayoutControl
@@ -6,6 +8,24 @@ namespace Veltario.NVR.Common.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Environments.TimeSearchCameraClick -= Environments_TimeSearchCameraClick;
+                Environments.DomainUpdated -= Environments_DomainUpdated;
+                Environments.LogoutNVRServer -= Environments_LogoutNVRServer;
+                Environments.LogoutDomainServer -= Environments_LogoutDomainServer;
+                Environments.ServerOfCameraLoaded -= Environments_LoginServerAdded;
+                Environments.stopDeleteCamera -= Environments_stopDeleteCamera;
+                Environments.ViewUpdatedFail -= Environments_ViewUpdatedFail;
+                Environments.isLiveView -= Environments_isLiveView;
+                Environments.SMRButtonPlayView -= Environments_SMRButtonPlayView;
+                Environments.SMRButtonNextControl -= Environments_SMRButtonNextControl;
+                Environments.ChangeVideoStatus -= Environments_ChangeVideoStatus;
+                Environments.JoyStickButtonEvent -= Environments_JoyStickButtonEvent;
+                Environments.DownloadDomainFileComplete -= Environments_DownloadDomainFileComplete;
+                Environments.LoginSystemComplete -= Environments_LoginSystemComplete;
+                Environments.UpdateDIOArea -= Environments_UpdateDIOArea;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
