@@ -1834,11 +1834,11 @@ namespace Veltario.NVR.Common.Controls
                         {
                             if (((CameraInfor)vc.Tag).CameraId == Environments.DefaultAudioCameraId && ((CameraInfor)vc.Tag).Owner.ServerId == Environments.DefaultAudioServerId)
                             {
-                                _vcts[CurrentIndex].IsMute = false;
+                                vc.IsMute = false;
                             }
                             else
                             {
-                                _vcts[CurrentIndex].IsMute = true;
+                                vc.IsMute = true;
                             }
                         }
                     }
@@ -2310,6 +2310,7 @@ namespace Veltario.NVR.Common.Controls
 
             if (!(re > 0))
             {
+                _plugImageVctList.Remove(vct);
 
                 if (re == -100)
                 {
@@ -2444,6 +2445,7 @@ namespace Veltario.NVR.Common.Controls
             {
                 Form form = ReflectionUtil.CreateInstance(Environments.DLL_CAMERA, "Veltario.NVR.Modules.CameraManager.Forms.ImageForm", new object[] { vct.Tag }) as Form;
                 form.ShowDialog(vct);
+                form.Dispose();
             }
         }
 
