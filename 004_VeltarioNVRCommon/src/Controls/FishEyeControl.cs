@@ -210,7 +210,9 @@ namespace Veltario.NVR.Common.Controls
             ChangeToEnable((int)Constants.FisheyeType.Ori);
             ChangeToDisable();
 
+            int lastType = _type;
             SetFisheyeStyleToViewControl((int)Constants.FisheyeType.Ori);
+            _type = lastType;
         }
 
         /// <summary>
