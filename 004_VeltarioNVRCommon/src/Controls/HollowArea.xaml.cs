@@ -378,6 +378,7 @@ namespace Veltario.NVR.Common.Controls
             points.Add(point5);
             points.Add(point6);
 
+            _maximumCapsheafCount = points.Count;
             CreateGeometry(points);
         }
 
@@ -674,6 +675,8 @@ namespace Veltario.NVR.Common.Controls
                             }
                             _polygonStroke.Points[preCaptheafIndex] = ipre;
                             _polygonStroke.Points[nextCaptheafIndex] = ipost;
+                            _windowsPoints[preCaptheafIndex] = ipre;
+                            _windowsPoints[nextCaptheafIndex] = ipost;
 
                             if (_rectFill != null)
                             {
@@ -926,6 +929,8 @@ namespace Veltario.NVR.Common.Controls
         {
             if (points != null && points.Count > 2)
             {
+                RemoveGeometry();
+
                 DrawFill(points);
 
                 DrawStroke(points);
@@ -936,6 +941,16 @@ namespace Veltario.NVR.Common.Controls
 
                 Focused = true;
             }
+        }
+
+        private void RemoveGeometry()
+        {
+            if (_polygonFill != null) _canvas.Children.Remove(_polygonFill.Parent as UIElement);
+            if (_rectFill != null) _canvas.Children.Remove(_rectFill.Parent as UIElement);
+            if (_polygonStroke != null) _canvas.Children.Remove(_polygonStroke.Parent as UIElement);
+            if (_pointerCanvas != null) _canvas.Children.Remove(_pointerCanvas);
+            _polygonFill = null;
+            _rectFill = null;
         }
 
         public void DrawLine(List<Point> points, List<int> lineIndexList, WPFColor lineColor)
@@ -1212,6 +1227,10 @@ namespace Veltario.NVR.Common.Controls
                     gbImageBrush.ViewportUnits = BrushMappingMode.RelativeToBoundingBox;
                     _rectFill.Fill = gbImageBrush;
                 }
+                else
+                {
+                    _rectFill.Fill = new SolidColorBrush(_fillColor);
+                }
 
                 _polygonStroke.Stroke = stroke;
             }
@@ -1282,7 +1301,7 @@ namespace Veltario.NVR.Common.Controls
                 int lineIndex = Convert.ToInt32(line.Name.Substring(4));
                 if (i % 2 == 0)
                 {
-                    line.Stroke = new SolidColorBrush(_normalStrokeColor);
+                    line.Stroke = new SolidColorBrush(_lineColor);
                     line.Tag = i % 2;
                     if (this._lineIndexs.Contains(lineIndex))
                     {
