@@ -831,7 +831,7 @@ namespace Veltario.NVR.Common.Controls
         /// </summary>
         protected void Invalidate()
         {
-            if (_geometryPolygons["fillPolygon"] != null)
+            if (_geometryPolygons.ContainsKey("fillPolygon") && _geometryPolygons["fillPolygon"] != null)
             {
                 Brush b = new SolidColorBrush(_focused ?
                     _topLineFocusedStrokeColor :
