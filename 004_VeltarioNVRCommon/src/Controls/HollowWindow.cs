@@ -92,6 +92,7 @@ namespace Veltario.NVR.Common.Controls
             // and new location. The baseline is moved as well, so the shift is not later taken for
             // a user move.
             Location = GraphicsUtil.OffsetPoint(Location, offsetSize);
+            Cursor.Clip = Rectangle.Empty;
 
             _oldLocation = Location;
             _ownedLocation = newLocation;
@@ -146,6 +147,7 @@ namespace Veltario.NVR.Common.Controls
                 {
                     sizeCursor.Height = 5;
                 }
+                areaCursor.Size = sizeCursor;
                 Cursor.Clip = areaCursor;
             }
         }
