@@ -114,7 +114,7 @@ namespace Veltario.NVR.Common.Controls
                     && fileIndex <= _vct.PlayList.Count
                     && _alarmType == (int)AlarmType.None && _vct.IsLocalModel)
                 {
-                    for (int i = 1; i < _vct.PlayList.Count; i++)
+                    for (int i = fileIndex + 1; i < _vct.PlayList.Count; i++)
                     {
                         fileIndex++;
                         itemFileName = _vct.GetFileItem(fileIndex);
@@ -432,7 +432,10 @@ namespace Veltario.NVR.Common.Controls
                 {
                     Label lbl = (Label)control;
                     lbl.Visible = false;
-                    e.Graphics.DrawString(lbl.Text, lbl.Font, new SolidBrush(lbl.ForeColor), new RectangleF(lbl.Left - ptb.Left, lbl.Top - ptb.Top, lbl.Width, lbl.Height));
+                    using (SolidBrush brush = new SolidBrush(lbl.ForeColor))
+                    {
+                        e.Graphics.DrawString(lbl.Text, lbl.Font, brush, new RectangleF(lbl.Left - ptb.Left, lbl.Top - ptb.Top, lbl.Width, lbl.Height));
+                    }
                 }
             }
         }
