@@ -178,6 +178,8 @@ namespace Veltario.NVR.Common.Controls
                                 ptbPlay.InitializePictureButton(Resources.sp_play, Resources.sp_play_2, Adapter.GetValue("GF_TTP_PLAY"));
                             }
 
+                            if (_vct.IsLocalModel) continue;
+
                             string path = _vct.GetFileItem(i);
                             string filePathName = "";
                             DownloadStateType downloadState = ReplayFileManager.GetReplayFileStatus(path, out filePathName, _vct.IsLocalModel, _vct.GetStreamNo());
@@ -219,7 +221,7 @@ namespace Veltario.NVR.Common.Controls
 
                         if (_vct.IsLocalModel)
                         {
-                            _vct.InitializePlayBack(_vct.PlayIndex);
+                            _vct.InitializePlayBack(++_vct.PlayIndex);
                             _vct.IsBackPlay = ret;
                             _vct.CancelFrameByFrameMode();
                             _vct.SetFrameByFrameMode();
@@ -262,7 +264,7 @@ namespace Veltario.NVR.Common.Controls
 
                         if (_vct.IsLocalModel)
                         {
-                            _vct.PlayFile(_vct.GetFileName(_vct.PlayIndex));
+                            _vct.PlayFile(_vct.GetFileName(--_vct.PlayIndex));
                         }
                         else
                         {
@@ -410,7 +412,7 @@ namespace Veltario.NVR.Common.Controls
                                 //第一个文件为空
                                 if ((downloadState == DownloadStateType.Falied) && (_vct.PlayIndex <= _vct.PlayList.Count))
                                 {
-                                    for (int jj = 1; jj < _vct.PlayList.Count; jj++)
+                                    for (int jj = 1; jj < _vct.PlayList.Count && _vct.PlayIndex < _vct.PlayList.Count - 1; jj++)
                                     {
                                         _vct.PlayIndex = _vct.PlayIndex + 1;
                                         path1 = _vct.GetFileItem(_vct.PlayIndex);
