@@ -334,7 +334,7 @@ namespace Veltario.NVR.Common.Controls
 
         private void ptbSave_Click(object sender, EventArgs e)
         {
-            if (!Environments.LoginAccount.IsHasPermission(PermissionType.SNAPSHOT))
+            if (!Environments.LoginAccount.IsHasPermission(PermissionType.EXPORT_VIDEO))
             {
                 Common.Utility.AlarmBox.Show(1106, AlarmType.MSG_WARNING);
                 return;
