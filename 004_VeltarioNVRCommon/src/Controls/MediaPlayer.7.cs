@@ -65,7 +65,7 @@ namespace Veltario.NVR.Common.Controls
 					this._downloadDataReadyCallBack = new DelegateOfDoubleIntString(this.DownloadDataReadyCallBack);
 					string _requestFileName = _filename.Substring(0, _filename.LastIndexOf(':')) + ":" + _t.AddSeconds((double)this.tkbPlay.Value).Minute.ToString();
 					DownloadStateType _ret2 = ReplayFileManager.GetReplayFileStatus(ReplayType.Playback, _requestFileName, out _pPath, 80, _ret, this._downloadingCallBack, this._downloadedCallBack, this._downloadFaileCallBack, this._downloadDataReadyCallBack, this._vct.IsLocalModel, this._vct, _t.AddSeconds((double)this.tkbPlay.Value).Second);
-					if (_ret2 == DownloadStateType.Success && _ret2 == DownloadStateType.NoDownload)
+					if (_ret2 == DownloadStateType.Success || _ret2 == DownloadStateType.NoDownload)
 					{
 						if (_ret == 0)
 						{
@@ -522,10 +522,13 @@ namespace Veltario.NVR.Common.Controls
 				return;
 			}
 			string caption = Adapter.GetValue("AB_CAP_NOTIFICATION");
-			new MessageFrom(message, caption, alarmType)
+			using (MessageFrom messageFrom = new MessageFrom(message, caption, alarmType)
 			{
 				TopMost = true
-			}.ShowDialog(this);
+			})
+			{
+				messageFrom.ShowDialog(this);
+			}
 		}
 	}
 }
