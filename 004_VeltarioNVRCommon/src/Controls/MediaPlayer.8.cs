@@ -107,6 +107,10 @@ namespace Veltario.NVR.Common.Controls
             }
             else
             {
+                if (this._vct == null)
+                {
+                    return false;
+                }
                 int fileIndex = this._vct.GetFileIndex(fileItem);
                 string filelocalPath = "";
                 DownloadStateType ret = ReplayFileManager.GetReplayFileStatus(fileItem, out filelocalPath, this._vct.IsLocalModel, this._vct.GetStreamNo());
@@ -221,7 +225,7 @@ namespace Veltario.NVR.Common.Controls
                         method = delegate
                         {
 
-                            this.tkbPlay.Flags = details;
+                            this.ProcessData(details);
                         };
                     this.tkbPlay.Invoke(method);
                 }
