@@ -35,7 +35,11 @@ namespace Veltario.NVR.Common.Controls
             _defaultExt = defaultExt;
             _filter = filter;
 
-            PopulateListFromPath(USBUtil.GetUSBPartitionName()[0]);
+            List<string> partitionNames = USBUtil.GetUSBPartitionName();
+            if (partitionNames.Count > 0)
+            {
+                PopulateListFromPath(partitionNames[0]);
+            }
             LoadLanguage();
         }
 
@@ -419,7 +423,13 @@ namespace Veltario.NVR.Common.Controls
             {
                 List<string> partitions = USBUtil.GetUSBPartitionName();
                 tempPartition = partitions[0];
-                cbbPath.Items.AddRange(partitions.ToArray());
+                foreach (string partition in partitions)
+                {
+                    if (!cbbPath.Items.Contains(partition))
+                    {
+                        cbbPath.Items.Add(partition);
+                    }
+                }
             }
             else
             {
