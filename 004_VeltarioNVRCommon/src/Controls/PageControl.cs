@@ -174,6 +174,7 @@ namespace Veltario.NVR.Common.Controls
                 this.pnlHeader.Controls.Add(phb);
 
                 ScrollableControl content = AddNewPage(false);
+                content.Visible = false;
 
                 // Only the page matching the current _activeIndex is shown and its button marked
                 // here. If that index is at or past the new page count, no button is marked.
@@ -217,6 +218,7 @@ namespace Veltario.NVR.Common.Controls
                 this.pnlHeader.Controls.Add(phb);
 
                 ScrollableControl content = AddNewPage(false);
+                content.Visible = false;
 
                 if (i == _activeIndex)
                 {
@@ -263,6 +265,7 @@ namespace Veltario.NVR.Common.Controls
                 this.pnlHeader.Controls.Add(picButton);
 
                 ScrollableControl content = AddNewPage(false);
+                content.Visible = false;
 
                 if (i == _activeIndex)
                 {
