@@ -22,7 +22,9 @@ namespace Veltario.NVR.Common.Controls
             Text = title;
             _defaultExt = defaultExt;
             _filter = filter;
-            sourcePath = USBUtil.GetUSBPartitionName()[0];
+            List<string> partitions = USBUtil.GetUSBPartitionName();
+            if (partitions.Count > 0)
+                sourcePath = partitions[0];
             InitFileType(_defaultExt);
             PopulateListFromPath(sourcePath);
             LoadLanguage();
@@ -75,6 +77,9 @@ namespace Veltario.NVR.Common.Controls
             FontUtil.InitFont(this);
             Text = Adapter.GetValue("AB_2087");
             this._type = type;
+            sourcePath = path;
+            lblPath.Text = path;
+            PopulateListFromPath(sourcePath);
             LoadLanguage();
             VisibleControl();
         }
@@ -157,7 +162,7 @@ namespace Veltario.NVR.Common.Controls
 
         private void ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (USBUtil.ScanSerialDevice())
+            if (_type != 0 || USBUtil.ScanSerialDevice())
             {
                 ToolStripMenuItem toolItem = (ToolStripMenuItem)sender;
                 for (int i = 0; i < cmsView.Items.Count; i++)
@@ -610,7 +615,11 @@ namespace Veltario.NVR.Common.Controls
                 {
                     List<string> arry = USBUtil.GetUSBPartitionName();
                     tempPartition = arry[0];
-                    cbbPath.Items.AddRange(arry.ToArray());
+                    foreach (string partition in arry)
+                    {
+                        if (!cbbPath.Items.Contains(partition))
+                            cbbPath.Items.Add(partition);
+                    }
                 }
                 else
                 {
@@ -625,7 +634,7 @@ namespace Veltario.NVR.Common.Controls
                 for (int i = 0; i < driveInfo.Length; i++)
                 {
                     DriveInfo di = driveInfo[i];
-                    if (di.DriveType == DriveType.Fixed && di.Name != "C:\\" && di.Name != "D:\\" && di.Name != "Z:\\")
+                    if (di.DriveType == DriveType.Fixed && di.Name != "C:\\" && di.Name != "D:\\" && di.Name != "Z:\\" && !cbbPath.Items.Contains(di.Name))
                     {
                         cbbPath.Items.Add(di.Name);
                     }
