@@ -791,7 +791,7 @@ namespace Veltario.NVR.Common.Controls
 
             BeforeChangeEventArgs e = new BeforeChangeEventArgs(false);
             e.IsHour = isHour;
-            e.IsIncrease = false;
+            e.IsIncrease = isUp;
             this.OnBeforeUpDownClick(e);
 
             if (!e.Cancel)
