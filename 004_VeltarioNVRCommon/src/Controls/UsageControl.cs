@@ -93,11 +93,15 @@ namespace Veltario.NVR.Common.Controls
         private void StorageManager_SizeChanged(object sender, EventArgs e)
         {
             // Each label gets half of panel2, so 538 pixels gives 269 each. The used bar's width
-            // is recomputed only by SetProperties.
+            // is recomputed from the amounts last given to SetProperties.
             panel1.Width = this.Width;
             panel2.Width = this.Width;
             lblUnused.Width = panel2.Width / 2;
             lblUsed.Width = panel2.Width / 2;
+            if (_totel != 0 && _used != 0 && _unused != 0)
+                used.Width = Convert.ToInt32(panel1.Width * (_used / _totel));
+            else if (_unused == 0 && _used != 0)
+                used.Width = panel1.Width;
         }
     }
 }
