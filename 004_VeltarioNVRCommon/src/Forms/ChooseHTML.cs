@@ -112,6 +112,7 @@ namespace Veltario.NVR.Common.Forms
                 {
                     txtURL.Text = dlg.FileFullName;
                 }
+                dlg.Dispose();
             }
             else
             {
