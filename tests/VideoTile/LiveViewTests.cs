@@ -45,6 +45,16 @@ namespace Tests.VideoTile
                 }
                 using (Image snapshot = Image.FromFile(Path.Combine(folder, "C:/lobby.jpg")))
                     Assert.Equal(vct.ClientSize, snapshot.Size);
+
+                // A name typed without its extension gets the picture's.
+                using (DialogDriver driver = new DialogDriver()
+                    .On<ExportWindow>(window => ExportTo(window, Path.Combine(folder, "C:") + "\\hall"))
+                    .On<MessageFrom>(message => message.DialogResult = DialogResult.OK))
+                {
+                    vct.SnapShot();
+                    Assert.Equal(new[] { "ExportWindow", "MessageFrom" }, driver.Seen);
+                }
+                Assert.True(File.Exists(Path.Combine(folder, "C:/hall.jpg")));
             }
             finally
             {

@@ -268,7 +268,7 @@ namespace Veltario.NVR.Common.Forms
                         }
                     }
 
-                    if (fileName.Contains("."))
+                    if (!Directory.Exists(fileName))
                         filepath3 = fileName.Substring(0, fileName.LastIndexOf("\\"));
                     else
                         filepath3 = fileName;
@@ -584,6 +584,7 @@ namespace Veltario.NVR.Common.Forms
                     if (!USBUtil.ScanSerialDevice())
                     {
                         AlarmBox.Show(3118); //"No U-Disk has be searched"
+                        LoadLanguage();
                         return;
                     }
                     path = USBUtil.GetUSBPartitionName()[0];
