@@ -636,6 +636,10 @@ namespace Veltario.NVR.Common.Forms
                             // move tries again and raises BeforeAreaDraw again.
                             _drawMetaObject = AddRectArea(metaAreaInfor, new SizeF(MIN_SIZE, MIN_SIZE));
                         }
+                        else
+                        {
+                            ReleaseMouse();
+                        }
                     }
                     else
                     {
