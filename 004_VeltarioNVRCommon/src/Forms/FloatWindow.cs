@@ -551,8 +551,9 @@ namespace Veltario.NVR.Common.Forms
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Outputer.WriteLog("[Jordan.Lee@FloatWindow]", ex);
             }
         }
 
@@ -1278,10 +1279,13 @@ namespace Veltario.NVR.Common.Forms
                 {
                     if (this._screenIndex == -1)
                     {
-                        this.WindowState = FormWindowState.Normal;
-                        this.Activate();
-                        this.TopMost = true;
-                        this.TopMost = false;
+                        this.Invoke(new MethodInvoker(delegate ()
+                        {
+                            this.WindowState = FormWindowState.Normal;
+                            this.Activate();
+                            this.TopMost = true;
+                            this.TopMost = false;
+                        }));
                     }
 
                 }
@@ -1291,11 +1295,14 @@ namespace Veltario.NVR.Common.Forms
                     {
                         if (Environments.SeriesName == "VMS" || Environments.SeriesName == "CMS")
                         {
-                            this.MaximizeBox = false;
-                            this.MinimizeBox = false;
-                            this.TopMost = true;
-                            this.Activate();
-                            this.TopMost = false;
+                            this.Invoke(new MethodInvoker(delegate ()
+                            {
+                                this.MaximizeBox = false;
+                                this.MinimizeBox = false;
+                                this.TopMost = true;
+                                this.Activate();
+                                this.TopMost = false;
+                            }));
                         }
                     }
                 }
@@ -1305,9 +1312,12 @@ namespace Veltario.NVR.Common.Forms
                     {
                         if (Environments.SeriesName == "VMS" || Environments.SeriesName == "CMS")
                         {
-                            this.MaximizeBox = true;
-                            this.MinimizeBox = true;
-                            this.TopMost = false;
+                            this.Invoke(new MethodInvoker(delegate ()
+                            {
+                                this.MaximizeBox = true;
+                                this.MinimizeBox = true;
+                                this.TopMost = false;
+                            }));
                         }
                     }
                 }
@@ -1350,7 +1360,7 @@ namespace Veltario.NVR.Common.Forms
                     string viewId = message.Split('=')[1];
                     if (this._currentView != null && viewId == this._currentView.ViewId.ToString())
                     {
-                        this.Close();
+                        CloseForm();
                     }
                 }
                 else if (message.Contains("FullSpot"))
