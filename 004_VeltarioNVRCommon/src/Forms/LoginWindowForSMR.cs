@@ -596,7 +596,7 @@ namespace Veltario.NVR.Common.Forms
                 }
                 var objRetInit = ReflectionUtil.InvokeStaticMethod(Environments.DLL_DOMAIN_UTILITY, "Veltario.NVR.DomainUtility.DomainUtil", "InitializeConnection", Environments.MainHandle, domainIP);
                 Outputer.WriteLog("[Dev.Three]@Login", "InitializeConnection-----ret:{0}", objRetInit);
-                _getP2PInforRet = Convert.ToInt32(objRetInit);
+                _getP2PInforRet = (Environments.AccessServerType == AccessServerType.Internet && _getP2PInforRet != 1) ? 0 : Convert.ToInt32(objRetInit);
                 if (autoLoginFlag && (Environments.SeriesName == "SMR" || Environments.SeriesName == "NVR") && _getP2PInforRet != 1)
                 {
                     Thread.Sleep(10000);
