@@ -481,7 +481,7 @@ namespace Veltario.NVR.Common.Forms
                     ServerInfor serverInfor = node.Tag as ServerInfor;
                     if (serverInfor.ServerId == e.ServerId)
                     {
-                        if (trvPannel.SelectedNode.Parent != null)
+                        if (trvPannel.SelectedNode != null && trvPannel.SelectedNode.Parent != null)
                         {
                             if (trvPannel.SelectedNode.Parent.Tag is ServerInfor && (trvPannel.SelectedNode.Parent.Tag as ServerInfor ).ServerId == e.ServerId)
                             {
@@ -490,7 +490,7 @@ namespace Veltario.NVR.Common.Forms
                         }
                         else
                         {
-                            if (trvPannel.SelectedNode.Tag is ServerInfor && (trvPannel.SelectedNode.Tag as ServerInfor).ServerId == e.ServerId) 
+                            if (trvPannel.SelectedNode != null && trvPannel.SelectedNode.Tag is ServerInfor && (trvPannel.SelectedNode.Tag as ServerInfor).ServerId == e.ServerId) 
                             {
                                 ResetControl();
                             
@@ -636,7 +636,7 @@ namespace Veltario.NVR.Common.Forms
             }
             catch (Exception ex)
             {
-
+                Outputer.WriteLog("Exception:", ex.ToString());
             }
         }
     
@@ -774,7 +774,7 @@ namespace Veltario.NVR.Common.Forms
                 this._cameraName.Text = Environments.GetCameraName(occurServerId, occurCameraInfor.CameraId);
                
                 if(Environments.GetLoginServer(occurServerId)==null)
-                this._NvrServer.Text = trvPannel.SelectedNode.Name;
+                this._NvrServer.Text = occurServerId;
                 else
                     this._NvrServer.Text = Environments.GetLoginServer(occurServerId).ServerName;
                 this._clipEndTime.Text = "";
@@ -847,10 +847,20 @@ namespace Veltario.NVR.Common.Forms
         {
             while (true)
             {//通过线程一直在运行
-                if (treeNode.BackColor == System.Drawing.Color.Orange)
-                    treeNode.BackColor = System.Drawing.Color.White;
-                else
-                    treeNode.BackColor = System.Drawing.Color.Orange;//主状态颜色
+                try
+                {
+                    trvPannel.BeginInvoke((MethodInvoker)delegate
+                    {
+                        if (treeNode.BackColor == System.Drawing.Color.Orange)
+                            treeNode.BackColor = System.Drawing.Color.White;
+                        else
+                            treeNode.BackColor = System.Drawing.Color.Orange;//主状态颜色
+                    });
+                }
+                catch (InvalidOperationException)
+                {
+                    break;
+                }
                 Thread.Sleep(400);
             }
 
@@ -982,7 +992,7 @@ namespace Veltario.NVR.Common.Forms
                             }
                             catch (Exception e)
                             {
-
+                                Outputer.WriteLog("Exception:", e.ToString());
                             }
                         }
                     }
@@ -1274,7 +1284,7 @@ namespace Veltario.NVR.Common.Forms
                 }
                 catch (Exception ex)
                 {
-
+                    Outputer.WriteLog("[kai.lund]@PopupForm Exception", ex.ToString());
                 }
 
             }
@@ -1297,7 +1307,7 @@ namespace Veltario.NVR.Common.Forms
                 popupInfor.EventType = e.EventType;
                 this._eventType.Text = VISearchUtil.GetEventDescription((VISearchType)popupInfor.EventType);
                 this._envetTime.Text = popupInfor.OccurTime.ToString("yyyy-MM-dd HH:mm:ss");
-                this._NvrServer.Text = Environments.GetLoginServer(popupInfor.ServerId).ServerName;
+                this._NvrServer.Text = Environments.GetLoginServer(popupInfor.ServerId) == null ? popupInfor.ServerId : Environments.GetLoginServer(popupInfor.ServerId).ServerName;
                 dgvDetail.Rows.Clear();
                 try
                 {
@@ -1422,7 +1432,8 @@ namespace Veltario.NVR.Common.Forms
 
             clearAlaramList();
          
-            Dispose();
+            if (!(e is FormClosingEventArgs))
+                Dispose();
             DialogResult = DialogResult.Cancel;
 
         }
