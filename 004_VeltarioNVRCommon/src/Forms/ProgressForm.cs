@@ -103,7 +103,7 @@ namespace Veltario.NVR.Common.Forms
             if (result == DialogResult.Yes)
             {
                 FileOperatorUtil.IsSave = false;
-                _vcu.CancelSaveVideoClip();
+                if (_vcu != null) _vcu.CancelSaveVideoClip();
                 this.Close();
             }
         }
