@@ -152,10 +152,11 @@ namespace Veltario.NVR.Common.Forms
                 }
 
                 int ret = _vct.SetEnhanceVideoSetting(value, effectType);
+                int lastValue;
                 if (ret == 0)
                     lblValue.Text = tkbValue.Value.ToString();
-                else
-                    tkbValue.Value = (int)oldValue;
+                else if (oldValue != -9999 && int.TryParse(lblValue.Text, out lastValue))
+                    tkbValue.Value = lastValue;
             }
         }
         #endregion Private Methods
