@@ -10,6 +10,7 @@ namespace Veltario.NVR.Common.Utility
 {
     public class AlarmBox
     {
+        [ThreadStatic]
         private static string _caption = "AB_CAP_WARNING";
         private static MessageBoxButtons _buttons = MessageBoxButtons.OK;
         private static MessageBoxIcon _icon = MessageBoxIcon.Warning;
@@ -81,7 +82,7 @@ namespace Veltario.NVR.Common.Utility
             string msg = GetMessageContent(messageId);
             MatchVariables(alarmType);
             MessageFrom messageFrom = new MessageFrom(msg, GetMessageTitle(), alarmType);
-            return ShowDialog(messageFrom);
+            return ShowDialog(messageFrom, owner);
         }
 
         public static DialogResult Show(IWin32Window owner, int messageId, AlarmType alarmType, params object[] args)
@@ -89,7 +90,7 @@ namespace Veltario.NVR.Common.Utility
             string msg = string.Format(GetMessageContent(messageId), args);
             MatchVariables(alarmType);
             MessageFrom messageFrom = new MessageFrom(msg, GetMessageTitle(), alarmType);
-            return ShowDialog(messageFrom);
+            return ShowDialog(messageFrom, owner);
         }
 
         #endregion
@@ -186,6 +187,34 @@ namespace Veltario.NVR.Common.Utility
             catch (Exception)
             {
                 return mf.ShowDialog();
+            }
+            finally
+            {
+                if (!mf.InvokeRequired)
+                {
+                    mf.Dispose();
+                }
+            }
+        }
+
+        private static DialogResult ShowDialog(MessageFrom mf, IWin32Window owner)
+        {
+            if (owner == null)
+            {
+                return ShowDialog(mf);
+            }
+            Control ownerControl = owner as Control;
+            if (ownerControl != null && ownerControl.InvokeRequired)
+            {
+                return (DialogResult)ownerControl.Invoke(new Func<DialogResult>(() => ShowDialog(mf, owner)));
+            }
+            try
+            {
+                return mf.ShowDialog(owner);
+            }
+            finally
+            {
+                mf.Dispose();
             }
         }
 
