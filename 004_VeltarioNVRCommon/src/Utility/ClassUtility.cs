@@ -395,8 +395,10 @@ namespace Veltario.NVR.Common.Utility
                 QuoteArgument(Environments.SeriesName), QuoteArgument(Environments.IsLocked), QuoteArgument(Environments.CommunicationPort), QuoteArgument(durationSecond),
                 QuoteArgument(fullScreen), QuoteArgument(screenIndex), QuoteArgument(playSource), QuoteArgument(emapCameraList));
 
-            Process runExe = Process.Start(startInfo);
-            return runExe.Id;
+            using (Process runExe = Process.Start(startInfo))
+            {
+                return runExe.Id;
+            }
         }
 
         private static string QuoteArgument(object value)
