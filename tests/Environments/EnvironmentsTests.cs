@@ -276,6 +276,10 @@ namespace Tests.Environments
             NoteLabelInfor label = ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(new NoteLabelInfor { LabelId = 9, LabelName = "Gate" }));
             Assert.Equal(9u, label.LabelId);
             Assert.Equal("Gate", label.LabelName);
+
+            DateTime afternoon = new DateTime(2026, 5, 6, 15, 4, 5);             // the wire's time has 24 hours
+            PopupInfor popup = new PopupInfor { CameraId = 2, ServerId = "NVR0001", CameraName = "", Content = "", OccurTime = afternoon };
+            Assert.Equal(afternoon, ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(popup)).OccurTime);
         }
     }
 }

@@ -1361,7 +1361,7 @@ namespace Veltario.NVR.Common.Utility
             byte[] cameraNameBytes = ConvertDataTypeUtil.StringToBytes(popup.CameraName);
             byte[] contentBytes = ConvertDataTypeUtil.StringToBytes(popup.Content);
             byte[] serverIdBytes = ConvertDataTypeUtil.StringToBytes(popup.ServerId);
-            byte[] occurTimeBytes = ConvertDataTypeUtil.StringToBytes(popup.OccurTime.ToString("yyyyMMddhhmmss"));
+            byte[] occurTimeBytes = ConvertDataTypeUtil.StringToBytes(popup.OccurTime.ToString("yyyyMMddHHmmss"));
 
             for (int i = 0; i < 256; i++)
             {
@@ -1488,6 +1488,7 @@ namespace Veltario.NVR.Common.Utility
                     ptInfor.dataType = 4;
                     break;
                 case "SO,LOG":
+                case "OS,LOG":
                     ptInfor.dataType = 5;
                     break;
                 case "APP,LOG":
@@ -1664,6 +1665,7 @@ namespace Veltario.NVR.Common.Utility
                     ptInfor.dataType = 4;
                     break;
                 case "SO,LOG":
+                case "OS,LOG":
                     ptInfor.dataType = 5;
                     break;
                 case "APP,LOG":
