@@ -87,11 +87,13 @@ namespace Veltario.NVR.Common.Utility
                         {
                             try
                             {
-                                using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open))
+                                using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open, FileAccess.Read))
                                 {
-                                    Image temp = Image.FromStream(tempStream);
-                                    Bitmap bitmap = new Bitmap(temp);
-                                    result = bitmap;
+                                    using (Image temp = Image.FromStream(tempStream))
+                                    {
+                                        Bitmap bitmap = new Bitmap(temp);
+                                        result = bitmap;
+                                    }
                                 }
                             }
                             catch (Exception ex)
@@ -103,7 +105,7 @@ namespace Veltario.NVR.Common.Utility
                         {
                             try
                             {
-                                using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open))
+                                using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open, FileAccess.Read))
                                 {
                                     Icon newicon = new Icon(tempStream);
                                     result = newicon;
@@ -127,11 +129,13 @@ namespace Veltario.NVR.Common.Utility
                                 {
                                     try
                                     {
-                                        using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open))
+                                        using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open, FileAccess.Read))
                                         {
-                                            Image temp = Image.FromStream(tempStream);
-                                            Bitmap bitmap = new Bitmap(temp);
-                                            result = bitmap;
+                                            using (Image temp = Image.FromStream(tempStream))
+                                            {
+                                                Bitmap bitmap = new Bitmap(temp);
+                                                result = bitmap;
+                                            }
                                         }
                                     }
                                     catch (Exception ex)
@@ -143,7 +147,7 @@ namespace Veltario.NVR.Common.Utility
                                 {
                                     try
                                     {
-                                        using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open))
+                                        using (FileStream tempStream = new FileStream(imageFullPath, FileMode.Open, FileAccess.Read))
                                         {
                                             Icon newicon = new Icon(tempStream);
                                             result = newicon;
