@@ -43,6 +43,10 @@ namespace Veltario.NVR.Common.Utility
                 }
                 for (int i = 0; i < eventCondition.SelectedDays.Count; i++)
                 {
+                    if (_stoped)
+                    {
+                        return;
+                    }
                     DateTime date = eventCondition.SelectedDays[i];
                     int startTimeLog = 0;
                     int endTimeLog = 0;
