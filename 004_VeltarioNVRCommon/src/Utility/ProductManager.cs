@@ -88,34 +88,37 @@ namespace Veltario.NVR.Common.Utility
 
             // Splits an existing path at its last backslash to prefill the dialog:
             // "C:\exports\clip.avi" gives the name "clip.avi" and the folder "C:\exports".
-            if(existPath != string.Empty)
+            if(!string.IsNullOrEmpty(existPath))
             {
                 fileName = existPath.Substring(existPath.LastIndexOf("\\") + 1);
                 
                 if(fileName.Contains("."))
                     fileName.Substring(0, fileName.LastIndexOf("."));
                 
-                directory = existPath.Substring(0, existPath.LastIndexOf("\\"));
+                if(existPath.LastIndexOf("\\") >= 0)
+                    directory = existPath.Substring(0, existPath.LastIndexOf("\\"));
             }
             
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.DefaultExt = defaultExt;
-            dialog.Filter = filter;
-            dialog.RestoreDirectory = true;
-            dialog.Title = "Save as";
-            
-            if(fileName != string.Empty)
-                dialog.FileName = fileName;
-            
-            if(directory != string.Empty)
-                dialog.InitialDirectory = directory;
-            
-            // Returns the chosen full path on OK and the empty string set at the top for any other
-            // result.
-            DialogResult result = dialog.ShowDialog(control);
-            if (result == DialogResult.OK)
+            using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                returnPath = dialog.FileName;
+                dialog.DefaultExt = defaultExt;
+                dialog.Filter = filter;
+                dialog.RestoreDirectory = true;
+                dialog.Title = "Save as";
+                
+                if(fileName != string.Empty)
+                    dialog.FileName = fileName;
+                
+                if(directory != string.Empty)
+                    dialog.InitialDirectory = directory;
+                
+                // Returns the chosen full path on OK and the empty string set at the top for any other
+                // result.
+                DialogResult result = dialog.ShowDialog(control);
+                if (result == DialogResult.OK)
+                {
+                    returnPath = dialog.FileName;
+                }
             }
             return returnPath;
         }
@@ -129,16 +132,18 @@ namespace Veltario.NVR.Common.Utility
         {
             string returnPath = string.Empty;
 
-            OpenFileDialog opDialog = new OpenFileDialog();
-            opDialog.DefaultExt = defaultExt;
-            opDialog.Filter = filter;
-            opDialog.RestoreDirectory = true;
-            opDialog.Title = "Open";
-            DialogResult result = opDialog.ShowDialog(control);
-            // Cancel or any other non-OK result leaves the empty string.
-            if (result == DialogResult.OK)
+            using (OpenFileDialog opDialog = new OpenFileDialog())
             {
-                returnPath = opDialog.FileName;
+                opDialog.DefaultExt = defaultExt;
+                opDialog.Filter = filter;
+                opDialog.RestoreDirectory = true;
+                opDialog.Title = "Open";
+                DialogResult result = opDialog.ShowDialog(control);
+                // Cancel or any other non-OK result leaves the empty string.
+                if (result == DialogResult.OK)
+                {
+                    returnPath = opDialog.FileName;
+                }
             }
             return returnPath;
         }
