@@ -797,7 +797,7 @@ namespace Veltario.NVR.Common.Utility
                     object kv = ReflectionUtil.InvokeStaticMethod(Environments.DLL_DOMAIN_UTILITY, "Veltario.NVR.DomainUtility.DomainUtil",
                                                 "DetectionDomainOnlineEx", new object[] { domainIp });
 
-                    if (Convert.ToUInt32(kv) == -100)
+                    if ((int)Convert.ToUInt32(kv) == -100)
                     {
                         ret = (int)LoginDomainErrorCode.NVOP;
                     }
@@ -827,6 +827,8 @@ namespace Veltario.NVR.Common.Utility
             catch (Exception ex)
             {
                 Outputer.WriteLine("[Alex.Kim@SystemUtil]", ex);
+                _loginSystemErrorCode = 1098;
+                Environments.StopLoad(ProcessResultType.Success, 0);
             }
 
             _loadNVRData = true;
@@ -1135,9 +1137,11 @@ namespace Veltario.NVR.Common.Utility
 
                                     try
                                     {
-                                        var fileImage = Image.FromFile(fullPath);
-                                        var bitmap = new Bitmap(fileImage);
-                                        picList.Add(fi.Name, bitmap);
+                                        using (var fileImage = Image.FromFile(fullPath))
+                                        {
+                                            var bitmap = new Bitmap(fileImage);
+                                            picList.Add(fi.Name, bitmap);
+                                        }
                                         break; //成功
                                     }
                                     catch (OutOfMemoryException)
@@ -2157,8 +2161,9 @@ namespace Veltario.NVR.Common.Utility
                     OSUtil.RunCmd("cmdift.exe", os_ScreenTool);
 
                     Process clickResolution = null;
+                    DateTime deadline = DateTime.Now.AddMilliseconds(5000);
 
-                    while (clickResolution == null)
+                    while (clickResolution == null && DateTime.Now < deadline)
                     {
                         Process[] pr = Process.GetProcessesByName(os_ScreenTool);
                         foreach (Process p in pr)
@@ -2169,6 +2174,7 @@ namespace Veltario.NVR.Common.Utility
                                 break;
                             }
                         }
+                        if (clickResolution == null) Thread.Sleep(500);
                     }
 
                     if (clickResolution != null)
