@@ -40,6 +40,7 @@ namespace Veltario.NVR.Common.Utility
         private EventHandler _cancelSaveVideoClip;
         private bool _isLocal = false;
         private string _syncVideoPath;
+        private SAVE_CLIP_CALLBACK _saveClipCallback;
         public delegate void SAVE_CLIP_CALLBACK(int diskstatus, int downloadprogress, [MarshalAs(UnmanagedType.LPWStr)]string str);
         [DllImport("SaveVideoClip.dll")]
         private static extern int SaveVideoClip([MarshalAs(UnmanagedType.LPWStr)]StringBuilder sourcePath, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder sourceFileNames, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder targetFileName, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder inPoint, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder outPoint, int fileType);
@@ -312,7 +313,8 @@ namespace Veltario.NVR.Common.Utility
                 fileName.Append(targetFullName);
                 if (type == 0)
                 {
-                    fileName.Replace("avi", "video");
+                    int extStart = Math.Max(0, fileName.Length - 3);
+                    fileName.Replace("avi", "video", extStart, fileName.Length - extStart);
                 }
             }
             else
@@ -340,6 +342,7 @@ namespace Veltario.NVR.Common.Utility
         private void SaveVideoClip(bool isSync, int streamNo)
         {
             SAVE_CLIP_CALLBACK callback = new SAVE_CLIP_CALLBACK(CallBackProgreeFromFunction);
+            _saveClipCallback = callback;
             SaveVideoClipRegisterCallback(callback);
             List<string> fileList = new List<string>();
             try
@@ -524,6 +527,8 @@ namespace Veltario.NVR.Common.Utility
                     catch (Exception ex)
                     {
                         Veltario.NVR.CommonLibrary.Utility.Outputer.WriteLog("[Jane.Roe@VideoClipUtil]", ex);
+                        fileList.Add(fileItem);
+                        ret = -9999;
                     }
                 }
 
@@ -544,7 +549,7 @@ namespace Veltario.NVR.Common.Utility
             catch (Exception ex)
             {
                 AlarmBox.Show(1533, AlarmType.WARNING);
-                _proForm.CloseThis();
+                if (_proForm != null) _proForm.CloseThis();
                 _proForm = null;
                 Veltario.NVR.CommonLibrary.Utility.Outputer.WriteLog("[Jane.Roe@VideoClipUtil]", ex);
             }
