@@ -128,6 +128,7 @@ namespace Veltario.NVR.Common.Utility
                 catch (Exception e)
                 {
                     Outputer.WriteLog("[Tom.Hale]-MessageAgent", e);
+                    throw;
                 }
             }
         }
@@ -154,6 +155,7 @@ namespace Veltario.NVR.Common.Utility
                 catch (Exception e)
                 {
                     Outputer.WriteLog("[Tom.Hale]-MessageAgent", e);
+                    throw;
                 }
             }
         }
@@ -172,6 +174,8 @@ namespace Veltario.NVR.Common.Utility
                         WebStream_Download_Path path = new WebStream_Download_Path();
                         path.index = (uint)i;
                         byte[] pByte = Encoding.UTF8.GetBytes(strPath);
+                        if (pByte.Length >= (int)((Byte*)(&path + 1) - (Byte*)path.path))
+                            throw new ArgumentException("path too long", "pathList");
                         for (int j = 0; j < pByte.Length; j++)
                         {
                             path.path[j] = pByte[j];
@@ -181,10 +185,13 @@ namespace Veltario.NVR.Common.Utility
                             pram[i * sizeof(WebStream_Download_Path) + j] = ((Byte*)&path)[j];
                         }
                     }
-                    STREAM_CONTROL_SetRecordPath(pram, pathCount);
+                    int ret = STREAM_CONTROL_SetRecordPath(pram, pathCount);
+                    if (ret == 0)
+                        throw new InvalidOperationException("STREAM_CONTROL_SetRecordPath failed");
                 }
                 catch (Exception) 
                 {                
+                    throw;
                 }
             }
         }
