@@ -160,7 +160,7 @@ namespace Veltario.NVR.CoreType.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _brightness ^ (_saturation << 8) ^ (_contrast << 16) ^ (_hue << 24) ^ _sharpness;
         }
     }
 }
