@@ -273,5 +273,10 @@ namespace Veltario.NVR.CoreType.Entity
             }
             return true;
         }       
+
+        public override int GetHashCode()
+        {
+            return (CameraId * 397) ^ (int)VISearchType;
+        }
     }   
 }
