@@ -195,7 +195,7 @@ namespace Veltario.NVR.CommonLibrary.Biz
             if (parentXmlNode != null)
             {
                 XmlElement childNode = ConvertXmlNode(xmlNodeInfor, doc, true);
-                if (isRepeat)
+                if (isRepeat || FindXmlNode(doc, xmlNodeInfor) == null)
                     parentXmlNode.AppendChild(childNode);
                 SaveXmlFile(ref doc, xmlFilePath);
             }
