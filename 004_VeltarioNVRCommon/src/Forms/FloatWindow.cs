@@ -723,7 +723,7 @@ namespace Veltario.NVR.Common.Forms
                 {
                     if (arg.Contains("="))
                     {
-                        string[] sp = arg.Split('=');
+                        string[] sp = arg.Split(new[] { '=' }, 2);
                         string argName = sp[0].ToUpper();
                         string argValue = sp[1];
                         string logValue = argName == "PASSWORD" ? "******" : argValue;
@@ -1241,7 +1241,13 @@ namespace Veltario.NVR.Common.Forms
                             ConnectFactory.DestroyConnect(server.ServerConnect);
 
                         Environments.MainHandle = this.Handle;
-                        nvrServer nvr = ConnectFactory.CreateConnect(server.ServerIp, Environments.MainHandle);
+                        nvrServer nvr = null;
+                        if (Environments.AccessServerType == AccessServerType.IP)
+                            nvr = ConnectFactory.CreateConnect(server.ServerIp, Environments.MainHandle);
+                        else
+                            nvr = ConnectFactory.CreateConnect(Environments.LoginDomain.DomainIp, Environments.MainHandle, server.OmnicomPort);
+                        if (nvr == null)
+                            continue;
 
                         int ip = ConvertDataTypeUtil.IpToInts(server.ServerIp);
                         byte[] usern = StringUtil.PadEnd(this._userName);
