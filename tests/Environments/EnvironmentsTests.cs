@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Veltario.NVR.Common.Biz;
@@ -12,6 +13,7 @@ using Veltario.NVR.CommonLibrary.Entity;
 using Veltario.NVR.CoreType.Entity;
 using Veltario.NVR.CoreType.Enums;
 using Veltario.NVR.CoreType.PO;
+using Veltario.NVR.OptimusPrime.Base;
 using Veltario.NVR.Sidewipe.DAO;
 using Xunit;
 
@@ -213,6 +215,28 @@ namespace Tests.Environments
         }
 
         [Fact]
+        public void ALoadingWindowOfAnotherThreadIsClosedFromTheMainFormsThread()
+        {
+            BizFormBase main = new BizFormBase();
+            IntPtr handle = main.Handle;
+            Veltario.NVR.Common.Biz.Environments.MainForm = main;
+            Thread loader = new Thread(() => Veltario.NVR.Common.Biz.Environments.StartLoad(null, 20000));
+            loader.SetApartmentState(ApartmentState.STA);
+            loader.Start();
+            try
+            {
+                Ui.PumpUntil(Veltario.NVR.Common.Biz.Environments.CheckWaitFormStatus);
+                Veltario.NVR.Common.Biz.Environments.StopLoad(ProcessResultType.Success, 0);
+                Assert.True(loader.Join(5000));
+            }
+            finally
+            {
+                Veltario.NVR.Common.Biz.Environments.MainForm = null;
+                main.Dispose();
+            }
+        }
+
+        [Fact]
         public void FontIsPickedForTheLanguage()
         {
             // FontUtil reads the user's Font.xml once, at its first use; each step below starts it again.
@@ -252,6 +276,10 @@ namespace Tests.Environments
             NoteLabelInfor label = ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(new NoteLabelInfor { LabelId = 9, LabelName = "Gate" }));
             Assert.Equal(9u, label.LabelId);
             Assert.Equal("Gate", label.LabelName);
+
+            DateTime afternoon = new DateTime(2026, 5, 6, 15, 4, 5);             // the wire's time has 24 hours
+            PopupInfor popup = new PopupInfor { CameraId = 2, ServerId = "NVR0001", CameraName = "", Content = "", OccurTime = afternoon };
+            Assert.Equal(afternoon, ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(popup)).OccurTime);
         }
     }
 }

@@ -551,8 +551,9 @@ namespace Veltario.NVR.Common.Forms
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Outputer.WriteLog("[Jordan.Lee@FloatWindow]", ex);
             }
         }
 
@@ -722,7 +723,7 @@ namespace Veltario.NVR.Common.Forms
                 {
                     if (arg.Contains("="))
                     {
-                        string[] sp = arg.Split('=');
+                        string[] sp = arg.Split(new[] { '=' }, 2);
                         string argName = sp[0].ToUpper();
                         string argValue = sp[1];
                         string logValue = argName == "PASSWORD" ? "******" : argValue;
@@ -1240,7 +1241,13 @@ namespace Veltario.NVR.Common.Forms
                             ConnectFactory.DestroyConnect(server.ServerConnect);
 
                         Environments.MainHandle = this.Handle;
-                        nvrServer nvr = ConnectFactory.CreateConnect(server.ServerIp, Environments.MainHandle);
+                        nvrServer nvr = null;
+                        if (Environments.AccessServerType == AccessServerType.IP)
+                            nvr = ConnectFactory.CreateConnect(server.ServerIp, Environments.MainHandle);
+                        else
+                            nvr = ConnectFactory.CreateConnect(Environments.LoginDomain.DomainIp, Environments.MainHandle, server.OmnicomPort);
+                        if (nvr == null)
+                            continue;
 
                         int ip = ConvertDataTypeUtil.IpToInts(server.ServerIp);
                         byte[] usern = StringUtil.PadEnd(this._userName);
@@ -1278,10 +1285,13 @@ namespace Veltario.NVR.Common.Forms
                 {
                     if (this._screenIndex == -1)
                     {
-                        this.WindowState = FormWindowState.Normal;
-                        this.Activate();
-                        this.TopMost = true;
-                        this.TopMost = false;
+                        this.Invoke(new MethodInvoker(delegate ()
+                        {
+                            this.WindowState = FormWindowState.Normal;
+                            this.Activate();
+                            this.TopMost = true;
+                            this.TopMost = false;
+                        }));
                     }
 
                 }
@@ -1291,11 +1301,14 @@ namespace Veltario.NVR.Common.Forms
                     {
                         if (Environments.SeriesName == "VMS" || Environments.SeriesName == "CMS")
                         {
-                            this.MaximizeBox = false;
-                            this.MinimizeBox = false;
-                            this.TopMost = true;
-                            this.Activate();
-                            this.TopMost = false;
+                            this.Invoke(new MethodInvoker(delegate ()
+                            {
+                                this.MaximizeBox = false;
+                                this.MinimizeBox = false;
+                                this.TopMost = true;
+                                this.Activate();
+                                this.TopMost = false;
+                            }));
                         }
                     }
                 }
@@ -1305,9 +1318,12 @@ namespace Veltario.NVR.Common.Forms
                     {
                         if (Environments.SeriesName == "VMS" || Environments.SeriesName == "CMS")
                         {
-                            this.MaximizeBox = true;
-                            this.MinimizeBox = true;
-                            this.TopMost = false;
+                            this.Invoke(new MethodInvoker(delegate ()
+                            {
+                                this.MaximizeBox = true;
+                                this.MinimizeBox = true;
+                                this.TopMost = false;
+                            }));
                         }
                     }
                 }
@@ -1350,7 +1366,7 @@ namespace Veltario.NVR.Common.Forms
                     string viewId = message.Split('=')[1];
                     if (this._currentView != null && viewId == this._currentView.ViewId.ToString())
                     {
-                        this.Close();
+                        CloseForm();
                     }
                 }
                 else if (message.Contains("FullSpot"))
