@@ -1,5 +1,5 @@
 /*
- * The types of the second module line (ModuleBase.2.cs and the HD part of MediaPlayer.2.cs) beside
+ * The types of the second module line (ModuleBase.DirectOpen.cs and the HD part of MediaPlayer.LayoutAndHD.cs) beside
  * NvrSystem: the module keys (the values of ModuleBase's Module* constants), the callback of
  * DirectOpen, the window a module can extend itself with, the login module, the HD player's search
  * modes and media sources, and the time formats of its timeline.

@@ -1,5 +1,5 @@
 /*
- * The NVR as the second module line (ModuleBase.2.cs, the HD part of MediaPlayer.2.cs) sees it.
+ * The NVR as the second module line (ModuleBase.DirectOpen.cs, the HD part of MediaPlayer.LayoutAndHD.cs) sees it.
  * Instance(i) stands for the i-th NVR this client is logged in to (Environments.LoginServers), so
  * Connected is true while that login lasts. CmdHandler creates the module a module key names, for
  * ModuleBase.DirectOpen. The NVR itself is reached through the host program, as in that line: a

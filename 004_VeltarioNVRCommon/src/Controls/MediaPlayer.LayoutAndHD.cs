@@ -36,7 +36,7 @@ namespace Veltario.NVR.Common.Controls
         private int _VirtualCameraID;
         #endregion
 
-#if MEDIAPLAYER_HD // the HD variant's constructor: MediaPlayer.3.cs holds the one kept
+#if MEDIAPLAYER_HD // the HD variant's constructor: MediaPlayer.Setup.cs holds the one kept
         #region Constructor
         public MediaPlayer()
         {
