@@ -204,7 +204,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
         /// _firstFileSegmentCount is set. It is kept across paints and is not cleared by
         /// ResetDataGuage.
         /// </summary>
-        private Dictionary<int, int> _0ffset = new Dictionary<int, int>();
+        private Dictionary<int, int> _offset = new Dictionary<int, int>();
 
         /// <summary>
         /// Static, so every instance shares it. InitializeFlagsColors fills it, and each value in
@@ -253,7 +253,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
         private bool _isFirstTenMimutes = false;
         /// <summary>
         /// -1 lays data bars at key times the uniform segment width. Any other value makes key 0
-        /// span Width / this value and places later keys through the _0ffset chain.
+        /// span Width / this value and places later keys through the _offset chain.
         /// </summary>
         private int _firstFileSegmentCount = -1;
         /// <summary>Text of the cue range (its start and end), drawn beside the IN cue.</summary>
@@ -1391,7 +1391,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
         }
 
         /// <summary>
-        /// Clears the fill data and repaints; cue points and _0ffset stay as they are.
+        /// Clears the fill data and repaints; cue points and _offset stay as they are.
         /// </summary>
         public void ResetDataGuage()
         {
@@ -1915,27 +1915,27 @@ namespace Veltario.NVR.CommonLibrary.Controls
                         // Builds a chain of starts: key 0 at 0, and each key's entry sets the next
                         // key's start to this start plus its own width. With a first-file width of
                         // 10 and a segment width of 3, key 1 starts at 10 and key 2 at 13.
-                        if (_0ffset.TryGetValue(item.Key, out offsetValue))
+                        if (_offset.TryGetValue(item.Key, out offsetValue))
                         {
                             if (offsetValue != newKeyValue)
                             {
-                                _0ffset[0] = 0;
-                                _0ffset[item.Key + 1] = _0ffset[item.Key] + (int)segmentWidth;
+                                _offset[0] = 0;
+                                _offset[item.Key + 1] = _offset[item.Key] + (int)segmentWidth;
                             }
                         }
                         else
                         {
-                            _0ffset[0] = 0;
-                            if (!_0ffset.ContainsKey(item.Key))
-                                _0ffset[item.Key] = Width / _firstFileSegmentCount + (item.Key - 1) * (int)segmentWidth;
-                            _0ffset[item.Key + 1] = _0ffset[item.Key] + (int)segmentWidth;
+                            _offset[0] = 0;
+                            if (!_offset.ContainsKey(item.Key))
+                                _offset[item.Key] = Width / _firstFileSegmentCount + (item.Key - 1) * (int)segmentWidth;
+                            _offset[item.Key + 1] = _offset[item.Key] + (int)segmentWidth;
                         }
 
                         // The product is computed in integers, then divided as a float; for
                         // example, 50 percent of a 3-pixel segment is 150 / 100f = 1.5 pixels.
                         float tempWidth = item.Value * (int)segmentWidth / 100f;
                         drawRect = new RectangleF(
-                                            drawRectangle.Left + (float)_0ffset[(int)item.Key],
+                                            drawRectangle.Left + (float)_offset[(int)item.Key],
                                             _trackerSize.Height / 2 - _trackLineHeight / 2,
                                             tempWidth,
                                             _trackLineHeight);

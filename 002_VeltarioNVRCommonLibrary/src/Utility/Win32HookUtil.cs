@@ -37,18 +37,18 @@ namespace Veltario.NVR.CommonLibrary.Utility
         private bool _excuted = true;
         private Queue<Keys> _keyQueue = new Queue<Keys>();
 
-        private static event HookEventEventHandler al;
+        private static event HookEventEventHandler hookEventHandler;
         public static event HookEventEventHandler HookEventEvent
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                al += value;
+                hookEventHandler += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                al -= value;
+                hookEventHandler -= value;
             }
         }
 
@@ -98,9 +98,9 @@ namespace Veltario.NVR.CommonLibrary.Utility
 
         private static void OnHookEventEventHandler(object sender, HookEventArgs e)
         {
-            if (al != null)
+            if (hookEventHandler != null)
             {
-                al(sender, e);
+                hookEventHandler(sender, e);
             }
         }
 

@@ -62,9 +62,9 @@ namespace Veltario.NVR.Common.Controls
         /// <param name="e">ViewControlEventArgs</param>
         protected void OnDownloading(ViewControlEventArgs e)
         {
-            if (this.ce != null)
+            if (this._downloading != null)
             {
-                this.ce(this, e);
+                this._downloading(this, e);
             }
         }
 

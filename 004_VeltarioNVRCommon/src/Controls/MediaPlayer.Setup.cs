@@ -39,14 +39,14 @@ namespace Veltario.NVR.Common.Controls
             {
                 lock (this)
                 {
-                    ce += value;
+                    _downloading += value;
                 }
             }
             remove 
             {
                 lock (this)
                 {
-                    ce -= value;
+                    _downloading -= value;
                 }
             }
         }

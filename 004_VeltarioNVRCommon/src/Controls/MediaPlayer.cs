@@ -55,7 +55,7 @@ namespace Veltario.NVR.Common.Controls
         private int X;
         private int Y;
 
-        private Event.ViewControlEventHandler ce;
+        private Event.ViewControlEventHandler _downloading;
 
         private DelegateOfDoubleIntString _downloadedCallBack;
         private DelegateOfDoubleIntReturnBoolean _downloadFaileCallBack;

@@ -61,9 +61,9 @@ namespace Veltario.NVR.Common.Forms
         }
 
         /// <summary>
-        /// is contain mask
+        /// is remove mask
         /// </summary>
-        public bool IsContainMask
+        public bool IsRemoveMask
         { 
             get
             {

@@ -79,21 +79,21 @@ namespace Veltario.NVR.Common.Forms
         private string _password = "";
         private string _LoginServers = "";
 
-        private EventHandler dg;
+        private EventHandler _exitFullScreen;
         public event EventHandler ExitFullScreen
         {
             [System.Runtime.CompilerServices.MethodImpl(
                System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                dg = (EventHandler)System.Delegate.Combine(dg, value);
+                _exitFullScreen = (EventHandler)System.Delegate.Combine(_exitFullScreen, value);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
                System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                dg = (EventHandler)System.Delegate.Remove(dg, value);
+                _exitFullScreen = (EventHandler)System.Delegate.Remove(_exitFullScreen, value);
             }
         }
 
@@ -398,8 +398,8 @@ namespace Veltario.NVR.Common.Forms
 
         protected void OnExitFullScreen(EventArgs e)
         {
-            if (this.dg != null)
-                this.dg(this, e);
+            if (this._exitFullScreen != null)
+                this._exitFullScreen(this, e);
         }
         private void FloatWindow_Load(object sender, EventArgs e)
         {

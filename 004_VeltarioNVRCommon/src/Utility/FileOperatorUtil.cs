@@ -87,7 +87,7 @@ namespace Veltario.NVR.Common.Utility
                             {
                                 fileName.Append(".avi");
                             }
-                            videoClipUtil.StartSaveVideoClip(vct.ServerId, vct.CameraId, Environments.DownloadPath, fileName.ToString(), vct.CueIn, vct.CueOut, !exportForm.IsContainMask, new DateTime(vct.Year, vct.Month, vct.Day), isSync, vct.GetStreamNo());
+                            videoClipUtil.StartSaveVideoClip(vct.ServerId, vct.CameraId, Environments.DownloadPath, fileName.ToString(), vct.CueIn, vct.CueOut, !exportForm.IsRemoveMask, new DateTime(vct.Year, vct.Month, vct.Day), isSync, vct.GetStreamNo());
                             isSave = true;
                         }
                     }
