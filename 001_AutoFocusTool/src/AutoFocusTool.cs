@@ -429,8 +429,8 @@ namespace AutoFocusTool
             // so a position p sits (max - p) * scale from the left edge: with 330 to 370, width
             // 436 and Eeprom 350 that is 20 * 10.9 = 218 pixels, and the 17-wide marker is drawn
             // from 218 - 8.
-            oneStepWitd = (float)labTrackBar.Width / (float)(rangeMaxNum - rangeMinNum);
-            float originDivPoint = ((float)rangeMaxNum - (float)Eeprom) * oneStepWitd;
+            oneStepWitd = (float)labTrackBar.Width / (rangeMaxNum - rangeMinNum);
+            float originDivPoint = (rangeMaxNum - (float)Eeprom) * oneStepWitd;
             int originDivInt = Convert.ToInt32(originDivPoint);
             // With a reference position of 0 the old-point marker keeps its current place.
             if (Eeprom > 0)
@@ -1362,8 +1362,8 @@ namespace AutoFocusTool
                     // Markers are redrawn from the new range with the same formula as
                     // initManualPanel; totalStep restarts at 0 with the current marker at the
                     // right end.
-                    oneStepWitd = (float)labTrackBar.Width / (float)(rangeMaxNum - rangeMinNum);
-                    float originDivPoint =((float)rangeMaxNum - (float)Eeprom) * oneStepWitd;
+                    oneStepWitd = (float)labTrackBar.Width / (rangeMaxNum - rangeMinNum);
+                    float originDivPoint =(rangeMaxNum - (float)Eeprom) * oneStepWitd;
                     int originDivInt = Convert.ToInt32(originDivPoint);
                     this.ptbOldFocusPiont.Location = new Point(this.labTrackBar.Location.X +originDivInt - this.ptbOldFocusPiont.Width/2, this.ptbOldFocusPiont.Location.Y);
                     this.ptbPresetPiont.Location = new Point(this.ptbOldFocusPiont.Location.X, this.ptbPresetPiont.Location.Y);

@@ -1906,7 +1906,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
                     else
                         segmentWidth = Width / _segmentCount;
 
-                    int newKeyValue = ((int)item.Key + offSetPre10) * (int)segmentWidth - offSetPreTime;
+                    int newKeyValue = (item.Key + offSetPre10) * (int)segmentWidth - offSetPreTime;
 
                     // Bars whose computed start is negative are skipped.
                     if (newKeyValue >= 0)
@@ -1935,7 +1935,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
                         // example, 50 percent of a 3-pixel segment is 150 / 100f = 1.5 pixels.
                         float tempWidth = item.Value * (int)segmentWidth / 100f;
                         drawRect = new RectangleF(
-                                            drawRectangle.Left + (float)_offset[(int)item.Key],
+                                            drawRectangle.Left + (float)_offset[item.Key],
                                             _trackerSize.Height / 2 - _trackLineHeight / 2,
                                             tempWidth,
                                             _trackLineHeight);
@@ -1953,7 +1953,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
 
                 foreach (KeyValuePair<int, int> item in _datas)
                 {
-                    int newKeyValue = ((int)item.Key + offSetPre10) * (int)segmentWidth - offSetPreTime;
+                    int newKeyValue = (item.Key + offSetPre10) * (int)segmentWidth - offSetPreTime;
                     if (newKeyValue >= 0)
                     {                       
 
@@ -2276,7 +2276,7 @@ namespace Veltario.NVR.CommonLibrary.Controls
             _isCueOut = false;
             if (cuePointFailureHandler != null)
                 cuePointFailureHandler(this,
-                    (int)cueType);
+                    cueType);
         }
         #endregion
     }

@@ -129,21 +129,21 @@ namespace Veltario.NVR.CoreType.Entity
                     // KeyNotFoundException.
                     if (resolveIndex < _qualityLists.Count)
                     {
-                        _qualityList = (List<string>)_qualityLists[resolveIndex];
+                        _qualityList = _qualityLists[resolveIndex];
                     }
                     list = _qualityList;
                     break;
                 case ImagePropertyType.Fps:
                     if (resolveIndex < _fpsLists.Count)
                     {
-                        _fpsList = (List<string>)_fpsLists[resolveIndex];
+                        _fpsList = _fpsLists[resolveIndex];
                     }
                     list = _fpsList;
                     break;
                 case ImagePropertyType.Bitrate:
                     if (resolveIndex < _bitrateLists.Count)
                     {
-                        _bitrateList = (List<string>)_bitrateLists[resolveIndex];
+                        _bitrateList = _bitrateLists[resolveIndex];
                     }
                     list = _bitrateList;
                     break;

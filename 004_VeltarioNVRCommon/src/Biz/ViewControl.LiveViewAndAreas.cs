@@ -575,10 +575,10 @@ namespace Veltario.NVR.Common.Biz
         {
             int parentWidth = Width;
             int parentHeight = Height - 18;
-            float x = (float) Math.Round((float) pnpAreaInfor.X/parentWidth, 3);
-            float y = (float) Math.Round((float) pnpAreaInfor.Y/parentHeight, 3);
-            float width = (float) Math.Round((float) pnpAreaInfor.Width/parentWidth, 3);
-            float height = (float) Math.Round((float) pnpAreaInfor.Height/parentHeight, 3);
+            float x = (float) Math.Round(pnpAreaInfor.X/parentWidth, 3);
+            float y = (float) Math.Round(pnpAreaInfor.Y/parentHeight, 3);
+            float width = (float) Math.Round(pnpAreaInfor.Width/parentWidth, 3);
+            float height = (float) Math.Round(pnpAreaInfor.Height/parentHeight, 3);
 
             if (x >= 0f && y >= 0f && width >= 0f && height > 0f)
             {

@@ -2145,7 +2145,7 @@ namespace Veltario.NVR.Common.Controls
                             }
                         }
 
-                        if (!(bool)streamEndList[viewIndex])
+                        if (!streamEndList[viewIndex])
                             return;
                         streamEndList[viewIndex] = false;
                         vct.Pause(true);

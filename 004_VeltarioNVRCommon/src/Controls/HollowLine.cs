@@ -85,7 +85,7 @@ namespace Veltario.NVR.Common.Controls
         {
             InitializeComponent();
             _ownedForm = ownedForm;
-            if ((int)directionOrType / 10 == 0)
+            if (directionOrType / 10 == 0)
                 _direction = directionOrType;
             else
                 _lineType = 1;

@@ -17,7 +17,7 @@ namespace Veltario.NVR.Common.Controls
 	{
 		private void tkbPlay_Scroll(object sender, EventArgs e)
 		{
-			DateTime _t = this._endTime.AddSeconds((double)(-(double)this._seconds));
+			DateTime _t = this._endTime.AddSeconds(-(double)this._seconds);
 			int _vctValue = this._vct.SeekTimeFrame(string.Format("{0}:{1}:{2}", _t.AddSeconds((double)this.tkbPlay.Value).Hour.ToString(), _t.AddSeconds((double)this.tkbPlay.Value).Minute.ToString(), _t.AddSeconds((double)this.tkbPlay.Value).Second.ToString()));
 			int i;
 			if (_vctValue != 0 && _vctValue != 5)
