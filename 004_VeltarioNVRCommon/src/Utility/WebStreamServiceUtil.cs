@@ -174,7 +174,7 @@ namespace Veltario.NVR.Common.Utility
                         WebStream_Download_Path path = new WebStream_Download_Path();
                         path.index = (uint)i;
                         byte[] pByte = Encoding.UTF8.GetBytes(strPath);
-                        if (pByte.Length >= (int)((Byte*)(&path + 1) - (Byte*)path.path))
+                        if (pByte.Length >= (int)((Byte*)(&path + 1) - path.path))
                             throw new ArgumentException("path too long", "pathList");
                         for (int j = 0; j < pByte.Length; j++)
                         {
