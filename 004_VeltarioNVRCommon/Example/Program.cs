@@ -64,7 +64,8 @@ namespace Veltario.NVR.Example
         {
             string config = FileManager.GetUserConfigFileName("SystemConfig.xml");
             if (Convert.ToBoolean(XmlUtil.GetNode(config, "autoLogin").NodeValue))
-                return new LoginWindowForSMR(XmlUtil.GetNode(config, "clientUserName").NodeValue, XmlUtil.GetNode(config, "clientUserPwd").NodeValue,
+                return new LoginWindowForSMR(XmlUtil.GetNode(config, "clientUserName").NodeValue,
+                                             Veltario.NVR.CommonLibrary.Utility.CryptographyUtil.UnprotectText(XmlUtil.GetNode(config, "clientUserPwd").NodeValue),
                                              XmlUtil.GetNode(config, "domain").NodeValue, true, main);
             return new LoginWindowForSMR(true);
         }

@@ -91,6 +91,7 @@ namespace Tests.Login
                 Assert.Equal(2, Env.AllServers.Count);
                 Assert.Equal("Gate", Env.GetCamera("NVR0002", 1).CameraName);
                 Assert.Equal("admin", Env.LoginAccount.UserName);
+                Assert.NotEqual("admin", XmlUtil.GetNode(FileManager.GetUserConfigFileName("SystemConfig.xml"), "clientUserPwd").NodeValue); // kept protected
                 LogOut();
             }
         }
@@ -141,6 +142,7 @@ namespace Tests.Login
                 driver.Click(login, "btnLogin");
                 LogOut();
                 Assert.Equal("admin", XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", ""));
+                Assert.NotEqual("admin", XmlUtil.GetNode(FileManager.GetUserConfigFileName("SystemConfig.xml"), "clientUserPwd").NodeValue);
 
                 // Auto Login on: the window logs in by itself.
                 LoginWindowForSMR automatic = Veltario.NVR.Example.Program.OpenLoginWindow(driver.Main);

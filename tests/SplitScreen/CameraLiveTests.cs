@@ -38,6 +38,7 @@ namespace Tests.SplitScreen
                 byte[] message = new byte[512];
                 int read = accepted.Result.GetStream().Read(message, 0, message.Length);
                 Assert.Equal("ProcessId=" + window.Id, Encoding.ASCII.GetString(message, 0, read).Trim('\0'));
+                Assert.DoesNotContain("PASSWORD", System.IO.File.ReadAllText("/proc/" + window.Id + "/cmdline")); // which every local process can read
                 Ui.Pump(3000);
                 Assert.False(window.HasExited);
             }

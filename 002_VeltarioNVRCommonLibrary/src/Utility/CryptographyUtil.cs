@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
+using System.Text;
 
 namespace Veltario.NVR.CommonLibrary.Utility
 {
@@ -121,5 +122,32 @@ namespace Veltario.NVR.CommonLibrary.Utility
 
             return bRet;
         }        
+
+        /// <summary>
+        /// Protects a text, such as a password kept in a configuration file, for this user of this
+        /// machine (DPAPI); the result is Base64.
+        /// </summary>
+        public static string ProtectText(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return text;
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(text), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// The text that ProtectText gave; a value it can't read back (empty, or kept by an older
+        /// version or another user) gives an empty text.
+        /// </summary>
+        public static string UnprotectText(string text)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(text), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
     }
 }

@@ -203,7 +203,7 @@ namespace Veltario.NVR.Common.Forms
                         info = XmlUtil.GetNode(fileName, "clientUserPwd");
                         if (info != null)
                         {
-                            txbPassword.Text = info.NodeValue;
+                            txbPassword.Text = CryptographyUtil.UnprotectText(info.NodeValue);
                             chkboxRmbPass.Checked = true;
                         }
                     }
@@ -673,7 +673,7 @@ namespace Veltario.NVR.Common.Forms
                     newNode.NodeValue = userName;
                     XmlUtil.UpdateNode(configpath, "clientUserName", newNode);
                     newNode.NodeName = "clientUserPwd";
-                    newNode.NodeValue = password;
+                    newNode.NodeValue = CryptographyUtil.ProtectText(password);
                     XmlUtil.UpdateNode(configpath, "clientUserPwd", newNode);
                     newNode.NodeName = "domain";
                     if (string.IsNullOrEmpty(ddns))

@@ -381,13 +381,16 @@ namespace Veltario.NVR.Common.Utility
             startInfo.FileName = Path.Combine(startInfo.WorkingDirectory, "FloatingWindow.exe");
             startInfo.UseShellExecute = false;
 
+            // The password goes in the child's environment, which only this user can read, not on its
+            // command line, which every local process can.
+            startInfo.EnvironmentVariables["PASSWORD"] = Environments.LoginAccount.Password;
             startInfo.Arguments = string.Format(
-                "Type=CameraLive USERNAME=\"{0}\" PASSWORD=\"{1}\" SERVER=\"{2}\" " +
-                "ACCESS=\"{3}\" PORT=\"{4}\" DOMAINIP=\"{5}\" SERVERID=\"{6}\" CAMERAID=\"{7}\" " +
-                "CAMERANAME=\"{8}\" POPLISTINFORPATH=\"{9}\" ACCOUNTPATH=\"{10}\" ALARMLISTPATH=\"{11}\" " +
-                "SeriesName=\"{12}\" IsLocked=\"{13}\" CommPort=\"{14}\" DurationSecond=\"{15}\" FullScreen=\"{16}\" ScreenIndex=\"{17}\" " +
-                "PlaySource=\"{18}\" EmapCameraList=\"{19}\"",
-                QuoteArgument(Environments.LoginAccount.UserName), QuoteArgument(Environments.LoginAccount.Password), QuoteArgument(serverInfo),
+                "Type=CameraLive USERNAME=\"{0}\" SERVER=\"{1}\" " +
+                "ACCESS=\"{2}\" PORT=\"{3}\" DOMAINIP=\"{4}\" SERVERID=\"{5}\" CAMERAID=\"{6}\" " +
+                "CAMERANAME=\"{7}\" POPLISTINFORPATH=\"{8}\" ACCOUNTPATH=\"{9}\" ALARMLISTPATH=\"{10}\" " +
+                "SeriesName=\"{11}\" IsLocked=\"{12}\" CommPort=\"{13}\" DurationSecond=\"{14}\" FullScreen=\"{15}\" ScreenIndex=\"{16}\" " +
+                "PlaySource=\"{17}\" EmapCameraList=\"{18}\"",
+                QuoteArgument(Environments.LoginAccount.UserName), QuoteArgument(serverInfo),
                 QuoteArgument(Environments.AccessServerType.ToString()),
                 QuoteArgument(Environments.OmnicomPort.ToString()), QuoteArgument(Environments.LoginDomain.DomainIp),
                 QuoteArgument(serverId), QuoteArgument(cameraId), QuoteArgument(Environments.GetCameraName(serverId, cameraId)),

@@ -1357,7 +1357,7 @@ namespace Veltario.NVR.Common.Utility
             }
             if (userPwdNode != null)
             {
-                userPwdNode.NodeValue = password;
+                userPwdNode.NodeValue = CryptographyUtil.ProtectText(password);
             }
 
             if (userPwdDomain != null)
