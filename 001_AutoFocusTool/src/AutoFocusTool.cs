@@ -802,13 +802,36 @@ namespace AutoFocusTool
                 pic.Dock = DockStyle.Fill;
             }
             else addFlag = false;
-            pic.Image = bmp;
+            setPicImage(bmp);
             if (addFlag)
             {
                 addPicToView();
                 addFlag = false;
             }
             return 0;
+        }
+        private void setPicImage(Bitmap frame)
+        {
+            try
+            {
+                // Once the picture box is on the form, its image is swapped on the form's thread,
+                // and the frame it showed before is released.
+                if (pic.InvokeRequired)
+                {
+                    this.Invoke((MethodInvoker)delegate { setPicImage(frame); });
+                }
+                else
+                {
+                    Image old = pic.Image;
+                    pic.Image = frame;
+                    if (old != null)
+                        old.Dispose();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                System.Console.WriteLine(ex);
+            }
         }
         private delegate void AddPicDelegate();
         private void addPicToView()
@@ -883,10 +906,20 @@ namespace AutoFocusTool
         {
             try
             {
-                // Sends the step to the motor without changing totalStep or the markers.
+                // The opposite of Move: the step is taken back from totalStep, refused below 0,
+                // and the motor and marker move the other way.
                 int step = Convert.ToInt32(tbManualSteps.Text.Trim());
-
-                SetCameraMotorByHand(0, step);
+                totalStep -= step;
+                if (totalStep < 0)
+                {
+                    totalStep += step;
+                    MessageBox.Show("out of range !", "Message");
+                    return;
+                }
+                SetCameraMotorByHand(1, step);
+                moveTrackBarPtn();
+                isSaved = false;
+                isClose = false;
             }
             catch (System.Exception ex)
             {
@@ -920,7 +953,12 @@ namespace AutoFocusTool
                 // the running state until setAutoBtn resets them.
                 int ret = StartCameraAutoFocus();
                 if (ret != 0)
+                {
+                    // No completion callback follows a failed start: the overlay and the zoom
+                    // combo are reset here.
+                    setAutoBtn(ret);
                     MessageBox.Show("ret =" + ret);
+                }
                 else
                 {
                     btnAutoScan.Text = "Stop Auto Scan";
@@ -928,7 +966,7 @@ namespace AutoFocusTool
             }
             catch (System.Exception ex)
             {
-                
+                setAutoBtn(-1);
                 MessageBox.Show(ex.Message);
             }
            
@@ -1332,9 +1370,6 @@ namespace AutoFocusTool
 
         private void button1_Click(object sender, EventArgs e)
         {
-            // The manual panel is disabled while SetZoomByHand runs and re-enabled after either
-            // result.
-            pnlManual.Enabled = false;
             // The zoom comes from the manual tab's combo text: "3X" becomes 3.
             float cameraZoom = (float)Convert.ToDouble(this.cbzoom2.Text.Replace("X", ""));
             if (this.txbRange.Text.Trim() == null || this.txbRange.Text.Trim() == "")
@@ -1347,7 +1382,9 @@ namespace AutoFocusTool
                 int range1 = Convert.ToInt32(this.txbRange.Text);
                 this.rangeNumber = range1;
                 // A result of 0 or more is taken as the new reference position; a negative one is
-                // reported as failure.
+                // reported as failure. The manual panel is disabled while SetZoomByHand runs and
+                // re-enabled after either result.
+                pnlManual.Enabled = false;
                 int ret = SetZoomByHand( cameraZoom, range1);
                 if (ret >= 0)
                 {

@@ -1,3 +1,6 @@
+using System;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -17,6 +20,9 @@ namespace Tests.AutoFocusTool
                 t.Open();
                 Assert.Equal("Stop Show", t.Text("btnShow"));
                 Assert.Equal(640, t.Picture.Image.Width);
+                Image first = t.Picture.Image;
+                Ui.PumpUntil(() => t.Picture.Image != first);
+                Assert.Throws<ArgumentException>(() => first.Width);               // the frame shown before is released
                 Assert.True(t.Get<TabControl>("ManueFouces").Enabled);
 
                 t.Click("btnShow");
@@ -135,6 +141,22 @@ namespace Tests.AutoFocusTool
                 Ui.PumpUntil(() => t.Text("btnAutoScan") == "Auto Scan");
                 Assert.Single(t.Messages);
                 Ui.PumpUntil(() => t.Current < sharpest);
+            }
+        }
+
+        [Fact]
+        public void AnAutoFocusThatDoesNotStartResetsTheButtonAndTheZoom()
+        {
+            using (var t = new FocusToolDriver())
+            {
+                t.Open();
+                Assert.Equal(0, global::AutoFocusTool.AutoFocusTool.StartCameraAutoFocus());   // the library is busy scanning
+                t.Click("btnAutoScan");
+                global::AutoFocusTool.AutoFocusTool.StopCameraAutoFocus();
+                Assert.Equal("ret =-2", t.Messages.Last());
+                Assert.Equal("Auto Scan", t.Text("btnAutoScan"));
+                Assert.True(t.Get<ComboBox>("cbZoom").Enabled);
+                Assert.Null(Ui.Field<Form>(t.Form, "showWait"));
             }
         }
 

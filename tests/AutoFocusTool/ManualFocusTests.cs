@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -45,6 +48,43 @@ namespace Tests.AutoFocusTool
                 double expected = BarWidth(t) - 10 * BarWidth(t) / 40.0;
                 Assert.InRange(Centre(t, "ptbCurrentPiont"), expected - 1, expected + 1);
                 Ui.PumpUntil(() => t.Current > before);
+            }
+        }
+
+        [Fact]
+        public void SetWithoutAnOffsetAsksForOneAndLeavesThePanelUsable()
+        {
+            using (var t = new FocusToolDriver())
+            {
+                t.SetManual("1X", 20);
+                t.Type("txbRange", "");
+                t.Click("button1");
+                Assert.Equal(new[] { "Success!", "input a number!" }, t.Messages);
+                Assert.True(t.Get<Control>("pnlManual").Enabled);
+            }
+        }
+
+        /// <summary>The raise-step handler, which no button of the window calls yet: Move's opposite.</summary>
+        [Fact]
+        public void RaiseStepsTheLensAndTheMarkerBack()
+        {
+            using (var t = new FocusToolDriver())
+            {
+                MethodInfo raise = t.Form.GetType().GetMethod("btnRaiseStep_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                t.SetManual("1X", 20);
+                t.Type("tbManualSteps", "10");
+                t.Click("btnReduceStep");
+                int moved = t.Reading();
+                t.Type("tbManualSteps", "4");
+                raise.Invoke(t.Form, new object[] { null, EventArgs.Empty });
+                double expected = BarWidth(t) - 6 * BarWidth(t) / 40.0;
+                Assert.InRange(Centre(t, "ptbCurrentPiont"), expected - 1, expected + 1);
+                Ui.PumpUntil(() => t.Current < moved);
+
+                t.Type("tbManualSteps", "7");
+                raise.Invoke(t.Form, new object[] { null, EventArgs.Empty });
+                Assert.Equal("out of range !", t.Messages.Last());
+                Assert.InRange(Centre(t, "ptbCurrentPiont"), expected - 1, expected + 1);
             }
         }
 
