@@ -30,6 +30,13 @@ namespace Tests.CommonLibrary
         }
 
         [Fact]
+        public void TurnsAStringIntoBytesWithOrWithoutEncoding()
+        {
+            Assert.Equal(new byte[] { 0xC3, 0xA9 }, ConvertDataTypeUtil.StringToBytes("\u00e9", true));
+            Assert.Equal(new byte[] { 0xE9, (byte)'A', (byte)'7' }, ConvertDataTypeUtil.StringToBytes("\u00e9A7", false));
+        }
+
+        [Fact]
         public unsafe void CopiesIntsBetweenPointersAndArrays()
         {
             int* buffer = stackalloc int[3];

@@ -69,6 +69,13 @@ namespace Tests.CommonLibrary
             xml.DeleteNode(config, "Server", Pair("id", "1"));
             Assert.Null(xml.GetNode(config, "Server", Pair("id", "1")));
             Assert.Equal(2, xml.GetAllNodes(config, "Servers").Count);
+
+            // A parent found by its attributes, not an earlier one of the same name with fewer.
+            XmlNodeInfor spare = new XmlNodeInfor("Language");
+            spare.AddProperty("id", "2");
+            xml.AddNode(config, "Options", spare);
+            xml.AddNode(config, spare, new XmlNodeInfor("Region", "AT"));
+            Assert.Equal("AT", xml.GetNode(config, "Language", Pair("id", "2")).ChildNodes[0].NodeValue);
         }
 
         [Fact]
@@ -98,6 +105,11 @@ namespace Tests.CommonLibrary
             public int Port;
         }
 
+        public class Broken
+        {
+            public string Name { get { throw new IOException("unreadable"); } set { } }
+        }
+
         [Fact]
         public void SerializesAnObjectToAFile()
         {
@@ -109,6 +121,10 @@ namespace Tests.CommonLibrary
                 Assert.Equal("gate", camera.Name);
                 Assert.Equal(554, camera.Port);
             }
+
+            // An object that can't be written leaves the file as it was, and the caller is told.
+            Assert.Throws<System.InvalidOperationException>(() => xml.SerializableObject(path, new Broken()));
+            Assert.Contains("gate", System.IO.File.ReadAllText(path));
         }
     }
 }

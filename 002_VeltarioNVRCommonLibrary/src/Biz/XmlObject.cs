@@ -660,7 +660,7 @@ namespace Veltario.NVR.CommonLibrary.Biz
 
             foreach (XmlElement xmlEle in doc.GetElementsByTagName(xmlNodeInfor.NodeName))
             {
-                bool isMatch = true;
+                bool isMatch = xmlEle.Attributes.Count == xmlNodeInfor.Properties.Count;
                 XmlAttributeCollection xmlAttrs = xmlEle.Attributes;
 
                 for (int iIndex = 0; iIndex < xmlAttrs.Count; iIndex++)
@@ -855,17 +855,22 @@ namespace Veltario.NVR.CommonLibrary.Biz
             FileStream file = null;
             try
             {
+                // The object is written to memory first: a failure leaves the existing file as it was.
+                System.Xml.Serialization.XmlSerializer schedSerial = new System.Xml.Serialization.XmlSerializer(obj.GetType());
+                MemoryStream buffer = new MemoryStream();
+                schedSerial.Serialize(buffer, obj);
+
                 if (System.IO.File.Exists(xmlPath))
                     System.IO.File.Delete(xmlPath);
 
-                System.Xml.Serialization.XmlSerializer schedSerial = new System.Xml.Serialization.XmlSerializer(obj.GetType());
                 file = System.IO.File.Create(xmlPath);
-                schedSerial.Serialize(file, obj);
+                buffer.WriteTo(file);
                 file.Close();
             }
             catch (Exception e)
             {
                 Outputer.WriteLog("[Jordan.Lee#XmlUtil]", e);
+                throw;
             }
             finally
             {

@@ -174,7 +174,7 @@ namespace Veltario.NVR.CommonLibrary.Utility
             byte[] bytes = new byte[items.Length];
             for (int i = 0; i < items.Length; i++)
             {
-                bytes[i] = Convert.ToByte(items[i].ToString());
+                bytes[i] = Convert.ToByte(items[i]);
             }
             return bytes;
         }
