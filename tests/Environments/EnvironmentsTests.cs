@@ -150,6 +150,26 @@ namespace Tests.Environments
         }
 
         [Fact]
+        public void AViewIsSavedWithAnEmptyTileOrACameraOfAServerNotLoggedIn()
+        {
+            // A null tile of the list is saved as the empty tile of its place.
+            ViewInfor gaps = new ViewInfor { ViewId = 10, ViewName = "Gaps", Style = "2x2", DivisionNum = 4, ViewType = ViewType.Normal };
+            gaps.ViewCells = new List<ViewCellInfor> { new ViewCellInfor { Index = 0 }, null, new ViewCellInfor { Index = 2 }, new ViewCellInfor { Index = 3 } };
+            Veltario.NVR.Common.Biz.Environments.UpdateView(gaps, PlayType.Liveview);
+            // A new view whose camera's NVR isn't logged in.
+            ViewInfor away = new ViewInfor { ViewId = 11, ViewName = "Away", Style = "2x2", DivisionNum = 4, ViewType = ViewType.Normal };
+            Veltario.NVR.Common.Biz.Environments.UpdateView(away, new ViewCellInfor { Index = 1, ServerId = "nvr-9", CameraId = 3 });
+
+            Assert.True(Veltario.NVR.Common.Biz.Environments.InitializeViewConfig(false));
+            gaps = Veltario.NVR.Common.Biz.Environments.ViewList.Find(v => v.ViewId == 10);
+            away = Veltario.NVR.Common.Biz.Environments.ViewList.Find(v => v.ViewId == 11);
+            Assert.Equal(new[] { 0, 1, 2, 3 }, gaps.ViewCells.ConvertAll(c => c.Index).ToArray());
+            Assert.Equal(new[] { 0, 3, 0, 0 }, away.ViewCells.ConvertAll(c => c.CameraId).ToArray());
+            Veltario.NVR.Common.Biz.Environments.DeleteView(gaps);
+            Veltario.NVR.Common.Biz.Environments.DeleteView(away);
+        }
+
+        [Fact]
         public void ServersAndCamerasAreCatalogued()
         {
             ServerInfor server = new ServerInfor { ServerId = "nvr-1", ServerName = "Gate", ServerIp = "127.0.0.1" };
@@ -272,6 +292,8 @@ namespace Tests.Environments
                          new object[] { back.CameraId, back.CameraName, back.CameraIp, back.MacAddr, back.Vendor, back.Model, back.UserName, back.Password, back.HttpPort, back.Enabled });
             camera.Vendor = "Veltario";                                    // the maker's own cameras come back initialised
             Assert.Equal(2, ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(camera)).InitFlag);
+
+            Assert.False(ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(new OSDInfor { Enabled = false, TextOverVideo = "" })).Enabled);
 
             NoteLabelInfor label = ConvertUtil.StructToEntity(ConvertUtil.EntityToStruct(new NoteLabelInfor { LabelId = 9, LabelName = "Gate" }));
             Assert.Equal(9u, label.LabelId);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -62,6 +63,22 @@ namespace Tests.VideoTile
         {
             Ui.Click(Find<Control>(button));
             Application.DoEvents();
+        }
+
+        /// <summary>The cues of a recording search's segments: a single one, empty or not, and an empty last one.</summary>
+        [Fact]
+        public void TheCuesOfASingleSegmentAndOfAnEmptyLastOne()
+        {
+            EnhancedTrackBar bar = Find<EnhancedTrackBar>("tkbPlay");
+            _player.VirtualCameraID = 7;
+            NvrSystem.Instance(0).SetTimeline(7, new List<TimelineSegment> { new TimelineSegment { Length = 30 } }, null);
+            _player.SetFlag(1, false);
+            Assert.Equal(new[] { 0, 29 }, new[] { bar.CueInValue, bar.CueOutValue });
+            NvrSystem.Instance(0).SetTimeline(7, new List<TimelineSegment> { new TimelineSegment { Length = 0 } }, null);
+            _player.SetFlag(1, false);
+            NvrSystem.Instance(0).SetTimeline(7, new List<TimelineSegment> { new TimelineSegment { Length = 30 }, new TimelineSegment { Length = 0 } }, null);
+            _player.SetFlag(2, false);
+            Assert.Equal(new[] { 0, 30 }, new[] { bar.CueInValue, bar.CueOutValue });
         }
 
         [Fact]

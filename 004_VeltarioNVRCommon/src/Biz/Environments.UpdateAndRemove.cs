@@ -374,14 +374,14 @@ namespace Veltario.NVR.Common.Biz
                         {
                             XmlNodeInfor itemNode = new XmlNodeInfor();
                             itemNode.NodeName = "button";
-                            itemNode.Properties.Add("id", v_InFor.Index.ToString());
+                            itemNode.Properties.Add("id", viewNode.ChildNodes.Count.ToString());
                             itemNode.Properties.Add("cameraId", "");
                             itemNode.Properties.Add("nid", "");
                             itemNode.Properties.Add("nvrname", "");
                             itemNode.Properties.Add("url", "");
                             itemNode.Properties.Add("image", "");
-                            itemNode.Properties.Add("stream", "");
-                            itemNode.Properties.Add("PnpAreaInfor", v_InFor.PnpAreaInfor);
+                            itemNode.Properties.Add("stream", "-1");    // an empty tile's stream, which the view's reader takes as a number
+                            itemNode.Properties.Add("PnpAreaInfor", "");
                             viewNode.ChildNodes.Add(itemNode);
                             continue;
                         }
@@ -496,7 +496,7 @@ namespace Veltario.NVR.Common.Biz
                         else
                             node.Properties.Add("cameraId", cell.CameraId.ToString());
                         node.Properties.Add("nid", cell.ServerId);
-                        if (!string.IsNullOrEmpty(cell.ServerId))
+                        if (!string.IsNullOrEmpty(cell.ServerId) && GetLoginServer(cell.ServerId) != null)
                             node.Properties.Add("nvrname", GetLoginServer(cell.ServerId).ServerName);
                         else
                             node.Properties.Add("nvrname", "");

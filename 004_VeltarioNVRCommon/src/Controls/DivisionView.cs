@@ -1841,33 +1841,36 @@ namespace Veltario.NVR.Common.Controls
                 {
                     if (this._getFileStatus(tempPlayList[i]))
                     {
-
-                        if (vc.InitializePlayBack(vc.GetFileIndex(tempPlayList[i])))
+                        // The tile is played on the form's thread, which owns it.
+                        this.Invoke((MethodInvoker)delegate
                         {
-                            vc.PlayContinue();
-                            if (i == 0 && isBeginIndex)
+                            if (vc.InitializePlayBack(vc.GetFileIndex(tempPlayList[i])))
                             {
-                                Int32 result = vc.SeekTimeFrame(vc.CueIn, vc.GetFileName(beginIndex).Replace(".video", ""));
-
-
-                                if (result == 0 || result == 5 || result == 1)
+                                vc.PlayContinue();
+                                if (i == 0 && isBeginIndex)
                                 {
-                                    playTime = vc.CueIn;
-                                    vc.Looped = true;
-                                    loopStarted = true;
-                                }
+                                    Int32 result = vc.SeekTimeFrame(vc.CueIn, vc.GetFileName(beginIndex).Replace(".video", ""));
 
-                            }
-                            else
-                            {
-                                if (vc.SeekToBegin() == 0)
+
+                                    if (result == 0 || result == 5 || result == 1)
+                                    {
+                                        playTime = vc.CueIn;
+                                        vc.Looped = true;
+                                        loopStarted = true;
+                                    }
+
+                                }
+                                else
                                 {
-                                    playTime = vc.PlayTime;
-                                    vc.Looped = true;
-                                    loopStarted = true;
+                                    if (vc.SeekToBegin() == 0)
+                                    {
+                                        playTime = vc.PlayTime;
+                                        vc.Looped = true;
+                                        loopStarted = true;
+                                    }
                                 }
                             }
-                        }
+                        });
                         break;
                     }
 
@@ -1876,7 +1879,8 @@ namespace Veltario.NVR.Common.Controls
             }
 
             //循环播放结束
-            LoopThread[viewIndex] = null;
+            lock (LoopThread)
+                LoopThread[viewIndex] = null;
         }
 
         public String DownFile(Int32 viewIndex, String fileItem)
@@ -2304,17 +2308,18 @@ namespace Veltario.NVR.Common.Controls
                                         if (!_getFileStatus(tempPlayList[0]))
                                         {
                                             //文件没有下载到本地
-                                            if (LoopThread[viewIndex] == null)
-                                            {
-                                                temp = String.Empty;
-                                                ParameterizedThreadStart threadStart = new ParameterizedThreadStart(LoopThreadFunction);
-                                                Thread th = new Thread(threadStart);
-                                                th.IsBackground = true;
-                                                LoopThread[viewIndex] = th;
+                                            lock (LoopThread)
+                                                if (LoopThread[viewIndex] == null)
+                                                {
+                                                    temp = String.Empty;
+                                                    ParameterizedThreadStart threadStart = new ParameterizedThreadStart(LoopThreadFunction);
+                                                    Thread th = new Thread(threadStart);
+                                                    th.IsBackground = true;
+                                                    LoopThread[viewIndex] = th;
 
-                                                th.Start(viewIndex);
+                                                    th.Start(viewIndex);
 
-                                            }
+                                                }
                                         }
                                         else
                                         {

@@ -856,7 +856,7 @@ namespace Veltario.NVR.Common.Controls
                 }
                 else
                 {
-                    if (vsInfoSegementList[_currentSegementNumber].Length == 0)		// invalid segment length
+                    if (vsInfoSegementList[_currentSegementNumber].Length == 0 && _currentSegementNumber + 1 < vsInfoSegementList.Count)		// invalid segment length
                         tkbPlay.SetCurvePointTimeText(_currentSegementNumber, vsInfoSegementList[_currentSegementNumber + 1].Length);
                     else																// valid segment length
                         tkbPlay.SetCurvePointTimeText(_currentSegementNumber, vsInfoSegementList[_currentSegementNumber].Length);
@@ -864,7 +864,7 @@ namespace Veltario.NVR.Common.Controls
 
                 SetCurvePointTextForTextForMultiFile(_currentSegementNumber, Convert.ToUInt32(vsInfoSegementList[_currentSegementNumber].VirtualTime.TotalSeconds), isend);
 
-                if (_currentSegementNumber == vsInfoSegementList.Count - 1)
+                if (_currentSegementNumber == vsInfoSegementList.Count - 1 && vsInfoSegementList.Count > 1)	// a single segment keeps the cues set above
                 {
                     if (vsInfoSegementList[_currentSegementNumber].Length != 0)
                     {
@@ -912,7 +912,7 @@ namespace Veltario.NVR.Common.Controls
                         SetDefaultCurvePointTextForMultifile();
                     }
                 }
-                else
+                else if (vsInfoSegementList.Count > 1)
                 {
                     tkbPlay.CueInValue = tkbPlay.CueInValue - 1 + _firstFileSegmentCount;
                     tkbPlay.CueOutValue = (int)vsInfoSegementList[_currentSegementNumber].Length - 1 + _firstFileSegmentCount;

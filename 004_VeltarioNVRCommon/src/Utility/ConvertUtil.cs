@@ -2458,7 +2458,7 @@ namespace Veltario.NVR.Common.Utility
         {
             return new OSDInfor
             {
-                Enabled = osd.Enabled == -1 ? false : true,
+                Enabled = osd.Enabled <= 0 ? false : true,
                 IsShowDate = (ControlStatusType) osd.DateShowFlag,
                 IsShowText = (ControlStatusType) osd.TextShowFlag,
                 IsShowTime = (ControlStatusType) osd.TimeShowFlag,
