@@ -1370,8 +1370,18 @@ namespace AutoFocusTool
 
         private void button1_Click(object sender, EventArgs e)
         {
-            // The zoom comes from the manual tab's combo text: "3X" becomes 3.
-            float cameraZoom = (float)Convert.ToDouble(this.cbzoom2.Text.Replace("X", ""));
+            // The zoom comes from the manual tab's combo text: "3X" becomes 3; with no zoom chosen
+            // the message is shown and nothing is set.
+            float cameraZoom;
+            try
+            {
+                cameraZoom = (float)Convert.ToDouble(this.cbzoom2.Text.Replace("X", ""));
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
             if (this.txbRange.Text.Trim() == null || this.txbRange.Text.Trim() == "")
             {
                 this.txbRange.Text = this.oldRangeNumber;

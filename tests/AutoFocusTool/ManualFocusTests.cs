@@ -52,7 +52,7 @@ namespace Tests.AutoFocusTool
         }
 
         [Fact]
-        public void SetWithoutAnOffsetAsksForOneAndLeavesThePanelUsable()
+        public void SetWithoutAnOffsetOrZoomLeavesThePanelUsable()
         {
             using (var t = new FocusToolDriver())
             {
@@ -60,6 +60,13 @@ namespace Tests.AutoFocusTool
                 t.Type("txbRange", "");
                 t.Click("button1");
                 Assert.Equal(new[] { "Success!", "input a number!" }, t.Messages);
+                Assert.True(t.Get<Control>("pnlManual").Enabled);
+
+                // No zoom chosen: the tool stays open and usable.
+                t.Get<ComboBox>("cbzoom2").SelectedIndex = -1;
+                t.Type("txbRange", "20");
+                t.Click("button1");
+                Assert.Equal(3, t.Messages.Count);
                 Assert.True(t.Get<Control>("pnlManual").Enabled);
             }
         }

@@ -141,7 +141,7 @@ namespace Tests.Login
                 Ui.Find<CustomCheckbox>(login, "chkAutoLogin").Checked = true; // remembers the account and password too
                 driver.Click(login, "btnLogin");
                 LogOut();
-                Assert.Equal("admin", XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", ""));
+                Assert.Equal("admin", CryptographyUtil.UnprotectText(XmlUtil.GetNode(FileManager.UserConfigPath + @"Config\DefaultPasswordConfig.xml", "default").GetProperty("password", "")));
                 Assert.NotEqual("admin", XmlUtil.GetNode(FileManager.GetUserConfigFileName("SystemConfig.xml"), "clientUserPwd").NodeValue);
 
                 // Auto Login on: the window logs in by itself.

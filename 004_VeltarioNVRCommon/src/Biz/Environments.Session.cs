@@ -384,8 +384,11 @@ namespace Veltario.NVR.Common.Biz
         /// <param name="workThread"></param>
         public static void AddCurrentWorkThread(WorkThreadType workThread)
         {
-            if (!_currentWorkThreads.Contains(workThread))
-                _currentWorkThreads.Add(workThread);
+            lock (_currentWorkThreads)
+            {
+                if (!_currentWorkThreads.Contains(workThread))
+                    _currentWorkThreads.Add(workThread);
+            }
         }
 
         /// <summary>
@@ -396,8 +399,11 @@ namespace Veltario.NVR.Common.Biz
         {
             try
             {
-                if (_currentWorkThreads.Contains(workThread))
-                    _currentWorkThreads.Remove(workThread);
+                lock (_currentWorkThreads)
+                {
+                    if (_currentWorkThreads.Contains(workThread))
+                        _currentWorkThreads.Remove(workThread);
+                }
             }
             catch (Exception ex)
             {
@@ -412,10 +418,13 @@ namespace Veltario.NVR.Common.Biz
         /// <returns></returns>
         public static bool JudgeWorkThreadCompleted(params WorkThreadType[] workThreads)
         {
-            foreach (WorkThreadType workThread in workThreads)
+            lock (_currentWorkThreads)
             {
-                if (_currentWorkThreads.Contains(workThread))
-                    return false;
+                foreach (WorkThreadType workThread in workThreads)
+                {
+                    if (_currentWorkThreads.Contains(workThread))
+                        return false;
+                }
             }
             return true;
         }

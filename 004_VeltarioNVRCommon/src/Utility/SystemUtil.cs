@@ -1265,7 +1265,7 @@ namespace Veltario.NVR.Common.Utility
             XmlNodeInfor userData = new XmlNodeInfor();
             userData.NodeName = "default";
             userData.AddProperty("userName", userName);
-            userData.AddProperty("password", password);
+            userData.AddProperty("password", CryptographyUtil.ProtectText(password));
             userData.AddProperty("rememberFlag", "true");
 
             if (!file.Exists)
